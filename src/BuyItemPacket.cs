@@ -1,0 +1,62 @@
+/// <summary>
+/// Level items cost a price scaled by level; all other items have a fixed price.
+/// </summary>
+public class BuyItemPacket : PacketData
+{
+	public void send(int item_id, int level, DataQueue buff)
+	{
+		int itemIndex = ItemDefine.getItemIndex(item_id);
+		int priceType = ChargeData.getItem().getPriceType(itemIndex);
+		int num = 0;
+		bool flag = ItemDefine.isLevelItem(item_id);
+		if (flag)
+		{
+			num = ChargeData.getItem().multiplePrice(itemIndex, level);
+		}
+		else
+		{
+			num = ChargeData.getItem().getPrice(itemIndex);
+		}
+		int num2 = GlobalData.calPrice(priceType, num);
+		buff.Clear();
+		if (num2 == 0)
+		{
+			base.sendError(buff, 2002, MenuString.loadText(6, 1));
+			return;
+		}
+		if (num2 != 1)
+		{
+			return;
+		}
+		// The payment is already taken here, so if plusItemValue refuses the item the player still
+		// gets an error message.
+		if (GlobalData.getItemData().plusItemValue(item_id, 1))
+		{
+			WeaponUnlockHandler weaponUnlockHandler = new WeaponUnlockHandler();
+			if (weaponUnlockHandler != null)
+			{
+				weaponUnlockHandler.check();
+				weaponUnlockHandler.release();
+				weaponUnlockHandler = null;
+			}
+			if (flag)
+			{
+				MissionSaveData missionHandler = GlobalData.getMissionHandler();
+				if (missionHandler != null)
+				{
+					missionHandler.addRecordCount(5, 1, true);
+				}
+			}
+			DataStoreHandler.save(null);
+			buff.Add(1);
+			return;
+		}
+		// Level items and plain items show different error texts.
+		if (flag)
+		{
+			base.sendError(buff, MenuString.loadText(6, 8));
+			return;
+		}
+		base.sendError(buff, MenuString.loadText(6, 9));
+	}
+}

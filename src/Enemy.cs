@@ -1,0 +1,1909 @@
+using System;
+using UnityEngine;
+
+public class Enemy : Character
+{
+	public enum ENEMY_KIND
+	{
+		NORMAL,
+		BOSS,
+		ETC
+	}
+
+	public enum COLLISION_PART
+	{
+		ETC,
+		HEAD,
+		BODY,
+		ARM,
+		LEG,
+		CHAINSAW,
+		LAST
+	}
+
+	private GameObject mTarget;
+
+	private GameObject mLinkedTarget;
+
+	private Vector3 mTargetPosition;
+
+	private GameObject mHpBar;
+
+	private Transform mHpGauge;
+
+	private GameObject mRock;
+
+	private GameObject mBuffArea;
+
+	private GameObject mBarrier;
+
+	private int mHoldFrame;
+
+	[SerializeField]
+	private PrefabManager.ENEMY mEnemyIdx;
+
+	[SerializeField]
+	private float mStat_AttackMin;
+
+	[SerializeField]
+	private float mStat_AttackMax;
+
+	[SerializeField]
+	private float mStat_HpMin;
+
+	[SerializeField]
+	private float mStat_HpMax;
+
+	[SerializeField]
+	private float mStat_ExpMin;
+
+	[SerializeField]
+	private float mStat_ExpMax;
+
+	[SerializeField]
+	private float mStat_ScoreMin;
+
+	[SerializeField]
+	private float mStat_ScoreMax;
+
+	[SerializeField]
+	private float mStat_MoveSpeedMin;
+
+	[SerializeField]
+	private float mStat_MoveSpeedMax;
+
+	[SerializeField]
+	private float mStat_AttackCooldownMin;
+
+	[SerializeField]
+	private float mStat_AttackCooldownMax;
+
+	[SerializeField]
+	private float mStat_MaxLevel;
+
+	public float mStat_Attack;
+
+	public float mStat_Hp;
+
+	public float mStat_Exp;
+
+	public float mStat_Score;
+
+	public float mStat_MoveSpeed;
+
+	public float mStat_AttackCooldown;
+
+	public int mLevel;
+
+	private bool mPoison;
+
+	private bool mGiant;
+
+	private int mGiantFrame;
+
+	private Vector3 mMoveTarget;
+
+	private bool mMoveForward;
+
+	private int mOverlapFrame;
+
+	private float mBossCooldown_Punch;
+
+	private float mBossCooldown_Stomp;
+
+	private float mBossCooldown_Throw;
+
+	private float mBossCooldown_LeapAttack;
+
+	private bool mEnterBulletTime;
+
+	private bool mPlayChainsawSound;
+
+	private SkinnedMeshRenderer[] mSkinnedMeshRendererList;
+
+	private MeshRenderer[] mMeshRendererList;
+
+	private MeshRenderer mShadowRenderer;
+
+	private SpriteRenderer mHpBarRenderer;
+
+	private SpriteRenderer mHpGaugeRenderer;
+
+	private int mBuffAreaLayer;
+
+	private float mAlpha;
+
+	private float mAlphaStart;
+
+	private float mAlphaEnd;
+
+	private int mAlphaFrame;
+
+	private int mAlphaTotalFrame;
+
+	private Color mColor;
+
+	private Color mColorStart;
+
+	private Color mColorEnd;
+
+	private int mColorFrame;
+
+	private int mColorTotalFrame;
+
+	private Color mAddColor;
+
+	private Color mAddColorStart;
+
+	private Color mAddColorEnd;
+
+	private int mAddColorFrame;
+
+	private int mAddColorTotalFrame;
+
+	private float mDissolve;
+
+	private float mDissolveStart;
+
+	private float mDissolveEnd;
+
+	private Color mDissolveColor1;
+
+	private Color mDissolveColor2;
+
+	private int mDissolveFrame;
+
+	private int mDissolveTotalFrame;
+
+	protected override void Awake()
+	{
+		base.Awake();
+		if (mEnemyIdx != PrefabManager.ENEMY.ZOMBIE_TANK)
+		{
+			base.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+		}
+		// The HP bar is a separate scene object, not a child. OnDestroy must destroy it
+		// explicitly.
+		mHpBar = GameProcess.GetInstance().AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.HP_BAR), Vector3.zero, default(Quaternion)));
+		mHpBar.SetActive(value: false);
+		mHpGauge = GameProcess.GetTransformInChildren(mHpBar, "Gauge");
+		if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_MEDIC)
+		{
+			mBuffArea = GameProcess.GetInstance().AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.BUFF_AREA), Vector3.zero, default(Quaternion)));
+			mBuffArea.transform.SetParent(base.transform);
+			mBuffArea.transform.localPosition = new Vector3(0f, 0.1f, 0f);
+		}
+		// A random 0–14 frame hold staggers enemies that spawn together.
+		SetHoldFrame(UnityEngine.Random.Range(0, 15));
+		mTarget = GameObject.FindGameObjectWithTag("Player");
+		switch (mEnemyIdx)
+		{
+		case PrefabManager.ENEMY.ZOMBIE_MURDERER:
+			SetMotion(Character.MOTION.MOTION_CHAINSAW_START);
+			break;
+		case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+			SetMotion(Character.MOTION.MOTION_DASH_START);
+			break;
+		case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+			SetAlpha(0.4f, 0.4f, 0, 4);
+			break;
+		}
+		mAlpha = 1f;
+		mColor = Color.white;
+		mAddColor = Color.black;
+		mDissolve = 0f;
+		// The shadow is hidden while renderers are collected so its MeshRenderer is left out of
+		// the fade lists. It is reactivated right after.
+		GameProcess.GetTransformInChildren(base.gameObject, "Shadow").gameObject.SetActive(value: false);
+		mSkinnedMeshRendererList = GetComponentsInChildren<SkinnedMeshRenderer>();
+		mMeshRendererList = GetComponentsInChildren<MeshRenderer>();
+		GameProcess.GetTransformInChildren(base.gameObject, "Shadow").gameObject.SetActive(value: true);
+		mShadowRenderer = mShadow.GetComponent<MeshRenderer>();
+		mHpBarRenderer = mHpBar.GetComponent<SpriteRenderer>();
+		mHpGaugeRenderer = mHpGauge.GetComponent<SpriteRenderer>();
+		mBuffAreaLayer = LayerMask.NameToLayer("BUFF_AREA");
+		GameObject gameObject = GameProcess.GetInstance().AddUI(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ARROW)));
+		gameObject.GetComponent<Arrow>().SetEnemy(this);
+		gameObject.transform.SetParent(GameProcess.GetInstance().GetMainUI().transform);
+	}
+
+	protected override void Update()
+	{
+		base.Update();
+		// Dead enemies skip all HP bar work. Damage already hid the bar.
+		if (!(mHp > 0f))
+		{
+			return;
+		}
+		GameProcess instance = GameProcess.GetInstance();
+		if ((UnityEngine.Object)instance != (UnityEngine.Object)null)
+		{
+			// The displayed HP eases toward real HP at 15 per second. The bar shows only while
+			// damaged and in PLAY.
+			mShowHp += (mHp - mShowHp) * 15f * Time.deltaTime;
+			if (mShowHp < mStat_Hp && instance.GetGameState() == GameProcess.GAMESTATE.PLAY)
+			{
+				if (!mHpBar.activeSelf)
+				{
+					mHpBar.SetActive(value: true);
+				}
+				mHpGauge.transform.localScale = new Vector3(mShowHp / mStat_Hp, 1f, 1f);
+			}
+			else if (mHpBar.activeSelf)
+			{
+				mHpBar.SetActive(value: false);
+			}
+			if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
+			{
+				mHpBar.transform.position = new Vector3(mHead.position.x + 0.6f, mHead.position.y + 0.35f, mHead.position.z - 0.5f);
+			}
+			else
+			{
+				mHpBar.transform.position = new Vector3(mHead.position.x + 0.55f, mHead.position.y + 0.15f, mHead.position.z);
+			}
+		}
+	}
+
+	protected override void FixedUpdate()
+	{
+		ColorAlphaStep();
+		AddColorStep();
+		DissolveStep();
+		if (mMotion == Character.MOTION.MOTION_TANK_DASH)
+		{
+			float num = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mMoveTarget.x, 0f - mMoveTarget.z);
+			Quaternion rotation = base.transform.rotation;
+			Vector3 eulerAngles = rotation.eulerAngles;
+			base.transform.rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y + Tools.Angle.GetAngleChange(eulerAngles.y, num) * 0.2f * mAnimationSpeed, eulerAngles.z);
+		}
+		else if ((UnityEngine.Object)mTarget != (UnityEngine.Object)null)
+		{
+			float num2 = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mTarget.transform.position.x, 0f - mTarget.transform.position.z);
+			Quaternion rotation2 = base.transform.rotation;
+			Vector3 eulerAngles2 = rotation2.eulerAngles;
+			base.transform.rotation = Quaternion.Euler(eulerAngles2.x, eulerAngles2.y + Tools.Angle.GetAngleChange(eulerAngles2.y, num2) * 0.2f * mAnimationSpeed, eulerAngles2.z);
+		}
+		if (!StartFixedUpdate())
+		{
+			return;
+		}
+		base.FixedUpdate();
+		if (mBossCooldown_Punch > 0f)
+		{
+			mBossCooldown_Punch -= mAnimationSpeed;
+			if (mBossCooldown_Punch < 0f)
+			{
+				mBossCooldown_Punch = 0f;
+			}
+		}
+		if (mBossCooldown_Stomp > 0f)
+		{
+			mBossCooldown_Stomp -= mAnimationSpeed;
+			if (mBossCooldown_Stomp < 0f)
+			{
+				mBossCooldown_Stomp = 0f;
+			}
+		}
+		if (mBossCooldown_Throw > 0f)
+		{
+			mBossCooldown_Throw -= mAnimationSpeed;
+			if (mBossCooldown_Throw < 0f)
+			{
+				mBossCooldown_Throw = 0f;
+			}
+		}
+		if (mBossCooldown_LeapAttack > 0f)
+		{
+			mBossCooldown_LeapAttack -= mAnimationSpeed;
+			if (mBossCooldown_LeapAttack < 0f)
+			{
+				mBossCooldown_LeapAttack = 0f;
+			}
+		}
+		GameProcess instance = GameProcess.GetInstance();
+		Player playerScript = instance.GetPlayerScript();
+		if (mMotionFrame < mMotionTotalFrame)
+		{
+			switch (mMotion)
+			{
+			case Character.MOTION.MOTION_CHAINSAW_START:
+				if (mMotionFrame == 9 || mMotionFrame == 27 || mMotionFrame == 42)
+				{
+					SoundManager.GetInstance().Play(SoundManager.SOUND.CHAINSAW2);
+				}
+				if (mMotionFrame == 67)
+				{
+					SoundManager.GetInstance().Play(SoundManager.SOUND.CHAINSAW1);
+				}
+				if (!mPlayChainsawSound && mMotionFrame == 42)
+				{
+					mPlayChainsawSound = true;
+				}
+				break;
+			case Character.MOTION.MOTION_ATTACK_CHAINSAW:
+				if (mMotionFrame == 1 || mMotionFrame == 15)
+				{
+					SoundManager.GetInstance().Play(SoundManager.SOUND.CHAINSAW2);
+				}
+				break;
+			case Character.MOTION.MOTION_TANK_THROW:
+			{
+				if (mMotionFrame == 26)
+				{
+					mRock = UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetPropPrefab(PrefabManager.PROP.ROCK), Vector3.zero, default(Quaternion));
+					mRock.GetComponent<Prop>().Init(mStat_Hp * 0.005f, mStat_Attack * 0.7f);
+					mRock.transform.SetParent(GameProcess.GetTransformInChildren(base.gameObject, "Hand_Right").transform);
+					mRock.transform.localPosition = new Vector3(-0.45f, 1.6f, 0f);
+					mRock.transform.localRotation = Quaternion.Euler(-176f, 90f, -104f);
+				}
+				else
+				{
+					// The rock is released at frame 56 only if it still exists. It is nulled
+					// afterwards so Damage won't destroy the thrown rock.
+					if (mMotionFrame != 56 || !((UnityEngine.Object)mRock != (UnityEngine.Object)null))
+					{
+						break;
+					}
+					instance.AddGameObject(mRock);
+					Rigidbody component = mRock.GetComponent<Rigidbody>();
+					// Throw impulse: a fixed forward push, with a downward part that shrinks as
+					// the target gets farther away. Example: at distance 15 the downward term is
+					// -5. Bullet time cuts it to 20%.
+					Vector3 force = base.transform.forward * 20f + base.transform.up * -75f / Vector3.Distance(base.transform.position, mTarget.transform.position);
+					if (mEnterBulletTime)
+					{
+						mRock.GetComponent<Prop>().EnterBulletTime();
+						force *= 0.2f;
+					}
+					component.AddForce(force, ForceMode.Impulse);
+					component.AddTorque(UnityEngine.Random.Range(-150f, 150f), UnityEngine.Random.Range(-150f, 150f), UnityEngine.Random.Range(-150f, 150f));
+					mRock.layer = LayerMask.NameToLayer("PROP");
+					mRock.GetComponent<MeshCollider>().isTrigger = false;
+					mRock = null;
+					SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK3);
+				}
+				break;
+			}
+			case Character.MOTION.MOTION_TANK_STOMP:
+				if (mMotionFrame == 32)
+				{
+					UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.STOMP), new Vector3(base.transform.position.x, 0.1f, base.transform.position.z) + base.transform.forward * 3.3f, Quaternion.Euler(0f, UnityEngine.Random.Range(0, 360), 0f))), 2f);
+					SoundManager.GetInstance().Play(SoundManager.SOUND.KWANG, 0.5f);
+				}
+				break;
+			case Character.MOTION.MOTION_TANK_LEAPATTACK:
+				if (mMotionFrame == 24)
+				{
+					SoundManager.GetInstance().Play(SoundManager.SOUND.KWANG, 0.3f);
+				}
+				if (mMotionFrame == 56)
+				{
+					UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.HELICOPTER_DUST), new Vector3(base.transform.position.x, 0.1f, base.transform.position.z) + base.transform.forward * 2f, Quaternion.Euler(0f, UnityEngine.Random.Range(0, 360), 0f))), 2f);
+					UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.STOMP), new Vector3(base.transform.position.x, 0.1f, base.transform.position.z) + base.transform.forward * 3f, Quaternion.Euler(0f, UnityEngine.Random.Range(0, 360), 0f))), 2f);
+					// Invincibility wraps the landing explosion so the boss doesn't damage itself.
+					SetInvincible(enable: true);
+					instance.Explosion(base.transform.position.x, 2f, base.transform.position.z, 100000000f, 3f, PrefabManager.WEAPON.NONE);
+					SetInvincible(enable: false);
+					playerScript.SetShake(10f);
+					SoundManager.GetInstance().Play(SoundManager.SOUND.KWANG, 1f);
+				}
+				break;
+			case Character.MOTION.MOTION_TANK_DASH:
+				if (mMotionFrame % 10 == 1)
+				{
+					playerScript.SetShake(0.6f);
+					SoundManager.GetInstance().Play(SoundManager.SOUND.KUNG, 0.6f);
+				}
+				break;
+			}
+		}
+		if (mHoldFrame > 0)
+		{
+			mHoldFrame--;
+		}
+		if (mHoldFrame == 0 && (UnityEngine.Object)mTarget != (UnityEngine.Object)null && playerScript.GetHp() > 0f)
+		{
+			if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
+			{
+				if (mMotion == Character.MOTION.MOTION_IDLE && (UnityEngine.Object)mLinkedLand != (UnityEngine.Object)null)
+				{
+					// Reinforcement call, a 5% chance per idle step. It only fires while under 5
+					// enemies are alive, the boss has no linked target and the game state is PLAY.
+					// num3 is capped at 1, so one enemy spawns per roll.
+					if (instance.GetAliveEnemyCount() < 5 && (UnityEngine.Object)mLinkedTarget == (UnityEngine.Object)null && instance.GetGameState() == GameProcess.GAMESTATE.PLAY && Tools.Rand.CheckPercent(5))
+					{
+						int num3 = 10 - instance.GetAliveEnemyCount();
+						if (num3 > 1)
+						{
+							num3 = 1;
+						}
+						for (int i = 0; i < num3; i++)
+						{
+							// Enemy index 0 or 1 is picked 50/50; which kinds these indices name
+							// depends on the order of PrefabManager.ENEMY.
+							PrefabManager.ENEMY idx = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
+							GameProcess.GetInstance().AddEnemy(idx, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
+						}
+						// The total has to grow by exactly the number spawned so the enemy count
+						// display stays in step with kills.
+						instance.GetEnemyCountInfo().AddEnemyTotalCount(num3);
+					}
+					if (mCooldownF == 0f)
+					{
+						if ((UnityEngine.Object)mLinkedTarget == (UnityEngine.Object)null)
+						{
+							if (Tools.Rand.CheckPercent(30))
+							{
+								// Weights for a roulette pick among throw, leap and dash. Each
+								// special's weight is 100 minus its remaining cooldown, floored at
+								// 0, and dash is always 100. Example: throw cooldown 40 and leap
+								// 150 give weights 60, 0 and 100, so throw wins 60 of 160 draws
+								// and leap can't be picked.
+								int num4 = Mathf.Max(0, 100 - (int)mBossCooldown_Throw);
+								int num5 = Mathf.Max(0, 100 - (int)mBossCooldown_LeapAttack);
+								int num6 = 100;
+								int max = num4 + num5 + num6;
+								// These running sums turn the weights into cumulative thresholds
+								// for the range checks below.
+								num5 += num4;
+								num6 += num5;
+								int num7 = UnityEngine.Random.Range(0, max);
+								if (num7 < num4)
+								{
+									SetMotion(Character.MOTION.MOTION_TANK_THROW);
+									// The special's cooldown counts down by mAnimationSpeed per
+									// fixed step in FixedUpdate. It is set on top of the current
+									// mCooldownF, which is 0 here because of the check above.
+									mBossCooldown_Throw = mCooldownF + 100f;
+									SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK1);
+								}
+								else if (num7 < num5)
+								{
+									SetMotion(Character.MOTION.MOTION_TANK_LEAPATTACK);
+									mBossCooldown_LeapAttack = mCooldownF + 200f;
+									mTargetPosition = mTarget.transform.position;
+									if ((UnityEngine.Object)mTarget == (UnityEngine.Object)instance.GetPlayer())
+									{
+										mTargetPosition.z += playerScript.GetMinDistanceZ(this);
+									}
+									SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK1);
+								}
+								else if (num7 < num6)
+								{
+									SetMotion(Character.MOTION.MOTION_TANK_DASH);
+									mMoveTarget = mTarget.transform.position;
+									mMoveTarget.x += UnityEngine.Random.Range(-2f, 2f);
+									mMoveTarget.z += 4.5f;
+								}
+							}
+							else
+							{
+								if (Tools.Rand.CheckPercent(30))
+								{
+									SetMotion(Character.MOTION.MOTION_MOVE);
+									mMoveTarget = base.transform.position;
+									float num8 = UnityEngine.Random.Range(4f, 7f);
+									float angle = UnityEngine.Random.Range(0f, 360f);
+									mMoveTarget.x += Tools.Angle.GetArcX(angle, num8);
+									mMoveTarget.z += Tools.Angle.GetArcY(angle, num8);
+									// The cap is 2 here, against 1 in the idle call. If 10 or more
+									// enemies are alive, num9 is 0 or negative and the loop spawns
+									// none.
+									int num9 = 10 - instance.GetAliveEnemyCount();
+									if (num9 > 2)
+									{
+										num9 = 2;
+									}
+									for (int j = 0; j < num9; j++)
+									{
+										PrefabManager.ENEMY idx2 = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
+										GameProcess.GetInstance().AddEnemy(idx2, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
+									}
+									instance.GetEnemyCountInfo().AddEnemyTotalCount(num9);
+								}
+								else
+								{
+									SetMotion(Character.MOTION.MOTION_TANK_DASH);
+									mMoveTarget = base.transform.position;
+									float num10 = UnityEngine.Random.Range(10f, 15f);
+									float angle2 = UnityEngine.Random.Range(0f, 360f);
+									mMoveTarget.x += Tools.Angle.GetArcX(angle2, num10);
+									mMoveTarget.z += Tools.Angle.GetArcY(angle2, num10);
+								}
+								// Wandering and dash targets are clamped to the arena: x within ±6
+								// of the stage center, z between -5 and 15.
+								float num11 = instance.GetStageCenter().x - 6f;
+								float num12 = instance.GetStageCenter().x + 6f;
+								if (mMoveTarget.x < num11)
+								{
+									mMoveTarget.x = num11;
+								}
+								if (mMoveTarget.x > num12)
+								{
+									mMoveTarget.x = num12;
+								}
+								if (mMoveTarget.z < -5f)
+								{
+									mMoveTarget.z = -5f;
+								}
+								if (mMoveTarget.z > 15f)
+								{
+									mMoveTarget.z = 15f;
+								}
+							}
+						}
+						else
+						{
+							// Melee choice uses the same weighted scheme with punch, stomp and
+							// dash. The dash here is limited to ±60 degrees and also spawns up to
+							// 2 enemies.
+							int num13 = Mathf.Max(0, 100 - (int)mBossCooldown_Punch);
+							int num14 = Mathf.Max(0, 100 - (int)mBossCooldown_Stomp);
+							int num15 = 100;
+							int max2 = num13 + num14 + num15;
+							num14 += num13;
+							num15 += num14;
+							int num16 = UnityEngine.Random.Range(0, max2);
+							if (num16 < num13)
+							{
+								if (Tools.Rand.CheckPercent(50))
+								{
+									SetMotion(Character.MOTION.MOTION_TANK_ATTACK_LEFT);
+								}
+								else
+								{
+									SetMotion(Character.MOTION.MOTION_TANK_ATTACK_RIGHT);
+								}
+								SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK1);
+								mBossCooldown_Punch = mCooldownF + 180f;
+							}
+							else if (num16 < num14)
+							{
+								SetMotion(Character.MOTION.MOTION_TANK_STOMP);
+								SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK2);
+								mBossCooldown_Stomp = mCooldownF + 180f;
+							}
+							else if (num16 < num15)
+							{
+								SetMotion(Character.MOTION.MOTION_TANK_DASH);
+								mMoveTarget = base.transform.position;
+								float num17 = UnityEngine.Random.Range(10f, 15f);
+								float angle3 = UnityEngine.Random.Range(-60f, 60f);
+								mMoveTarget.x += Tools.Angle.GetArcX(angle3, num17);
+								mMoveTarget.z += Tools.Angle.GetArcY(angle3, num17);
+								float num18 = instance.GetStageCenter().x - 6f;
+								float num19 = instance.GetStageCenter().x + 6f;
+								if (mMoveTarget.x < num18)
+								{
+									mMoveTarget.x = num18;
+								}
+								if (mMoveTarget.x > num19)
+								{
+									mMoveTarget.x = num19;
+								}
+								if (mMoveTarget.z < -5f)
+								{
+									mMoveTarget.z = -5f;
+								}
+								if (mMoveTarget.z > 15f)
+								{
+									mMoveTarget.z = 15f;
+								}
+								int num20 = 10 - instance.GetAliveEnemyCount();
+								if (num20 > 2)
+								{
+									num20 = 2;
+								}
+								for (int k = 0; k < num20; k++)
+								{
+									PrefabManager.ENEMY idx3 = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
+									GameProcess.GetInstance().AddEnemy(idx3, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
+								}
+								instance.GetEnemyCountInfo().AddEnemyTotalCount(num20);
+							}
+						}
+					}
+				}
+				if (mMotion == Character.MOTION.MOTION_TANK_LEAPATTACK)
+				{
+					// Gravity is off for frames 25 to 54 so the steered leap isn't pulled down
+					// mid-air. It comes back on at 55, which is also the last frame steered below.
+					if (mMotionFrame == 25)
+					{
+						mRigidBody.useGravity = false;
+					}
+					if (mMotionFrame >= 55)
+					{
+						mRigidBody.useGravity = true;
+					}
+					if (mMotionFrame >= 25 && mMotionFrame < 55)
+					{
+						Vector3 force2 = mTargetPosition - base.transform.position;
+						force2.y = 0f;
+						// Splits the remaining horizontal gap over the frames left before frame 55
+						// and turns it into a per-step velocity change, so the leap lands on
+						// mTargetPosition at frame 55. Example: gap 6 with 10 frames left at 50 Hz
+						// gives 6 / (10 / 50) = 30.
+						force2 /= (float)(55 - mMotionFrame) / (1f / Time.fixedDeltaTime);
+						force2 *= mAnimationSpeed;
+						mRigidBody.AddForce(force2, ForceMode.VelocityChange);
+					}
+				}
+				else if ((mMotion == Character.MOTION.MOTION_MOVE || mMotion == Character.MOTION.MOTION_TANK_DASH) && (UnityEngine.Object)mLinkedLand != (UnityEngine.Object)null)
+				{
+					Vector3 normalized = mMoveTarget - base.transform.position;
+					normalized.Normalize();
+					normalized.y = 0f;
+					float num21 = mStat_MoveSpeed * mAnimationSpeed;
+					float num22 = Vector3.Distance(mMoveTarget, base.transform.position);
+					if (mMotion == Character.MOTION.MOTION_TANK_DASH)
+					{
+						num21 *= 4f;
+					}
+					// Stops into idle once the next step would overshoot the target. Dash covers
+					// 4× the normal move speed per step.
+					if (num22 < num21 * Time.fixedDeltaTime)
+					{
+						SetMotion(Character.MOTION.MOTION_IDLE);
+					}
+					mRigidBody.AddForce(normalized * num21, ForceMode.VelocityChange);
+				}
+			}
+			else
+			{
+				if ((UnityEngine.Object)mLinkedTarget != (UnityEngine.Object)null)
+				{
+					if (mMotion == Character.MOTION.MOTION_IDLE && mCooldownF == 0f)
+					{
+						switch (mEnemyIdx)
+						{
+						case PrefabManager.ENEMY.ZOMBIE_ACIDER:
+							SetMotion(Character.MOTION.MOTION_ATTACK_ACID);
+							break;
+						case PrefabManager.ENEMY.ZOMBIE_MURDERER:
+							SetMotion(Character.MOTION.MOTION_ATTACK_CHAINSAW);
+							break;
+						case PrefabManager.ENEMY.ZOMBIE_OPPRESSOR:
+							if (Tools.Rand.CheckPercent(50))
+							{
+								SetMotion(Character.MOTION.MOTION_ATTACK_BAT);
+							}
+							else
+							{
+								SetMotion(Character.MOTION.MOTION_ATTACK_SMITE);
+							}
+							break;
+						case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+							SetMotion(Character.MOTION.MOTION_ATTACK_BUMP);
+							break;
+						case PrefabManager.ENEMY.ZOMBIE_BOOMER:
+							SetMotion(Character.MOTION.MOTION_ATTACK_BOOM);
+							break;
+						default:
+							switch (UnityEngine.Random.Range(0, 3))
+							{
+							case 0:
+								SetMotion(Character.MOTION.MOTION_ATTACK_1);
+								break;
+							case 1:
+								SetMotion(Character.MOTION.MOTION_ATTACK_2);
+								break;
+							case 2:
+								SetMotion(Character.MOTION.MOTION_ATTACK_3);
+								break;
+							}
+							break;
+						}
+						switch (mEnemyIdx)
+						{
+						case PrefabManager.ENEMY.ZOMBIE_ACIDER:
+						case PrefabManager.ENEMY.ZOMBIE_OPPRESSOR:
+						case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+							SoundManager.GetInstance().Play(SoundManager.SOUND.ZOMBIE_ATTACK1);
+							break;
+						case PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER:
+						case PrefabManager.ENEMY.ZOMBIE_MEDIC:
+							SoundManager.GetInstance().Play(SoundManager.SOUND.ZOMBIE_ATTACK2);
+							break;
+						case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+						case PrefabManager.ENEMY.ZOMBIE_BOOMER:
+							SoundManager.GetInstance().Play(SoundManager.SOUND.ZOMBIE_ATTACK3);
+							break;
+						}
+					}
+				}
+				else if (mMotion == Character.MOTION.MOTION_IDLE || mMotion == Character.MOTION.MOTION_MOVE)
+				{
+					if ((UnityEngine.Object)mLinkedLand != (UnityEngine.Object)null)
+					{
+						Vector3 normalized2 = mTarget.transform.position - base.transform.position;
+						normalized2.Normalize();
+						normalized2.y = 0f;
+						// Once any enemy it overlaps has reached the player, this zombie walks
+						// straight along -z instead of toward the player. This keeps it queueing
+						// behind rather than sliding around.
+						if (mMoveForward)
+						{
+							normalized2.x = 0f;
+							normalized2.y = 0f;
+							normalized2.z = -1f;
+						}
+						if (mOverlapFrame > 0)
+						{
+							// Push-back is scaled down by the number of recent overlaps, so a
+							// crowded zombie advances more slowly. The counter then decays by one
+							// per step.
+							normalized2 /= (float)mOverlapFrame;
+							mOverlapFrame--;
+						}
+						mRigidBody.AddForce(normalized2 * mStat_MoveSpeed * mAnimationSpeed, ForceMode.Impulse);
+						if (mMotion != Character.MOTION.MOTION_MOVE)
+						{
+							SetMotion(Character.MOTION.MOTION_MOVE);
+						}
+					}
+				}
+			}
+		}
+		Transform player = instance.GetPlayer().transform;
+		float minDistanceZ = playerScript.GetMinDistanceZ(this);
+		// Enemies are never allowed closer in z than the player's minimum distance. Crossing it
+		// snaps the enemy back and links it to the player. A dash that arrives this way deals its
+		// hit at once.
+		float num23 = Mathf.Abs(player.position.z - base.transform.position.z);
+		if (num23 < minDistanceZ)
+		{
+			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, player.position.z + minDistanceZ);
+			if ((UnityEngine.Object)mLinkedTarget == (UnityEngine.Object)null)
+			{
+				mLinkedTarget = instance.GetPlayer();
+				mRigidBody.velocity = Vector3.zero;
+				if (mMotion == Character.MOTION.MOTION_IDLE || mMotion == Character.MOTION.MOTION_MOVE || mMotion == Character.MOTION.MOTION_TANK_DASH)
+				{
+					if (mMotion == Character.MOTION.MOTION_MOVE)
+					{
+						SetMotion(Character.MOTION.MOTION_IDLE);
+					}
+					else if (mMotion == Character.MOTION.MOTION_TANK_DASH)
+					{
+						SoundManager.GetInstance().Play(SoundManager.SOUND.KWANG, 0.6f);
+						OnAttack();
+						SetMotion(Character.MOTION.MOTION_IDLE);
+					}
+				}
+			}
+		}
+		else if (num23 > minDistanceZ * 1.1f && (UnityEngine.Object)mLinkedTarget != (UnityEngine.Object)null)
+		{
+			mLinkedTarget = null;
+		}
+		if (mHp > 0f && (bool)mLinkedLand)
+		{
+			Enemy[] enemyList = GameProcess.GetInstance().GetEnemyList();
+			if (enemyList != null)
+			{
+				if (mMotion == Character.MOTION.MOTION_IDLE || mMotion == Character.MOTION.MOTION_MOVE)
+				{
+					if (mEnemyIdx != PrefabManager.ENEMY.ZOMBIE_TANK)
+					{
+						BoxCollider mBoxCollider = base.mBoxCollider;
+						int num24 = enemyList.Length;
+						for (int l = 0; l < num24; l++)
+						{
+							if (!(enemyList[l].GetHp() > 0f))
+							{
+								continue;
+							}
+							GameObject gameObject = enemyList[l].gameObject;
+							if ((UnityEngine.Object)gameObject != (UnityEngine.Object)base.gameObject)
+							{
+								BoxCollider boxCollider = enemyList[l].GetBoxCollider();
+								float num25 = base.transform.position.x + mBoxCollider.center.x - (gameObject.transform.position.x + boxCollider.center.x);
+								float num26 = base.transform.position.y + mBoxCollider.center.y - (gameObject.transform.position.y + boxCollider.center.y);
+								float num27 = base.transform.position.z + mBoxCollider.center.z - (gameObject.transform.position.z + boxCollider.center.z);
+								float num28 = (mBoxCollider.size.x + boxCollider.size.x) * 0.5f;
+								float num29 = (mBoxCollider.size.y + boxCollider.size.y) * 0.5f;
+								float num30 = (mBoxCollider.size.z + boxCollider.size.z) * 0.5f;
+								// Overlap test between the two box colliders' world-space centres,
+								// using the sum of half-sizes on each axis. Only pairs where this
+								// enemy is behind, with a positive z difference, react.
+								if (num25 < num28 && num25 > 0f - num28 && num26 < num29 && num26 > 0f - num29 && num27 < num30 && num27 > 0f - num30 && num27 > 0f)
+								{
+									// Sidestep away from the overlapping enemy at 30% of move
+									// speed, plus a constant forward nudge. The sidestep is
+									// cancelled once the enemy is more than 5 units off the target
+									// in x in that direction.
+									float num31 = ((num25 > 0f) ? mStat_MoveSpeed : (0f - mStat_MoveSpeed)) * 0.3f;
+									float num32 = 1f;
+									if ((base.transform.position.x - mTarget.transform.position.x > 5f && num31 > 0f) || (base.transform.position.x - mTarget.transform.position.x < -5f && num31 < 0f))
+									{
+										num31 = 0f;
+									}
+									mRigidBody.AddForce(num31 * mAnimationSpeed, 0f, num32 * mAnimationSpeed, ForceMode.VelocityChange);
+									if ((UnityEngine.Object)enemyList[l].GetLinkedTarget() != (UnityEngine.Object)null)
+									{
+										mMoveForward = true;
+									}
+									mOverlapFrame++;
+								}
+							}
+						}
+					}
+				}
+				if (mMotion == Character.MOTION.MOTION_TANK_DASH)
+				{
+					BoxCollider mBoxCollider2 = base.mBoxCollider;
+					int num33 = enemyList.Length;
+					for (int m = 0; m < num33; m++)
+					{
+						if (!(enemyList[m].GetHp() > 0f))
+						{
+							continue;
+						}
+						GameObject gameObject2 = enemyList[m].gameObject;
+						if ((UnityEngine.Object)gameObject2 != (UnityEngine.Object)base.gameObject)
+						{
+							BoxCollider boxCollider2 = enemyList[m].GetBoxCollider();
+							float num34 = base.transform.position.x + mBoxCollider2.center.x - (gameObject2.transform.position.x + boxCollider2.center.x);
+							float num35 = base.transform.position.y + mBoxCollider2.center.y - (gameObject2.transform.position.y + boxCollider2.center.y);
+							float num36 = base.transform.position.z + mBoxCollider2.center.z - (gameObject2.transform.position.z + boxCollider2.center.z);
+							float num37 = (mBoxCollider2.size.x + boxCollider2.size.x) * 0.5f;
+							float num38 = (mBoxCollider2.size.y + boxCollider2.size.y) * 0.5f;
+							float num39 = (mBoxCollider2.size.z + boxCollider2.size.z) * 0.5f;
+							if (num34 < num37 && num34 > 0f - num37 && num35 < num38 && num35 > 0f - num38 && num36 < num39 && num36 > 0f - num39)
+							{
+								Enemy enemy = enemyList[m];
+								// While dashing, the boss shoves every overlapping live enemy.
+								// Backward push along z is zeroed, then 4 units of sideways push
+								// away from the boss and 1.5 upward are added.
+								Vector3 force3 = -base.transform.forward * 5f;
+								if (force3.z < 0f)
+								{
+									force3.z = 0f;
+								}
+								if (num34 > 0f)
+								{
+									force3.x -= 4f;
+								}
+								else
+								{
+									force3.x += 4f;
+								}
+								force3.y += 1.5f;
+								enemy.GetRigidBody().velocity = Vector3.zero;
+								enemy.GetRigidBody().AddForce(force3, ForceMode.VelocityChange);
+								enemy.SetMotion(Character.MOTION.MOTION_MOVE);
+							}
+						}
+					}
+				}
+			}
+		}
+		// EndFixedUpdate returning true runs another whole step straight away. Everything above
+		// must therefore be able to repeat within one physics tick.
+		if (EndFixedUpdate())
+		{
+			FixedUpdate();
+		}
+	}
+
+	private void OnDestroy()
+	{
+		DestroyArrow();
+		UnityEngine.Object.Destroy(mHpBar);
+	}
+
+	public void DestroyArrow()
+	{
+		GameProcess instance = GameProcess.GetInstance();
+		if ((UnityEngine.Object)instance != (UnityEngine.Object)null)
+		{
+			GameObject canvas = instance.GetCanvas();
+			if ((UnityEngine.Object)canvas != (UnityEngine.Object)null)
+			{
+				Arrow[] componentsInChildren = canvas.GetComponentsInChildren<Arrow>();
+				if (componentsInChildren != null)
+				{
+					for (int i = 0; i < componentsInChildren.Length; i++)
+					{
+						if ((UnityEngine.Object)componentsInChildren[i].GetEnemy() == (UnityEngine.Object)this)
+						{
+							componentsInChildren[i].SetEnemy(null);
+							UnityEngine.Object.Destroy(componentsInChildren[i].gameObject);
+							break;
+						}
+					}
+				}
+			}
+		}
+	}
+
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.layer == mBuffAreaLayer)
+		{
+			// The medic's area refreshes a short barrier on every enemy inside it for as long as
+			// they stay.
+			SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.BUFF_BARRIER, 5, 0.5f, 0);
+		}
+	}
+
+	private void OnTriggerStay(Collider other)
+	{
+		if (other.gameObject.layer == mBuffAreaLayer)
+		{
+			SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.BUFF_BARRIER, 5, 0.5f, 0);
+		}
+	}
+
+	public void Init(int level)
+	{
+		mLevel = level;
+		mStat_Attack = GetStat_Attack(level);
+		mStat_Hp = GetStat_Hp(level);
+		mStat_Exp = GetStat_Exp(level);
+		mStat_Score = GetStat_Score(level);
+		mStat_MoveSpeed = GetStat_MoveSpeed(level) * 0.1f;
+		mStat_AttackCooldown = GetStat_AttackCooldown(level);
+		mHp = mStat_Hp;
+		mShowHp = mHp;
+		// Spawn fade-in. Faster enemies dissolve in sooner: the frame count drops by 10 per whole
+		// unit of scaled move speed.
+		SetDissolve(1f, 0f, 0, UnityEngine.Random.Range(80, 120) - (int)mStat_MoveSpeed * 10, Color.red, new Color(0.5f, 0f, 0f));
+		SetColor(Color.black, Color.white, 0, 100);
+		if (GameProcess.GetInstance().GetPlayerScript().IsBulletTime())
+		{
+			EnterBulletTime();
+		}
+	}
+
+	public override void SetMotion(Character.MOTION motion)
+	{
+		switch (mEnemyIdx)
+		{
+		case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+		case PrefabManager.ENEMY.ZOMBIE_TANK:
+		case PrefabManager.ENEMY.ZOMBIE_BOOMER:
+			// These kinds ignore hit-stagger motions entirely.
+			if (motion == Character.MOTION.MOTION_DAMAGE_1 || motion == Character.MOTION.MOTION_DAMAGE_2)
+			{
+				return;
+			}
+			break;
+		case PrefabManager.ENEMY.ZOMBIE_MEDIC:
+		case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+			if (mMotion != Character.MOTION.MOTION_MOVE && motion == Character.MOTION.MOTION_MOVE)
+			{
+				switch (UnityEngine.Random.Range(0, 2))
+				{
+				case 0:
+					mAnimator.SetTrigger("Walk1");
+					break;
+				case 1:
+					mAnimator.SetTrigger("Walk3");
+					break;
+				}
+			}
+			break;
+		}
+		if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER)
+		{
+			switch (motion)
+			{
+			case Character.MOTION.MOTION_IDLE:
+				if (mMotion == Character.MOTION.MOTION_ATTACK_SMITE || mMotion == Character.MOTION.MOTION_ATTACK_BAT || mMotion == Character.MOTION.MOTION_ATTACK_BUMP)
+				{
+					SetAlpha(mAlpha, 0.2f, 0, 10);
+				}
+				break;
+			case Character.MOTION.MOTION_ATTACK_SMITE:
+			case Character.MOTION.MOTION_ATTACK_BAT:
+			case Character.MOTION.MOTION_ATTACK_BUMP:
+				SetAlpha(mAlpha, 1f, 0, 10);
+				break;
+			}
+		}
+		base.SetMotion(motion);
+		switch (motion)
+		{
+		case Character.MOTION.MOTION_DAMAGE_1:
+			mMotionTotalFrame = 10;
+			break;
+		case Character.MOTION.MOTION_DAMAGE_2:
+			mMotionTotalFrame = 10;
+			break;
+		case Character.MOTION.MOTION_DEATH_1:
+			mMotionTotalFrame = 32;
+			break;
+		case Character.MOTION.MOTION_DEATH_2:
+			mMotionTotalFrame = 34;
+			break;
+		case Character.MOTION.MOTION_DEATH_RUGGERMEN:
+			mMotionTotalFrame = 40;
+			break;
+		case Character.MOTION.MOTION_DEATH_BOOMER:
+			mMotionTotalFrame = 20;
+			SetAddColor(Color.black, new Color(1f, 1f, 0f), 0, mMotionTotalFrame + 20);
+			SetDissolve(0f, 1f, UnityEngine.Random.Range(-20, 0), 50, new Color(1f, 1f, 0f), new Color(1f, 0f, 0f));
+			break;
+		case Character.MOTION.MOTION_ATTACK_1:
+			mMotionTotalFrame = 20;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 10;
+			break;
+		case Character.MOTION.MOTION_ATTACK_2:
+			mMotionTotalFrame = 15;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 12;
+			break;
+		case Character.MOTION.MOTION_ATTACK_3:
+			mMotionTotalFrame = 17;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 10;
+			break;
+		case Character.MOTION.MOTION_ATTACK_ACID:
+			mMotionTotalFrame = 35;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 19;
+			break;
+		case Character.MOTION.MOTION_CHAINSAW_START:
+			mMotionTotalFrame = 100;
+			break;
+		case Character.MOTION.MOTION_ATTACK_CHAINSAW:
+			mMotionTotalFrame = 30;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 3;
+			break;
+		case Character.MOTION.MOTION_ATTACK_BAT:
+			mMotionTotalFrame = 20;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 14;
+			break;
+		case Character.MOTION.MOTION_ATTACK_SMITE:
+			mMotionTotalFrame = 25;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 10;
+			break;
+		case Character.MOTION.MOTION_ATTACK_BUMP:
+			mMotionTotalFrame = 35;
+			mCooldownF = mStat_AttackCooldown;
+			mAttackFrame = 8;
+			break;
+		case Character.MOTION.MOTION_DASH_START:
+			mMotionTotalFrame = 25;
+			break;
+		case Character.MOTION.MOTION_ATTACK_BOOM:
+			mMotionTotalFrame = 20;
+			SetAddColor(Color.black, new Color(1f, 0f, 0f), 0, mMotionTotalFrame + 20);
+			break;
+		case Character.MOTION.MOTION_ATTACK_BOOM2:
+			mMotionTotalFrame = 20;
+			SetAddColor(Color.black, new Color(1f, 1f, 0f), 0, mMotionTotalFrame + 20);
+			SetDissolve(0f, 1f, UnityEngine.Random.Range(-20, 0), 50, new Color(1f, 1f, 0f), new Color(1f, 0f, 0f));
+			break;
+		case Character.MOTION.MOTION_TANK_ATTACK_LEFT:
+			mMotionTotalFrame = 45;
+			mCooldownF = mMotionTotalFrame + UnityEngine.Random.Range(5, 20);
+			mAttackFrame = 31;
+			break;
+		case Character.MOTION.MOTION_TANK_ATTACK_RIGHT:
+			mMotionTotalFrame = 45;
+			mCooldownF = mMotionTotalFrame + UnityEngine.Random.Range(5, 20);
+			mAttackFrame = 31;
+			break;
+		case Character.MOTION.MOTION_TANK_STOMP:
+			mMotionTotalFrame = 60;
+			mCooldownF = mMotionTotalFrame + UnityEngine.Random.Range(5, 20);
+			mAttackFrame = 32;
+			break;
+		case Character.MOTION.MOTION_TANK_THROW:
+		{
+			mMotionTotalFrame = 73;
+			mCooldownF = mMotionTotalFrame + UnityEngine.Random.Range(5, 30);
+			GameObject gameObject = UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.ROCK_EFFECT), base.transform.position + base.transform.forward * 1.8f, default(Quaternion));
+			gameObject.transform.SetParent(base.transform);
+			UnityEngine.Object.Destroy(gameObject, 2f);
+			break;
+		}
+		case Character.MOTION.MOTION_TANK_LEAPATTACK:
+			mMotionTotalFrame = 75;
+			mCooldownF = mMotionTotalFrame + UnityEngine.Random.Range(5, 30);
+			mAttackFrame = 56;
+			break;
+		case Character.MOTION.MOTION_TANK_DASH:
+			// A dash has no frame limit. It ends only on arrival or when it hits the player.
+			mMotionTotalFrame = 99999999;
+			break;
+		case Character.MOTION.MOTION_DEATH_TANK:
+			mMotionTotalFrame = 50;
+			break;
+		}
+	}
+
+	public void SetTargetPosition(Vector3 position)
+	{
+		mTargetPosition = position;
+	}
+
+	public void SetHoldFrame(int frame)
+	{
+		mHoldFrame = frame;
+	}
+
+	public void SetHp(float hp)
+	{
+		// HP is clamped to [1, mStat_Hp], so this call never kills.
+		if (hp < 1f)
+		{
+			hp = 1f;
+		}
+		if (hp > mStat_Hp)
+		{
+			hp = mStat_Hp;
+		}
+		mHp = hp;
+		mShowHp = hp;
+		if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
+		{
+			GameProcess.GetInstance().GetEnemyCountInfo().SetHp(mHp);
+		}
+	}
+
+	public float Damage(GameProcess.AttackInfo attackInfo)
+	{
+		float num = 0f;
+		// Damage_ returns a negative value when the hit is rejected. That is passed on as -1 and
+		// nothing else runs.
+		if ((num = Damage_(attackInfo.mFinalPower)) >= 0f)
+		{
+			GameProcess instance = GameProcess.GetInstance();
+			instance.AddScore(new GameProcess.AttackInfo(num, attackInfo.mAttacker, attackInfo.mEnemy, attackInfo.mWeaponIdx, attackInfo.mCollisionPart, attackInfo.mCritical));
+			SetAddColor(Color.red, Color.black, 0, 10);
+			if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
+			{
+				instance.GetEnemyCountInfo().SetHp(mHp);
+			}
+			GameResultData.mAttack += num;
+			if (mHp <= 0f)
+			{
+				switch (mEnemyIdx)
+				{
+				case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+					SetAlpha(1f, 1f, 0, 2);
+					break;
+				}
+				mHp = 0f;
+				mTarget = null;
+				mHpBar.SetActive(value: false);
+				if ((UnityEngine.Object)mRock != (UnityEngine.Object)null)
+				{
+					UnityEngine.Object.Destroy(mRock.gameObject);
+				}
+				Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
+				if (componentsInChildren != null)
+				{
+					// Bone colliders move to the EFFECT layer so hits no longer register on the
+					// corpse.
+					int num2 = LayerMask.NameToLayer("ENEMY_BONE");
+					int num3 = LayerMask.NameToLayer("EFFECT");
+					for (int i = 0; i < componentsInChildren.Length; i++)
+					{
+						if (componentsInChildren[i].gameObject.layer == num2)
+						{
+							componentsInChildren[i].gameObject.layer = num3;
+						}
+					}
+				}
+				if ((UnityEngine.Object)mBuffArea != (UnityEngine.Object)null)
+				{
+					UnityEngine.Object.Destroy(mBuffArea);
+					mBuffArea = null;
+				}
+				if ((UnityEngine.Object)mBarrier != (UnityEngine.Object)null)
+				{
+					UnityEngine.Object.Destroy(mBarrier);
+					mBarrier = null;
+				}
+				ExitBulletTime();
+				switch (mEnemyIdx)
+				{
+				case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+					SetMotion(Character.MOTION.MOTION_DEATH_RUGGERMEN);
+					break;
+				case PrefabManager.ENEMY.ZOMBIE_BOOMER:
+					SetMotion(Character.MOTION.MOTION_ATTACK_BOOM2);
+					break;
+				case PrefabManager.ENEMY.ZOMBIE_TANK:
+					SetMotion(Character.MOTION.MOTION_DEATH_TANK);
+					// The boss's death explosion uses an enormous damage value, as the leap does.
+					instance.Explosion(0f, 2f, -5f, 100000000f, 10000f, PrefabManager.WEAPON.NONE);
+					break;
+				default:
+					if (Tools.Rand.CheckPercent(50))
+					{
+						SetMotion(Character.MOTION.MOTION_DEATH_1);
+					}
+					else
+					{
+						SetMotion(Character.MOTION.MOTION_DEATH_2);
+					}
+					break;
+				}
+				switch (mEnemyIdx)
+				{
+				case PrefabManager.ENEMY.ZOMBIE_TANK:
+					SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_DEATH);
+					break;
+				case PrefabManager.ENEMY.ZOMBIE_MURDERER:
+				case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+				case PrefabManager.ENEMY.ZOMBIE_BOOMER:
+					SoundManager.GetInstance().Play(SoundManager.SOUND.ZOMBIE_DAMAGE3);
+					break;
+				case PrefabManager.ENEMY.ZOMBIE_ACIDER:
+				case PrefabManager.ENEMY.ZOMBIE_OPPRESSOR:
+				case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+					SoundManager.GetInstance().Play(SoundManager.SOUND.ZOMBIE_DAMAGE1);
+					break;
+				case PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER:
+				case PrefabManager.ENEMY.ZOMBIE_MEDIC:
+					SoundManager.GetInstance().Play(SoundManager.SOUND.ZOMBIE_DAMAGE2);
+					break;
+				}
+				if (mPlayChainsawSound)
+				{
+					mPlayChainsawSound = false;
+				}
+				GameResultData.mKill++;
+				GameResultData.mExp += mStat_Exp;
+				if (GetEnemyIdx() == PrefabManager.ENEMY.ZOMBIE_TANK)
+				{
+					GameResultData.mBossKill++;
+				}
+				instance.MissionCheck_Kill(mEnemyIdx, attackInfo.mWeaponIdx);
+				instance.GetStageWaves().AddKillEnemyCount(1);
+				instance.GetEnemyCountInfo().AddEnemyCount(1);
+				instance.AddRankScore();
+				DestroyArrow();
+			}
+			else
+			{
+				switch (mEnemyIdx)
+				{
+				case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+					SetAlpha(1f, 0.2f, 0, 10);
+					break;
+				}
+				switch (mEnemyIdx)
+				{
+				case PrefabManager.ENEMY.ZOMBIE_ACIDER:
+				case PrefabManager.ENEMY.ZOMBIE_MURDERER:
+				case PrefabManager.ENEMY.ZOMBIE_OPPRESSOR:
+				case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+					// The inner DAMAGE_1/2 branches can't be reached, because the outer test
+					// already excludes those motions.
+					if (mMotion != Character.MOTION.MOTION_DAMAGE_1 && mMotion != Character.MOTION.MOTION_DAMAGE_2 && Tools.Rand.CheckPercent(10))
+					{
+						if (mMotion == Character.MOTION.MOTION_DAMAGE_1)
+						{
+							SetMotion(Character.MOTION.MOTION_DAMAGE_2);
+						}
+						else if (mMotion == Character.MOTION.MOTION_DAMAGE_2)
+						{
+							SetMotion(Character.MOTION.MOTION_DAMAGE_1);
+						}
+						else
+						{
+							SetMotion((!Tools.Rand.CheckPercent(50)) ? Character.MOTION.MOTION_DAMAGE_2 : Character.MOTION.MOTION_DAMAGE_1);
+						}
+					}
+					break;
+				}
+				if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK && Tools.Rand.CheckPercent(10))
+				{
+					switch (UnityEngine.Random.Range(0, 3))
+					{
+					case 0:
+						SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_DAMAGE1);
+						break;
+					case 1:
+						SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_DAMAGE2);
+						break;
+					case 2:
+						SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_DAMAGE3);
+						break;
+					}
+				}
+			}
+			return num;
+		}
+		return -1f;
+	}
+
+	public override void OnAttack()
+	{
+		if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_MURDERER)
+		{
+			mAttackFrame = 18;
+		}
+		// mTarget is nulled on death, so this runs only while alive.
+		if (mTarget.tag.Equals("Player"))
+		{
+			GameProcess instance = GameProcess.GetInstance();
+			Player component = mTarget.GetComponent<Player>();
+			if (mEnterBulletTime)
+			{
+				return;
+			}
+			if (instance.GetGameState() == GameProcess.GAMESTATE.BOSS_APPEAR)
+			{
+				return;
+			}
+			float num = mStat_Attack;
+			switch (mMotion)
+			{
+			case Character.MOTION.MOTION_TANK_DASH:
+				num *= 0.5f;
+				break;
+			case Character.MOTION.MOTION_TANK_STOMP:
+				num *= 0.5f;
+				break;
+			case Character.MOTION.MOTION_TANK_ATTACK_LEFT:
+			case Character.MOTION.MOTION_TANK_ATTACK_RIGHT:
+				num *= 0.3f;
+				break;
+			}
+			float num2 = component.Damage(num, true);
+			if (num2 >= 0f)
+			{
+				PrefabManager.UI idx = PrefabManager.UI.EFFECT_NAIL;
+				float scale = UnityEngine.Random.Range(1.5f, 1.8f);
+				int frame = 0;
+				int frame2 = 0;
+				int frame3 = 0;
+				int num3 = 0;
+				switch (mMotion)
+				{
+				case Character.MOTION.MOTION_ATTACK_ACID:
+					idx = PrefabManager.UI.EFFECT_TEETH;
+					frame2 = 300;
+					break;
+				case Character.MOTION.MOTION_ATTACK_BUMP:
+					if (component.transform.position.y < 0.1f && component.GetRigidBody().velocity.y < 0.1f)
+					{
+						component.GetRigidBody().AddForce(0f, 7f, 0f, ForceMode.Impulse);
+					}
+					frame = 20;
+					break;
+				case Character.MOTION.MOTION_ATTACK_BAT:
+					frame3 = 120;
+					break;
+				case Character.MOTION.MOTION_ATTACK_BOOM:
+					frame3 = 80;
+					break;
+				case Character.MOTION.MOTION_ATTACK_CHAINSAW:
+					num3 = 2;
+					break;
+				case Character.MOTION.MOTION_TANK_LEAPATTACK:
+					frame = 60;
+					component.SetRecoilCamera(10f, 1.4f);
+					component.SetRecoil(40f);
+					component.SetRotateAngleX(0f);
+					break;
+				case Character.MOTION.MOTION_TANK_DASH:
+					frame = 20;
+					component.SetRecoilCamera(-20f, 1.8f);
+					component.SetRecoil(-10f);
+					component.SetRotateAngleX(0f);
+					break;
+				case Character.MOTION.MOTION_TANK_STOMP:
+					num3 = 3;
+					component.SetRecoilCamera(-10f, 2f);
+					component.SetRotateAngleX(0f);
+					break;
+				}
+				float num4 = Tools.Angle.GetAngle360(mTarget.transform.position.x, 0f - mTarget.transform.position.z, base.transform.position.x, 0f - base.transform.position.z);
+				float angleChange = Tools.Angle.GetAngleChange(component.GetRotateAngleY(), num4);
+				float rotateAngleX = component.GetRotateAngleX();
+				float x = (float)Screen.width * 0.5f + UnityEngine.Random.Range(-0.1f, 0.1f) + (float)Screen.width * 0.005f * angleChange;
+				float y = (float)Screen.height * 0.5f + UnityEngine.Random.Range(-0.1f, 0.1f) + (float)Screen.height * 0.007f * rotateAngleX;
+				GameObject gameObject = instance.AddUI(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(idx), new Vector3(x, y, 0f), new Quaternion(0f, 0f, UnityEngine.Random.Range(0f, 1f), 1f)));
+				gameObject.transform.localScale = gameObject.transform.localScale * scale;
+				SoundManager.GetInstance().Play(SoundManager.SOUND.PLAYER_DAMAGE);
+				if (frame2 > 0)
+				{
+					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_POISON, frame2, 0f, 0);
+				}
+				if (frame3 > 0)
+				{
+					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLIND, frame3, 0f, 0);
+				}
+				if (num3 > 0)
+				{
+					// Bleeding does 10% of the hit's damage over num3 repeats.
+					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLEEDING, 50, num * 0.1f, num3);
+				}
+				if (frame > 0)
+				{
+					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_STUN, frame, 0f, 0);
+					component.SetShake(frame * 2);
+				}
+			}
+		}
+	}
+
+	public override void OnDeath()
+	{
+		GameProcess instance = GameProcess.GetInstance();
+		SetDissolve(0f, 1f, UnityEngine.Random.Range(-30, 0), UnityEngine.Random.Range(50, 70), new Color(0.1f, 0.1f, 0.1f), new Color(0.2f, 0.2f, 0.2f));
+		mShadow.gameObject.SetActive(value: false);
+		if (mMotion == Character.MOTION.MOTION_ATTACK_BOOM)
+		{
+			GameProcess.GetInstance().Explosion(base.transform.position.x, base.transform.position.y + 2f, base.transform.position.z, mStat_Attack, 5f, PrefabManager.WEAPON.BOOMER);
+			UnityEngine.Object.Destroy(base.gameObject);
+			GameResultData.mKill++;
+			GameResultData.mExp += mStat_Exp;
+			instance.GetStageWaves().AddKillEnemyCount(1);
+			instance.GetEnemyCountInfo().AddEnemyCount(1);
+		}
+		else if (mMotion == Character.MOTION.MOTION_ATTACK_BOOM2)
+		{
+			// Boomer death splits into 3 fast runners at the same level. They are added to the
+			// total count.
+			int num = 3;
+			for (int i = 0; i < num; i++)
+			{
+				PrefabManager.ENEMY idx = PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER;
+				Enemy enemy = GameProcess.GetInstance().AddEnemy(idx, base.transform.position.x + UnityEngine.Random.Range(-3, 3), 0f, base.transform.position.z + 1f, mLevel);
+				enemy.SetDissolve(1f, 0f, 0, UnityEngine.Random.Range(40, 60), Color.yellow, new Color(0.5f, 0.5f, 0f));
+				enemy.SetColor(Color.yellow, Color.white, 0, 50);
+				enemy.SetAddColor(Color.yellow, Color.black, 0, 50);
+			}
+			instance.GetEnemyCountInfo().AddEnemyTotalCount(num);
+			UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.BOOMER_EXPLOSION), new Vector3(base.transform.position.x, 1.5f, base.transform.position.z + 2f), default(Quaternion))), 5f);
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+		if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
+		{
+			instance.GetMainUI().Hide();
+			instance.AddPresentCard(2, -350f, 0f, UnityEngine.Random.Range(30, 50), 1f);
+			// Card amount grows by 1000 per boss level on top of a random 10k–15k.
+			instance.AddPresentCard(3, 0f, 0f, UnityEngine.Random.Range(10, 15) * 1000 + mLevel * 1000, 1f);
+			instance.AddPresentCard(18, 350f, 0f, 1, 1f);
+			SoundManager.GetInstance().Play(SoundManager.SOUND.ITEM_GET);
+			instance.SetGameState(GameProcess.GAMESTATE.SUPPLY);
+		}
+	}
+
+	public void SetHPScale(float scale)
+	{
+		mHp *= scale;
+		mShowHp *= scale;
+		mStat_Hp *= scale;
+	}
+
+	public void SetGiant()
+	{
+		if (!mGiant)
+		{
+			mStat_MoveSpeed *= 0.6f;
+			mStat_Attack *= 1.5f;
+			mGiant = true;
+			mGiantFrame = 0;
+		}
+	}
+
+	public void ResetGiant()
+	{
+		if (mGiant)
+		{
+			// Leaving giant mode cuts HP, current and max, to a tenth, as well as undoing the
+			// speed and attack scaling.
+			SetHPScale(0.1f);
+			mStat_MoveSpeed /= 0.6f;
+			mStat_Attack /= 1.5f;
+			mGiant = false;
+			mGiantFrame = 0;
+		}
+	}
+
+	public bool IsGiant()
+	{
+		return mGiant;
+	}
+
+	public GameObject GetLinkedTarget()
+	{
+		return mLinkedTarget;
+	}
+
+	public void EnterBulletTime()
+	{
+		if (!mEnterBulletTime)
+		{
+			mEnterBulletTime = true;
+			SetColor(mColor, Color.white * 2f, 0, 30);
+			SetAnimationSpeed(0.2f);
+		}
+	}
+
+	public void ExitBulletTime()
+	{
+		if (mEnterBulletTime)
+		{
+			mEnterBulletTime = false;
+			SetColor(mColor, Color.white, 0, 30);
+			SetAnimationSpeed(1f);
+		}
+	}
+
+	public void RemoveRock()
+	{
+		mRock = null;
+	}
+
+	public void SetAlpha(float startAlpha, float endAlpha, int startFrame, int totalFrame)
+	{
+		mAlpha = startAlpha;
+		mAlphaStart = startAlpha;
+		mAlphaEnd = endAlpha;
+		mAlphaFrame = startFrame;
+		mAlphaTotalFrame = totalFrame;
+		RefreshShader();
+		ColorAlphaStep();
+	}
+
+	public void SetColor(Color startColor, Color endColor, int startFrame, int totalFrame)
+	{
+		mColor = startColor;
+		mColorStart = startColor;
+		mColorEnd = endColor;
+		mColorFrame = startFrame;
+		mColorTotalFrame = totalFrame;
+		RefreshShader();
+		ColorAlphaStep();
+	}
+
+	public void ColorAlphaStep()
+	{
+		bool flag = false;
+		bool flag2 = false;
+		bool flag3 = false;
+		if (mAlphaFrame < mAlphaTotalFrame)
+		{
+			mAlphaFrame++;
+			// Frames may start negative to act as a delay; the Max keeps the value at start until
+			// frame 0. A total frame count of 0 never steps.
+			mAlpha = mAlphaStart + (mAlphaEnd - mAlphaStart) * (float)Mathf.Max(mAlphaFrame, 0) / (float)mAlphaTotalFrame;
+			flag2 = true;
+			if (mAlphaFrame == mAlphaTotalFrame)
+			{
+				flag = true;
+			}
+		}
+		if (mColorFrame < mColorTotalFrame)
+		{
+			mColorFrame++;
+			mColor = mColorStart + (mColorEnd - mColorStart) * (float)Mathf.Max(mColorFrame, 0) / (float)mColorTotalFrame;
+			flag3 = true;
+			if (mColorFrame == mColorTotalFrame)
+			{
+				flag = true;
+			}
+		}
+		Color color = mColor;
+		float blindColorMultiply = 1f;
+		Player playerScript = GameProcess.GetInstance().GetPlayerScript();
+		if ((UnityEngine.Object)playerScript != (UnityEngine.Object)null)
+		{
+			blindColorMultiply = playerScript.GetBlindColorMultiply();
+		}
+		if (blindColorMultiply != 1f)
+		{
+			color *= blindColorMultiply;
+			flag3 = true;
+			flag = true;
+		}
+		if (flag)
+		{
+			RefreshShader();
+		}
+		// This forces the colour to be written every step, so the blind multiplier and colour
+		// changes always apply.
+		flag3 = true;
+		if (flag2 || flag3)
+		{
+			color.a = mAlpha;
+			if (mSkinnedMeshRendererList != null)
+			{
+				for (int i = 0; i < mSkinnedMeshRendererList.Length; i++)
+				{
+					mSkinnedMeshRendererList[i].material.SetColor("_Color", color);
+				}
+			}
+			if (mMeshRendererList != null)
+			{
+				for (int j = 0; j < mMeshRendererList.Length; j++)
+				{
+					mMeshRendererList[j].material.SetColor("_Color", color);
+				}
+			}
+			if (flag2)
+			{
+				if ((UnityEngine.Object)mShadowRenderer != (UnityEngine.Object)null)
+				{
+					mShadowRenderer.material.SetFloat("_Alpha", mAlpha);
+				}
+				if ((UnityEngine.Object)mHpBarRenderer != (UnityEngine.Object)null)
+				{
+					mHpBarRenderer.material.SetFloat("_Alpha", mAlpha);
+				}
+				if ((UnityEngine.Object)mHpGaugeRenderer != (UnityEngine.Object)null)
+				{
+					mHpGaugeRenderer.material.SetFloat("_Alpha", mAlpha);
+				}
+			}
+		}
+	}
+
+	public void SetAddColor(Color startColor, Color endColor, int startFrame, int totalFrame)
+	{
+		mAddColor = startColor;
+		mAddColorStart = startColor;
+		mAddColorEnd = endColor;
+		mAddColorFrame = startFrame;
+		mAddColorTotalFrame = totalFrame;
+		RefreshShader();
+		AddColorStep();
+	}
+
+	public void AddColorStep()
+	{
+		if (mAddColorFrame < mAddColorTotalFrame)
+		{
+			mAddColorFrame++;
+			mAddColor = mAddColorStart + (mAddColorEnd - mAddColorStart) * (float)Mathf.Max(mAddColorFrame, 0) / (float)mAddColorTotalFrame;
+			if (mAddColorFrame == mAddColorTotalFrame)
+			{
+				RefreshShader();
+			}
+			if (mSkinnedMeshRendererList != null)
+			{
+				for (int i = 0; i < mSkinnedMeshRendererList.Length; i++)
+				{
+					mSkinnedMeshRendererList[i].material.SetColor("_AddColor", mAddColor);
+				}
+			}
+			if (mMeshRendererList != null)
+			{
+				for (int j = 0; j < mMeshRendererList.Length; j++)
+				{
+					mMeshRendererList[j].material.SetColor("_AddColor", mAddColor);
+				}
+			}
+		}
+	}
+
+	public void SetDissolve(float startDissolve, float endDissolve, int startFrame, int totalFrame, Color color1, Color color2)
+	{
+		mDissolve = startDissolve;
+		mDissolveStart = startDissolve;
+		mDissolveEnd = endDissolve;
+		mDissolveColor1 = color1;
+		mDissolveColor2 = color2;
+		mDissolveFrame = startFrame;
+		mDissolveTotalFrame = totalFrame;
+		RefreshShader();
+		DissolveStep();
+	}
+
+	public void DissolveStep()
+	{
+		if (mDissolveFrame < mDissolveTotalFrame)
+		{
+			mDissolveFrame++;
+			mDissolve = mDissolveStart + (mDissolveEnd - mDissolveStart) * (float)Mathf.Max(mDissolveFrame, 0) / (float)mDissolveTotalFrame;
+			if (mDissolveFrame == mDissolveTotalFrame)
+			{
+				// A dissolve that ends fully at 1 destroys the enemy, which is how deaths and
+				// boomer splits finish.
+				if (mDissolve == 1f)
+				{
+					UnityEngine.Object.Destroy(base.gameObject);
+					return;
+				}
+				RefreshShader();
+			}
+			if (mSkinnedMeshRendererList != null)
+			{
+				for (int i = 0; i < mSkinnedMeshRendererList.Length; i++)
+				{
+					mSkinnedMeshRendererList[i].material.SetFloat("_Cut", mDissolve);
+					mSkinnedMeshRendererList[i].material.SetColor("_OutColor1", mDissolveColor1);
+					mSkinnedMeshRendererList[i].material.SetColor("_OutColor2", mDissolveColor2);
+				}
+			}
+			if (mMeshRendererList != null)
+			{
+				for (int j = 0; j < mMeshRendererList.Length; j++)
+				{
+					mMeshRendererList[j].material.SetFloat("_Cut", mDissolve);
+					mMeshRendererList[j].material.SetColor("_OutColor1", mDissolveColor1);
+					mMeshRendererList[j].material.SetColor("_OutColor2", mDissolveColor2);
+				}
+			}
+		}
+	}
+
+	public void RefreshShader()
+	{
+		if (mSkinnedMeshRendererList != null)
+		{
+			// Dissolve takes priority over transparency, and the opaque shader is used only when
+			// neither is active. This must run before the new values are stepped.
+			if (mDissolveFrame < mDissolveTotalFrame || mDissolve != 0f)
+			{
+				Shader shader = Shader.Find("Custom/TransparentLightmapDissolve");
+				for (int i = 0; i < mSkinnedMeshRendererList.Length; i++)
+				{
+					mSkinnedMeshRendererList[i].material.shader = shader;
+				}
+			}
+			else if (mAlphaFrame < mAlphaTotalFrame || mAlpha != 1f)
+			{
+				Shader shader2 = Shader.Find("Custom/TransparentLightmap");
+				for (int j = 0; j < mSkinnedMeshRendererList.Length; j++)
+				{
+					mSkinnedMeshRendererList[j].material.shader = shader2;
+				}
+			}
+			else
+			{
+				Shader shader3 = Shader.Find("Custom/Lightmap");
+				for (int k = 0; k < mSkinnedMeshRendererList.Length; k++)
+				{
+					mSkinnedMeshRendererList[k].material.shader = shader3;
+				}
+			}
+		}
+		if (mMeshRendererList != null)
+		{
+			if (mDissolveFrame < mDissolveTotalFrame || mDissolve != 0f || mAlphaFrame < mAlphaTotalFrame || mAlpha != 1f)
+			{
+				Shader shader4 = Shader.Find("Custom/TransparentDissolve");
+				for (int l = 0; l < mMeshRendererList.Length; l++)
+				{
+					mMeshRendererList[l].material.shader = shader4;
+				}
+			}
+			else
+			{
+				Shader shader5 = Shader.Find("Custom/Diffuse");
+				for (int m = 0; m < mMeshRendererList.Length; m++)
+				{
+					mMeshRendererList[m].material.shader = shader5;
+				}
+			}
+		}
+	}
+
+	public override bool SetBuffDebuff(BuffDebuff.BUFF_DEBUFF buffdebuff, int frame, float power, int repeat)
+	{
+		if (mHp <= 0f)
+		{
+			return false;
+		}
+		if (buffdebuff == BuffDebuff.BUFF_DEBUFF.BUFF_BARRIER)
+		{
+			// The barrier effect is made once and then just toggled. Its size follows the collider
+			// height.
+			if ((UnityEngine.Object)mBarrier == (UnityEngine.Object)null)
+			{
+				mBarrier = GameProcess.GetInstance().AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.BARRIER), Vector3.zero, default(Quaternion)));
+				float y = GetComponent<BoxCollider>().size.y;
+				mBarrier.transform.SetParent(base.transform);
+				mBarrier.transform.localPosition = new Vector3(0f, y * 0.5f, 0f);
+				mBarrier.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
+				ParticleSystem.MainModule main = mBarrier.GetComponent<ParticleSystem>().main;
+				main.startSizeMultiplier = y * 1f / 3f;
+			}
+			else
+			{
+				mBarrier.SetActive(value: true);
+			}
+		}
+		return base.SetBuffDebuff(buffdebuff, frame, power, repeat);
+	}
+
+	public override void OnBuffDebuffEnd(BuffDebuff.BUFF_DEBUFF buffdebuff)
+	{
+		base.OnBuffDebuffEnd(buffdebuff);
+		if (buffdebuff == BuffDebuff.BUFF_DEBUFF.BUFF_BARRIER && (UnityEngine.Object)mBarrier != (UnityEngine.Object)null)
+		{
+			mBarrier.SetActive(value: false);
+		}
+	}
+
+	public ENEMY_KIND GetEnemyKind()
+	{
+		return GetEnemyKind(mEnemyIdx);
+	}
+
+	public static ENEMY_KIND GetEnemyKind(PrefabManager.ENEMY enemyIdx)
+	{
+		switch (enemyIdx)
+		{
+		case PrefabManager.ENEMY.ZOMBIE_ACIDER:
+		case PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER:
+		case PrefabManager.ENEMY.ZOMBIE_MEDIC:
+		case PrefabManager.ENEMY.ZOMBIE_MURDERER:
+		case PrefabManager.ENEMY.ZOMBIE_OPPRESSOR:
+		case PrefabManager.ENEMY.ZOMBIE_QUARTERMASTER:
+		case PrefabManager.ENEMY.ZOMBIE_RUGGER_MEN:
+		case PrefabManager.ENEMY.ZOMBIE_BOOMER:
+			return ENEMY_KIND.NORMAL;
+		case PrefabManager.ENEMY.ZOMBIE_TANK:
+			return ENEMY_KIND.BOSS;
+		default:
+			return ENEMY_KIND.ETC;
+		}
+	}
+
+	public PrefabManager.ENEMY GetEnemyIdx()
+	{
+		return mEnemyIdx;
+	}
+
+	public float GetStat_Attack(int level)
+	{
+		// Linear interpolation from the Min value at level 1 to the Max value at mStat_MaxLevel;
+		// levels above that extrapolate past Max. Example: Min 10, Max 100, MaxLevel 10, level 4
+		// gives 10 + 90 * 3 / 9 = 40. A MaxLevel of 1 divides by zero, so the result is infinite
+		// or NaN.
+		return mStat_AttackMin + (mStat_AttackMax - mStat_AttackMin) * (float)(level - 1) / (mStat_MaxLevel - 1f);
+	}
+
+	public float GetStat_Hp(int level)
+	{
+		return mStat_HpMin + (mStat_HpMax - mStat_HpMin) * (float)(level - 1) / (mStat_MaxLevel - 1f);
+	}
+
+	public float GetStat_Exp(int level)
+	{
+		return mStat_ExpMin + (mStat_ExpMax - mStat_ExpMin) * (float)(level - 1) / (mStat_MaxLevel - 1f);
+	}
+
+	public float GetStat_Score(int level)
+	{
+		return mStat_ScoreMin + (mStat_ScoreMax - mStat_ScoreMin) * (float)(level - 1) / (mStat_MaxLevel - 1f);
+	}
+
+	public float GetStat_MoveSpeed(int level)
+	{
+		return mStat_MoveSpeedMin + (mStat_MoveSpeedMax - mStat_MoveSpeedMin) * (float)(level - 1) / (mStat_MaxLevel - 1f);
+	}
+
+	public float GetStat_AttackCooldown(int level)
+	{
+		return mStat_AttackCooldownMin + (mStat_AttackCooldownMax - mStat_AttackCooldownMin) * (float)(level - 1) / (mStat_MaxLevel - 1f);
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// No members.
+/// </summary>
+public class PlayerLevelData {
+}

@@ -1,0 +1,232 @@
+using UnityEngine;
+
+public class PrefabManager : MonoBehaviour
+{
+	[SerializeField] private GameObject[] mPlayerPrefabList;
+	[SerializeField] private GameObject[] mEnemyPrefabList;
+	[SerializeField] private GameObject[] mWeaponPrefabList;
+	[SerializeField] private GameObject[] mEffectPrefabList;
+	[SerializeField] private GameObject[] mUIPrefabList;
+	[SerializeField] private GameObject[] mWeaponIconPrefabList;
+	[SerializeField] private GameObject[] mPropPrefabList;
+	[SerializeField] private GameObject[] mStagePrefabList;
+	
+	/// <summary>
+	/// Set in Awake. GetInstance returns null before then, and the last instance to wake wins.
+	/// </summary>
+	private static PrefabManager sPM;    
+
+	public enum PLAYER
+	{
+		// Player
+		NONE = -1,
+		PLAYER_1,
+
+		// Count
+		LAST
+	}
+
+	public enum ENEMY
+	{
+		// Normal
+		NONE = -1,
+		ZOMBIE_ACIDER,
+		ZOMBIE_FAST_RUNNER,
+		ZOMBIE_MEDIC,
+		ZOMBIE_MURDERER,
+		ZOMBIE_OPPRESSOR,
+		ZOMBIE_QUARTERMASTER,
+		ZOMBIE_RUGGER_MEN,
+		ZOMBIE_TANK,
+		ZOMBIE_BOOMER,
+
+		// Count
+		LAST
+	}
+
+	public enum WEAPON
+	{
+        // Normal
+		NONE = -1,
+		COLT1911,
+		M16,
+		SAWED_OFF_SHOTGUN,
+		RPG_7,
+		M134,
+		AK47,
+		M4_SUPER_90,
+		P90,
+		REVOLVER,
+		UZI,
+		K_9,
+		IZH_43,
+		FAMAS_F1,
+		MP_5,
+		G36K,
+		GLOCK18,
+		SPAS_12,
+		SCAR_L,
+		UMP45,
+        KSG_15,
+		
+		/// <summary>
+		/// LAST counts the 20 regular weapons only. GRENADE, BARREL and BOOMER start at 100, so
+		/// they index slot 100 and up.
+		/// </summary>
+		LAST,
+        
+		// Grenade
+		GRENADE = 100,
+		BARREL,
+		BOOMER,
+	}
+
+	public enum WEAPON_ICON
+	{
+		// Normal
+		NONE = -1,
+		COLT1911,
+		M16,
+		SAWED_OFF_SHOTGUN,
+		RPG_7,
+		M134,
+		AK47,
+		M4_SUPER_90,
+		P90,
+		REVOLVER,
+		UZI,
+		K_9,
+		IZH_43,
+		FAMAS_F1,
+		MP_5,
+		G36K,
+		GLOCK18,
+		SPAS_12,
+		SCAR_L,
+		UMP45,
+        KSG_15,
+		
+		LAST,
+        
+		// Grenade
+		GRENADE = 100,
+	}
+	
+	public enum EFFECT
+	{
+        NONE = -1,
+		MUZZLE_FLASH = 0,
+		HIT_EFFECT,
+		SPARK,
+		EXPLOSION_AREA,
+		EXPLOSION,
+		TAIL,
+		EXPLOSION_GRENADE,
+		SPARKS,
+		EXPLOSION_ROCKET,
+		ROCK_EFFECT,
+		ROCK_CRASH,
+		STOMP,
+		HELICOPTER_DUST,
+		BOOMER_EXPLOSION,
+		BUFF_AREA,
+		HEAL,
+		BARRIER,
+		SHOCKWAVE,
+		MUZZLE_FLASH_PISTOL,
+		MUZZLE_FLASH_ASSAULT_RIFLE,
+		MUZZLE_FLASH_BAZOOKA,
+		MUZZLE_FLASH_MINIGUN,
+        
+		LAST	
+	}
+
+	public enum UI
+	{
+		NONE = -1,
+		HP_BAR = 0,
+		EFFECT_NAIL,
+		EFFECT_TEETH,
+		ENEMY_DAMAGE,
+		NUMBER_BLUE,
+		EXPLOSION_UI,
+		ARROW,
+		TALK,
+		FOCUS,
+		
+		LAST	
+	}
+
+	public enum PROP
+	{
+		NONE = -1,
+		ROCK = 0,
+		BARREL,
+		
+		LAST
+	}
+
+	public enum STAGE
+	{
+		NONE = -1,
+		STAGE1 = 0,
+		LAST
+	}
+
+	void Awake()
+	{
+		sPM = this;
+	}
+
+	public static PrefabManager GetInstance()
+	{
+		return sPM;
+	}
+
+	/// <summary>
+	/// Enum values index the arrays directly, so each array must follow its enum's order. NONE (-1)
+	/// throws IndexOutOfRangeException.
+	/// </summary>
+	public GameObject GetPlayerPrefab(PLAYER player)
+	{
+		return mPlayerPrefabList[(int)player];
+	}
+
+	public GameObject GetEnemyPrefab(ENEMY enemy)
+	{
+		return mEnemyPrefabList[(int)enemy];
+	}
+
+	public GameObject GetWeaponPrefab(WEAPON weapon)
+	{
+		return mWeaponPrefabList[(int)weapon];
+	}
+
+	public GameObject GetEffectPrefab(EFFECT effect)
+	{
+		return mEffectPrefabList[(int)effect];
+	}
+
+	/// <summary>
+	/// This takes WEAPON, so mWeaponIconPrefabList follows WEAPON order.
+	/// </summary>
+	public GameObject GetWeaponIconPrefab(WEAPON weaponIcon)
+	{
+		return mWeaponIconPrefabList [(int)weaponIcon];
+	}
+	
+	public GameObject GetUIPrefab(UI ui)
+	{
+		return mUIPrefabList[(int)ui];
+	}
+
+	public GameObject GetPropPrefab(PROP prop)
+	{
+		return mPropPrefabList[(int)prop];
+	}
+
+	public GameObject GetStagePrefab(STAGE stage)
+	{
+		return mStagePrefabList[(int)stage];
+	}
+}

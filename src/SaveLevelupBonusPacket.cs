@@ -1,0 +1,26 @@
+public class SaveLevelupBonusPacket : PacketData
+{
+	public void send(int level, DataQueue buff)
+	{
+		// Pays the coin reward for the level and replies 1, then whether a card box opens at that
+		// level.
+		GlobalData.getCardData();
+		LevelUpHandler levelUpHandler = new LevelUpHandler();
+		int rewardCoinCount = levelUpHandler.getRewardCoinCount(level);
+		GlobalData.savePresent(3, rewardCoinCount);
+		bool flag = levelUpHandler.isOpenCardBox(level);
+		buff.Clear();
+		buff.Add(1);
+		buff.Add(flag);
+		WeaponUnlockHandler weaponUnlockHandler = new WeaponUnlockHandler();
+		if (weaponUnlockHandler != null)
+		{
+			weaponUnlockHandler.check();
+			weaponUnlockHandler.release();
+			weaponUnlockHandler = null;
+		}
+		GlobalData.setLastLevelUpDate(Times.getNowTime());
+		DataStoreHandler.save(null);
+		levelUpHandler.release();
+	}
+}

@@ -1,0 +1,24 @@
+public class TutorialRewardPacket : PacketData
+{
+	/// <summary>
+	/// Grants and equips a tutorial weapon. For IZH_43 it is moved left once.
+	/// </summary>
+	public void send(PrefabManager.WEAPON weapon_id)
+	{
+		WeaponDataUnit weaponDataByID = GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id);
+		weaponDataByID.setState(3);
+		GlobalData.getWeaponHandler().moveEquip(weaponDataByID.getID());
+		weaponDataByID.setEquip(true);
+		if (weapon_id == PrefabManager.WEAPON.IZH_43)
+		{
+			int num = 1;
+			Log.Print("index = " + num);
+			for (int i = 0; i < num; i++)
+			{
+				GlobalData.getWeaponHandler().moveLeft(weaponDataByID.getIndex(), 0);
+			}
+		}
+		GlobalData.getMissionHandler().setRecordCount(26, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
+		DataStoreHandler.save(null);
+	}
+}
