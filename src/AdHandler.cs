@@ -21,7 +21,10 @@ public class AdHandler : MonoBehaviour
 
         START = 4,
 
-        CLOSE = 5
+        CLOSE = 5,
+
+        // Unity Ads' ShowResult.Finished, which UnityAdsManager reports as SUCCESS_CLOSE.
+        FINISHED = SUCCESS_CLOSE
     }
 
     private static AdHandler sAD;
@@ -33,36 +36,62 @@ public class AdHandler : MonoBehaviour
 
     void Awake()
     {
+        sAD = this;
+
+        mAdmob = gameObject.AddComponent<AdMobManager>();
+        mAdmob.Init();
+
+        mUnity = gameObject.AddComponent<UnityAdsManager>();
+        mUnity.Init();
     }
 
     public static AdHandler GetInstance()
     {
-        return null;
+        return sAD;
     }
 
     public void showBanner()
     {
+        mAdmob.ShowBannerAd();
     }
 
     public void hideBanner()
     {
+        mAdmob.HideBannerAd();
     }
 
     public bool IsReadyInterstitialAd()
     {
-        return false;
+        return mAdmob.isInterstitialAdLoaded() || mUnity.IsReadyInterstitailAd();
     }
 
+    // AdMob first; Unity Ads when AdMob has no ad loaded.
     public void ShowInterstitialAd(OnAdResult callback)
     {
+        if (mAdmob.isInterstitialAdLoaded())
+        {
+            mAdmob.ShowInterstitialAd(callback);
+        }
+        else
+        {
+            mUnity.ShowInterstitialAd(callback);
+        }
     }
 
     public bool IsReadyRewaredAd()
     {
-        return false;
+        return mAdmob.IsReadyRewardedAd() || mUnity.IsReadyRewardedAd();
     }
 
     public void showRewardVideo(OnAdResult callback)
     {
+        if (mAdmob.IsReadyRewardedAd())
+        {
+            mAdmob.showVideoAd(callback);
+        }
+        else
+        {
+            mUnity.ShowRewardedAd(callback);
+        }
     }
 }

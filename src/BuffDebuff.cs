@@ -24,6 +24,7 @@ public class BuffDebuff
         DEBUFF_STOP,
         DEBUFF_WEAKEN,
         DEBUFF_DAMAGE,
+        DEBUFF_SICK,
     }
 
     BUFF_DEBUFF mBuffDebuff;

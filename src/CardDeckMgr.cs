@@ -394,7 +394,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 				{
 					if (button == YesNoWindowMgr.BUTTON.LEFT)
 					{
-						mMainHandler.makeShopWindow(1, character: false, toggle_open: false, null);
+						mMainHandler.makeShopWindow(1, is_show_all: false, is_special_popup: false, null);
 					}
 				});
 			});

@@ -57,7 +57,7 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 			CardDataUnit cardDataByIndex = mCardSaveData.getCardDataByIndex(i);
 			if (cardDataByIndex != null && !CardDefine.isDeleted(cardDataByIndex.getCardID()) && !mCardSaveData.isEquipCard(cardDataByIndex.getCardID()))
 			{
-				tableData.Add(new CardDeckCellData(num, cardDataByIndex.getCardID(), isDark: false));
+				tableData.Add(new CardDeckCellData(num, cardDataByIndex.getCardID(), is_dark: false));
 				num++;
 			}
 		}
@@ -65,7 +65,7 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 		// none are added.
 		for (int j = num; j < deckSlotCount; j++)
 		{
-			tableData.Add(new CardDeckCellData(j, CardDefine.CARD_ID.NONE, isDark: true));
+			tableData.Add(new CardDeckCellData(j, CardDefine.CARD_ID.NONE, is_dark: true));
 		}
 		setScrollPos(1f);
 		UpdateContents();

@@ -65,6 +65,9 @@ public class CardDefine
 	public enum CARD_ID
 	{
 		NONE = -1,
+		NO_CARD = NONE,
+		// an opened card box with no card in it (LevelUpHandler.isOpenCardBox)
+		NORMAL_SLASH = 0,
 		ATTENDANCE_COIN = 1,
 		POINT,
 		BULLETTIME,

@@ -83,7 +83,7 @@ public class CardPageMgr : MonoBehaviour, CardSlotListener
 
         updateBoard(0, 0);
 
-        TutorialHandlerMgr tutorial_handler = GlobalData.getTutorialHandler();
+        TutorialHandler tutorial_handler = GlobalData.getTutorialHandler();
         if (tutorial_handler != null)
         {
             // The card tutorial page opens only while the tutorial handler reports it has not been

@@ -40,6 +40,8 @@ public class Character : PauseableObject
         MOTION_DEATH_TANK,
         
         LAST,
+
+        MOTION_NORMAL = MOTION_IDLE,
     }
 
     /// <summary>

@@ -25,6 +25,11 @@ public class CharacterDataUnit : SaveBehavior
 	
 	// ショップ画面のみに使うステート変数（非セーブ）
 	private	int		iShowState;
+
+	// Save state, as the weapons have it: 1 locked (the list shows a lock), 2 unlocked, 3 owned.
+	public enum STATE { LOCK = 1, UNLOCK, HAVE }
+	// Show state: OFF is the initial 0; ON marks an unlocked character not yet announced.
+	public static class SHOW_STATE { public const int OFF = 0; public const int ON = 1; }
 	
 	private SaveDataHandler	mSaveHandler;
 	

@@ -52,6 +52,14 @@ public class CharacterMgr : MonoBehaviour
     }
 
     /// <summary>
+    /// Saves the game data; MainHandlerMgr calls it before the page is destroyed.
+    /// </summary>
+    public void SaveData()
+    {
+        DataStoreHandler.save(null);
+    }
+
+    /// <summary>
     /// The index is an order position, not a player ID. A lookup that returns null would throw
     /// here.
     /// </summary>

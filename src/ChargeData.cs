@@ -12,6 +12,11 @@ public class ChargeData
 	public const int		CHARGE_FAIL1				= -1;		// 결제 실패
 	public const int		CHARGE_FAIL2				= -2;		// 결제 실패
 
+	// Shop types (makeShopWindow, ShopWindowMgr.onBuyItem)
+	public const int		SHOP_DIAMOND				= 1;
+	public const int		SHOP_COIN					= 2;
+	public const int		SHOP_SPECIAL				= 3;
+
 	/// <summary>
 	/// Counts the entries that set writes into allItemId, not the number of diamond rows.
 	/// </summary>

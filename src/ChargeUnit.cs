@@ -5,6 +5,11 @@ using UnityEngine;
 /// price and an optional charge code; slots are filled in order by the public set overloads.
 /// </summary>
 public class ChargeUnit {
+	// What a shop bundle gives, in asset types (MenuString.getChargeTypeString).
+	public enum TYPE { ITEM = AssetDefine.TYPE_DIAMOND, COIN = AssetDefine.TYPE_COIN, SPECIAL = AssetDefine.TYPE_SPECIAL_15 }
+	// Price types: 1 is paid in money.
+	public enum PriceType { PRICE_BY_WON = AssetDefine.TYPE_MONEY }
+
 	int iCount;
 	CInt[] mPriceCount;
 	CInt[] mPriceType;

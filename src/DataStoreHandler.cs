@@ -375,7 +375,7 @@ public class DataStoreHandler
 	}
 	
 	//	저장
-	public static void save(DataSaveListener listener) {
+	public static void save(DataSaveListener listener = null) {
 		mDataSaveListener = listener;
 		
 		saveLocalProcess();

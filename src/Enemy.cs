@@ -401,9 +401,9 @@ public class Enemy : Character
 					UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.HELICOPTER_DUST), new Vector3(base.transform.position.x, 0.1f, base.transform.position.z) + base.transform.forward * 2f, Quaternion.Euler(0f, UnityEngine.Random.Range(0, 360), 0f))), 2f);
 					UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.STOMP), new Vector3(base.transform.position.x, 0.1f, base.transform.position.z) + base.transform.forward * 3f, Quaternion.Euler(0f, UnityEngine.Random.Range(0, 360), 0f))), 2f);
 					// Invincibility wraps the landing explosion so the boss doesn't damage itself.
-					SetInvincible(enable: true);
+					SetInvincible(invincible: true);
 					instance.Explosion(base.transform.position.x, 2f, base.transform.position.z, 100000000f, 3f, PrefabManager.WEAPON.NONE);
-					SetInvincible(enable: false);
+					SetInvincible(invincible: false);
 					playerScript.SetShake(10f);
 					SoundManager.GetInstance().Play(SoundManager.SOUND.KWANG, 1f);
 				}

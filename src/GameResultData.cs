@@ -13,6 +13,9 @@ public class GameResultData : MonoBehaviour
 	/// </summary>
 	public enum RANK
 	{
+		NOTHING	= 0,		// no rank yet (a stage never cleared)
+		RANK_E	= NOTHING,
+		RANK_NONE	= NOTHING,
 		RANK_A	= 1,
 		RANK_B	,
 		RANK_C	,

@@ -28,6 +28,29 @@ public class ItemDefine {
 	// 수량
 	public const int MAX_ITEM 			= 9;
 
+	// The same item ids under the names the game start uses.
+	public static class ID {
+		public const int STAMINA		= HEALTHLEVEL;
+		public const int STRENGTH		= POWERLEVEL;
+		public const int SCORE			= POINTLEVEL;
+		public const int BOMB			= BOOMCOUNT;
+		public const int BULLET			= BULLETCOUNT;		// bullet time
+		public const int BULLET_COUNT	= MAGAZINECOUNT;	// +10% bullets
+		public const int SHIELD			= SHIELDCOUNT;
+		public const int CRITICAL		= CRITICALCOUNT;
+		public const int EXP			= EXPUP;
+	}
+
+	// The counted items as reward types 11..16 give them (RewardSaveData).
+	public static class eITEM_INDEX {
+		public const int CHAP_1	= BOOMCOUNT;		// reward 11, grenade
+		public const int CHAP_2	= BULLETCOUNT;		// reward 13, bullet time
+		public const int CHAP_3	= MAGAZINECOUNT;	// reward 16, magazine
+		public const int CHAP_4	= SHIELDCOUNT;		// reward 15, shield
+		public const int CHAP_5	= CRITICALCOUNT;	// reward 12, critical
+		public const int CHAP_6	= EXPUP;			// reward 14, exp up
+	}
+
 	/// <summary>
 	/// Only health, power and point items carry a level. The others are counted items.
 	/// </summary>

@@ -17,6 +17,9 @@ public class MainHandlerMgr : MonoBehaviour
     public const bool AUTOPLAY = false;
     public const bool bCheatOn = false;
 
+    // Top menu types under the name the mail window uses.
+    public static class TOPMENU_TYPE { public const int TOPMENU_NORMAL = TopMenuMgr.TYPE_ALL; }
+
     [SerializeField]
     private GameObject[] Stage;
 	private GameObject mBackground;
@@ -246,7 +249,7 @@ public class MainHandlerMgr : MonoBehaviour
             // Otherwise only the local data is saved.
             if (GameStartData.mGameType != GameDefine.GAMETYPE.NONE)
             {
-                if (GameResultData.mResultCode != GameResultData.RESULT_CODE.NONE)
+                if (GameResultData.mResultCode != GameResultData.RESULTCODE.EXIT)
                 {
                     GlobalData.getMissionHandler().setGameResultAcheivement();
 
@@ -494,7 +497,7 @@ public class MainHandlerMgr : MonoBehaviour
 		return bMainMenu;
 	}
 
-    public void SetMainMenuActive( bool main_menu_state, bool top_menu_state  )
+    public void SetMainMenuActive( bool main_menu_state, bool top_menu_state = false )
     {
         if (mMainMenu != null)
         {
@@ -609,7 +612,7 @@ public class MainHandlerMgr : MonoBehaviour
 		SetMainMenuActive( true, true );
     }
 
-	public void makeShopWindow( int type, bool is_show_all, bool is_special_popup, ShopWindowMgr.OnWindowClose callback )
+	public void makeShopWindow( int type, bool is_show_all, bool is_special_popup, ShopWindowMgr.OnWindowClose callback = null )
 	{
 		if (mShopWindow == null)
 		{

@@ -591,6 +591,12 @@ public class PopupWindowData
     public PrefabManager.WEAPON iWeaponID;
     public PopupWindowHandler.OnWindowCreate mCallback = null;
 
+    public static class WINDOW_ID
+    {
+        public const int YES_NO = PopupWindowHandler.ID_YES_NO_WINDOW;
+        public const int TIMER = PopupWindowHandler.ID_TIMER_WINDOW;
+    }
+
     public PopupWindowData(int window_id)
     {
         // init resets iWindowID to 0, so the ID must be assigned after init.

@@ -11,7 +11,7 @@ public class MarkMgr : MonoBehaviour {
 
     private GameObject mMark;
     
-    public void set(bool state,bool isTopMenu)
+    public void set(bool state,bool isTopMenu = false)
     {
         if(state)
         {

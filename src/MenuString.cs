@@ -30,6 +30,24 @@ public class MenuString
     public const int IOS = 23;
     public const int NOTIFICATION = 24;
 
+    // File ids under the names some windows use.
+    public static class FILE_KEY
+    {
+        public const int MENUSTRING_POPUPWINDOW_KEY = DIALOG;
+        public const int MENUSTRING_MISSION_KEY = MISSION;
+    }
+
+    // Line 0 of the dialog file is the 2001 error text (the packets load it with loadText(6, 0)).
+    public enum eINDEX { TEXT_ERR_CODE_2001 = 0 }
+    public enum eID { ERR = DIALOG }
+    public static string loadText(eINDEX index, eID file_id)
+    {
+        return loadText((int)file_id, (int)index);
+    }
+
+    // Lines of the option file (20) for the velrovo door reward, after the door label (9).
+    public enum OPTION_INDEX20 { GET_DIAMOND_SUCCESS = 10, GET_DIAMOND_FAIL = 11 }
+
     //default 값 = 글로벌의 현재 언어
     public static string loadText(int file_id, int index)
     {

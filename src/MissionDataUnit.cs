@@ -10,6 +10,11 @@ public class MissionDataUnit : SaveBehavior
     //---------------------------------
     private const int SAVE_VERSION = 1;
 
+    // Mission types, as MissionDefine numbers them (the repeat missions are TYPE_MISSION).
+    public const int TYPE_DAILY = MissionDefine.TYPE_DAILY;
+    public const int TYPE_MISSION = MissionDefine.TYPE_REPEAT;
+    public const int TYPE_ACHIEVEMENT = MissionDefine.TYPE_ACHIEVEMENT;
+
     private CInt iType;
     private CInt iID;
     private CInt iIndex;

@@ -41,6 +41,20 @@ public class MissionDefine {
 
 	public const int ID_REPEAT_PLAY_STAGE_10 = 29;
 
+	// The same numbers under the names the reward list, weapon timer and rewards use. The reward
+	// list's three mission types are daily, repeat ("weekly") and achievement.
+	public const int MISSION_DAILY_MISSION_VALUE = TYPE_DAILY;
+	public const int MISSION_WEEKLY_MISSION_VALUE = TYPE_REPEAT;
+	public const int MISSION_ACHIEVEMENT_VALUE = TYPE_ACHIEVEMENT;
+	public const int MISSION_TYPE_REPEAT_VALUE = TYPE_REPEAT;
+	public static class MISSION_INDEX {
+		public const int MISSION_WEAPONUPGRADE_BUY_VALUE = ID_DAILY_UPGRADE_WEAPON;
+		public const int MISSION_WEAPONUPGRADE_LEVEL9_VALUE = ID_ACHIEVEMENT_WEAPON_MAXLEVEL;	// level 9 is WeaponDefine.MAX_LEVEL
+	}
+	public static class MISSION_RECODE_CODE {
+		public const int GET_CARD = ID_ACHIEVEMENT_CARD;
+	}
+
 	/// <summary>
 	/// Retired ids stay reserved so that stored progress does not remap to other missions.
 	/// </summary>

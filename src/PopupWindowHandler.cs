@@ -29,6 +29,16 @@ public class PopupWindowHandler : MonoBehaviour {
     public const int ID_YES_NO_CLOSE_WINDOW = 16;
     public const int ID_WEAPON_HAVE_LIST_WINDOW = 17;
 
+    // The same ids under the names the shop and level-up windows use.
+    public static class WINDOW_TYPE
+    {
+        public const int POPUP_CONFIRM_WINDOW = ID_CONFIRM_WINDOW;
+        public const int POPUP_CARD_REWARD = ID_CARD_REWARD_WINDOW;
+        public const int POPUP_YESNO_EVENT_WINDOW = ID_YES_NO_WINDOW;
+        public const int POPUP_TIMER_WINDOW = ID_TIMER_WINDOW;
+        public const int TIMER_ADVERTISEMENT = ID_TIMER_WINDOW;
+    }
+
     private PopupWindowData[] mPopupWindow;
 
     private void Awake()

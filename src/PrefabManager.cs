@@ -23,7 +23,9 @@ public class PrefabManager : MonoBehaviour
 		PLAYER_1,
 
 		// Count
-		LAST
+		LAST,
+
+		CHARACTER = PLAYER_1,
 	}
 
 	public enum ENEMY
@@ -41,7 +43,36 @@ public class PrefabManager : MonoBehaviour
 		ZOMBIE_BOOMER,
 
 		// Count
-		LAST
+		LAST,
+
+		// Old ids read from StageData/StageDataN; StageWaves remaps them to the ones above
+		ZOMBIE_NORMAL_WRESTLER_BALD = 100,
+		ZOMBIE_NORMAL_THIEF,
+		ZOMBIE_NORMAL_MEDIC,
+		ZOMBIE_NORMAL_NURSE,
+		ZOMBIE_NORMAL_WATER,
+		ZOMBIE_NORMAL_WRESTLER,
+		ZOMBIE_NORMAL_BOMBER,
+		ZOMBIE_NORMAL_SOLDIER,
+		ZOMBIE_NORMAL_DESTROYER,
+		ZOMBIE_NORMAL_PRESS,
+		ZOMBIE_NORMAL_MANAGER,
+	}
+
+	// a weapon's save state: 1 locked, 2 unlocked (can be bought), 3 owned
+	public enum WEAPON_STATE
+	{
+		NONE = 0,
+		LOCK,
+		UNLOCK,
+		OWNER
+	}
+
+	// OPEN: an unlocked weapon not yet announced
+	public enum WEAPON_SHOW_STATE
+	{
+		NONE = 0,
+		OPEN
 	}
 
 	public enum WEAPON
@@ -138,7 +169,10 @@ public class PrefabManager : MonoBehaviour
 		MUZZLE_FLASH_BAZOOKA,
 		MUZZLE_FLASH_MINIGUN,
         
-		LAST	
+		LAST,
+
+		HIT_PARTICLE = HIT_EFFECT,
+		EFFECT_BAZOOKA = MUZZLE_FLASH_BAZOOKA,
 	}
 
 	public enum UI
@@ -163,7 +197,11 @@ public class PrefabManager : MonoBehaviour
 		ROCK = 0,
 		BARREL,
 		
-		LAST
+		LAST,
+
+		EXPLOSIVE_BOX = BARREL,
+		// no prefab in mPropPrefabList
+		BOX = 100,
 	}
 
 	public enum STAGE

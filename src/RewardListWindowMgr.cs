@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public class RewardListWindowMgr : MonoBehaviour {
 	public const int TYPE_MISSION		= 1;
 	public const int TYPE_ATTANDANCE	= 2;
+	public static class TYPE { public const int ATTENDANCE = TYPE_ATTANDANCE; }
 
 	public delegate void OnPopupWindowClose();
 	public delegate void OnWindowClose();

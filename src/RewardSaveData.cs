@@ -41,42 +41,42 @@ public class RewardSaveData
             // chapter index when adding a type.
             case 16:
                 {
-                    ItemSaveData item = GlobalData.getItemData();
+                    ItemDataUnit item = GlobalData.getItemData();
                     item.plusItemValue(ItemDefine.eITEM_INDEX.CHAP_3, reward_count);
                 }
                 break;
 
             case 11:
                 {
-                    ItemSaveData item = GlobalData.getItemData();
+                    ItemDataUnit item = GlobalData.getItemData();
                     item.plusItemValue(ItemDefine.eITEM_INDEX.CHAP_1, reward_count);
                 }
                 break;
 
             case 12:
                 {
-                    ItemSaveData item = GlobalData.getItemData();
+                    ItemDataUnit item = GlobalData.getItemData();
                     item.plusItemValue(ItemDefine.eITEM_INDEX.CHAP_5, reward_count);
                 }
                 break;
 
             case 13:
                 {
-                    ItemSaveData item = GlobalData.getItemData();
+                    ItemDataUnit item = GlobalData.getItemData();
                     item.plusItemValue(ItemDefine.eITEM_INDEX.CHAP_2, reward_count);
                 }
                 break;
 
             case 14:
                 {
-                    ItemSaveData item = GlobalData.getItemData();
+                    ItemDataUnit item = GlobalData.getItemData();
                     item.plusItemValue(ItemDefine.eITEM_INDEX.CHAP_6, reward_count);
                 }
                 break;
 
             case 15:
                 {
-                    ItemSaveData item = GlobalData.getItemData();
+                    ItemDataUnit item = GlobalData.getItemData();
                     item.plusItemValue(ItemDefine.eITEM_INDEX.CHAP_4, reward_count);
                 }
                 break;

@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public class SpriteMgr : MonoBehaviour {
 
+	// The stage reward window's icon: stage rewards are diamonds (StageDefine.getStageRewardID).
+	public enum SPRITE { SPR_REWARD_BACKSTAGE_WINDOW_ATLAS = GotchaPresentData.CLASS_ID_DIA }
+
 	//	카드 클래스
 	public static string getCardClassPath(int class_level) {
 

@@ -110,7 +110,7 @@ public class StageDataUnit : SaveBehavior
 	// 세이브 데이터 로딩
 	public void load(DataQueue queue)
 	{
-        sbyte version;
+        int version;
         if (queue != null)
         {
             free();

@@ -168,7 +168,7 @@ public class StageSaveData : SaveBehavior
 
             // The field order below must match save: mode, last play index, area count, per-area
             // stage counts, then each area's list length and units, then the reward indices.
-            sbyte version = mSaveHandler.loadHeader(queue);
+            int version = mSaveHandler.loadHeader(queue);
             if (version >= 1)
             {
                 iModeIndex = mSaveHandler.load(queue, iModeIndex);

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class StaticTimes
 {
+	public const long ONE_DAY_TIME = Times.DAY_MILLISECOND;
+
 	/// <summary>
 	/// 년월일 시분초를 밀리세컨드로 표현.
 	/// </summary>

@@ -16,7 +16,10 @@ public class TimerWindowMgr : TimerMonoBehaviour  , TimerListener {
 
 	private int iWindowID;
 
-	public void set ( int window_id , string str , double timer_time , TimerWindowListener listener ) {
+	public static class WINDOW_ID { public const int BASIC = 0; }
+
+	// A notice shows for 2000 ms unless told otherwise.
+	public void set ( int window_id , string str , double timer_time = 2000 , TimerWindowListener listener = null ) {
 		iWindowID = window_id;
 		setText(str);
 		mTimerWindowListener = listener;

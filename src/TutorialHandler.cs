@@ -240,7 +240,7 @@ public class TutorialHandler : SaveBehavior
         {
             free();
 
-            sbyte version = mSaveHandler.loadHeader(queue);
+            int version = mSaveHandler.loadHeader(queue);
             if (version >= 1)
             {
                 iState = mSaveHandler.load(queue, iState);

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 public class WeaponHaveListMgr : MonoBehaviour {
     public enum BUTTON {
         GAME_START = 0,
-        CANCEL
+        CANCEL,
+        BATTLE = GAME_START
     }
     public delegate void OnButtonClick(WeaponHaveListMgr script, WeaponHaveListMgr.BUTTON  button);
 

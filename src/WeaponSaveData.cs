@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PrefabManager;
+using static PrefabManager;
 
 /// <summary>
 /// One weapon's saved record: identity, ownership state, class and level, equip flag, slot order,

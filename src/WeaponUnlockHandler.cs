@@ -1,5 +1,5 @@
 using UnityEngine;
-using PrefabManager;
+using static PrefabManager;
 
 /// <summary>
 /// Turns locked weapons into unlocked ones once their progress value reaches the target.

@@ -9,8 +9,15 @@ public class YesNoWindowMgr : MonoBehaviour {
 	public enum BUTTON {
 		YES,
 		NO,
-		CLOSE
+		CLOSE,
+		BUTTON_YES = YES,
+		YES_BUTTON = YES,
+		LEFT = YES		// the left button is YES
 	}
+	// Window ids the callers pass to set; a popup's id is never read back.
+	public static class TYPE { public const int TYPE1 = 0; }
+	public static class WINDOW_ID { public const int NORMAL = 0; }
+	public enum EVENT_TYPE { BUY_ITEM, MOVE_DIAMOND_SHOP }
 	public delegate void OnButtonClick( YesNoWindowMgr script , BUTTON button);
 	public delegate void OnPopupWindowClose();
 	[SerializeField]

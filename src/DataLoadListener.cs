@@ -1,0 +1,4 @@
+public interface DataLoadListener
+{
+	void onLoadResult(int result);
+}

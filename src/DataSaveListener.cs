@@ -1,0 +1,4 @@
+public interface DataSaveListener
+{
+	void onSaveResult(int result);
+}
