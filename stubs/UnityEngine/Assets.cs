@@ -1,5 +1,5 @@
-// Stands in for Unity's art assets: Material, Shader, Texture/Texture2D/RenderTexture, Sprite, Font,
-// GUIStyle and Graphics. Nothing is drawn: they are blank and keep the values the scripts set.
+// Stands in for Unity's art assets: Material, Shader, Texture/Texture2D/RenderTexture, Sprite, GUIStyle
+// and Graphics. Nothing is drawn: they are blank and keep the values the scripts set.
 using System;
 using System.Collections.Generic;
 
@@ -31,14 +31,12 @@ namespace UnityEngine
 
 		public Material(Shader shader) { this.shader = shader; }
 
-		public Material(Material source)
+		Material(Material source)
 		{
 			shader = source.shader;
 			mColors = new Dictionary<string, Color>(source.mColors);
 			mFloats = new Dictionary<string, float>(source.mFloats);
 		}
-
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
 		public void SetColor(string name, Color value) { mColors[name] = value; }
 		public void SetFloat(string name, float value) { mFloats[name] = value; }
@@ -80,7 +78,6 @@ namespace UnityEngine
 	{
 		RenderTexture() { }
 
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 		public RenderTexture(RenderTexture source) { width = source.width; height = source.height; }
 
 		public void DiscardContents() { }
@@ -90,7 +87,6 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
 
 		Sprite() { }
 
@@ -99,23 +95,11 @@ namespace UnityEngine
 			Sprite s = new Sprite();
 			s.texture = texture;
 			s.rect = rect;
-			s.pivot = new Vector2(rect.width * pivot.x, rect.height * pivot.y);
 			return s;
 		}
 	}
 
-	public class Font : Object
-	{
-		Font() { }
-
-		public Font(string name) { this.name = name; }
-	}
-
-	public class GUIStyle
-	{
-		public int fontSize;
-		public Color textColor = Color.black;
-	}
+	public class GUIStyle { }
 
 	// nothing is drawn
 	public static class Graphics

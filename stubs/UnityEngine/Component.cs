@@ -1,5 +1,5 @@
-// Stands in for UnityEngine.Component, Behaviour and MonoBehaviour, and the coroutine types
-// (Coroutine, YieldInstruction, CustomYieldInstruction, WaitForSeconds, AsyncOperation).
+// Stands in for UnityEngine.Component, Behaviour and MonoBehaviour, and the coroutine types (Coroutine,
+// YieldInstruction, CustomYieldInstruction, AsyncOperation).
 // The message loop that drives them is in Engine.cs.
 using System;
 using System.Collections;
@@ -25,17 +25,13 @@ namespace UnityEngine
 			set { mGameObject.tag = value; }
 		}
 
-		public bool CompareTag(string t) { return mGameObject.tag == t; }
-
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return mGameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>() { return mGameObject.GetComponentsInParent<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -63,14 +59,6 @@ namespace UnityEngine
 		internal bool mStarted;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.mDone = true; }
-
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -81,12 +69,12 @@ namespace UnityEngine
 		internal IEnumerator mRoutine;
 		internal bool mDone;
 		internal object mWait;
-		internal float mWaitUntil;
 		internal int mSteppedFrame;
 
 		internal Coroutine() { }
 	}
 
+	// a coroutine that yields one waits while keepWaiting (it runs as a nested enumerator)
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -95,19 +83,10 @@ namespace UnityEngine
 		public virtual void Reset() { }
 	}
 
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float mSeconds;
-
-		public WaitForSeconds(float seconds) { mSeconds = seconds; }
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
+	// a coroutine that yields one waits until isDone
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -21,7 +21,7 @@ namespace UnityEngine
 		static float sFixedAccum;
 
 		// placeholders fill their fields with placeholder children this many levels deep
-		const int MaxFillLevel = 2;
+		const int MaxFillLevel = 4;
 		static readonly List<Type> sFilling = new List<Type>();
 
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -93,6 +93,7 @@ namespace UnityEngine
 				if (mb.mStarted && Live(mb)) Send(mb, message);
 		}
 
+		// destroys that are due, then scene loads (and what a loaded scene's Awake destroyed)
 		static void EndOfFrame()
 		{
 			for (int pass = 0; pass < 8; pass++)
@@ -104,12 +105,12 @@ namespace UnityEngine
 					due.Add(p.Key);
 					return true;
 				});
-				if (due.Count == 0) break;
 				foreach (Object o in due) DestroyNow(o);
-			}
-
-			while (sPendingLoads.Count > 0)
-			{
+				if (sPendingLoads.Count == 0)
+				{
+					if (due.Count == 0) break;
+					continue;
+				}
 				KeyValuePair<string, LoadSceneMode> load = sPendingLoads[0];
 				sPendingLoads.RemoveAt(0);
 				LoadScene(load.Key, load.Value);
@@ -135,6 +136,7 @@ namespace UnityEngine
 			sSuspend = 0;
 			sFixedAccum = 0f;
 			QuitRequested = false;
+			Application.OpenedURLs.Clear();
 			Resources.sCache.Clear();
 			SceneManager.sActive = "";
 			Time.Reset();
@@ -205,7 +207,7 @@ namespace UnityEngine
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb == null) return;
-			StopCoroutines(mb, null);
+			StopCoroutines(mb);
 			if (!mb.mOnEnabled) return;
 			mb.mOnEnabled = false;
 			Send(mb, "OnDisable");
@@ -276,7 +278,6 @@ namespace UnityEngine
 					if (!go.mDestroyed && go.transform.parent == null && !go.mKeepOnLoad) DestroyNow(go);
 				sDestroys.RemoveAll(p => Object.IsNull(p.Key));
 				SceneManager.sActive = name;
-				Time.sLevelLoadTime = Time.time;
 			}
 			BuildScene(build);
 		}
@@ -309,11 +310,18 @@ namespace UnityEngine
 			{
 				sBehaviours.Add(mb);
 				InitFields(mb, SerializedFields(type, true), 0);
-				if (go.PlaceholderOwner() != null) FillPlaceholderFields(mb);
+				if (go.PlaceholderOwner() != null)
+				{
+					FillPlaceholderFields(mb);
+					if (PlaceholderScript != null) PlaceholderScript(mb);
+				}
 			}
 			if (sSuspend == 0 && go.activeInHierarchy) Activate(c);
 			return c;
 		}
+
+		// stand-in only: the host's hook for a script added to a placeholder, before its Awake (what the prefab held)
+		public static Action<MonoBehaviour> PlaceholderScript;
 
 		// ---- serialized fields, as Unity's serializer sees them ----
 
@@ -675,7 +683,6 @@ namespace UnityEngine
 			object y = c.mRoutine.Current;
 			// a yielded enumerator runs as a nested coroutine (a CustomYieldInstruction too)
 			if (y is IEnumerator) y = StartCoroutine(c.mOwner, (IEnumerator)y);
-			if (y is WaitForSeconds) c.mWaitUntil = Time.time + ((WaitForSeconds)y).mSeconds;
 			c.mWait = y;
 		}
 
@@ -684,7 +691,6 @@ namespace UnityEngine
 			object w = c.mWait;
 			if (w == null) return true;
 			if (w is Coroutine) return ((Coroutine)w).mDone;
-			if (w is WaitForSeconds) return Time.time >= c.mWaitUntil - 1E-05f;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			// a web request or WWW: waits until its isDone
 			PropertyInfo p = w.GetType().GetProperty("isDone");
@@ -704,10 +710,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, IEnumerator routine)
+		static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine c in sCoroutines)
-				if (c.mOwner == (object)mb && (routine == null || c.mRoutine == routine)) c.mDone = true;
+				if (c.mOwner == (object)mb) c.mDone = true;
 		}
 	}
 }

@@ -18,9 +18,7 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> mCalls = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { mCalls.Add(call); }
-		public void RemoveListener(UnityAction call) { mCalls.Remove(call); }
 		public void RemoveAllListeners() { mCalls.Clear(); }
-		public int listenerCount { get { return mCalls.Count; } }
 
 		public void Invoke()
 		{
@@ -34,9 +32,7 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> mCalls = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { mCalls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { mCalls.Remove(call); }
 		public void RemoveAllListeners() { mCalls.Clear(); }
-		public int listenerCount { get { return mCalls.Count; } }
 
 		public void Invoke(T0 arg0)
 		{
@@ -49,10 +45,7 @@ namespace UnityEngine.EventSystems
 {
 	public abstract class UIBehaviour : MonoBehaviour { }
 
-	public class EventSystem : UIBehaviour
-	{
-		public static EventSystem current { get; set; }
-	}
+	public class EventSystem : UIBehaviour { }
 
 	public class BaseEventData
 	{
@@ -62,8 +55,6 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	}

@@ -23,11 +23,6 @@ namespace UnityEngine
 
 		public GameObject(string name) : this(name, false) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -47,8 +42,6 @@ namespace UnityEngine
 			get { return !mAsset && mActiveSelf && (mTransform.mParent == null || mTransform.mParent.gameObject.activeInHierarchy); }
 		}
 
-		public bool isStatic { get; set; }
-
 		public void SetActive(bool value)
 		{
 			if (mActiveSelf == value) return;
@@ -56,8 +49,6 @@ namespace UnityEngine
 			mActiveSelf = value;
 			Engine.ActiveChanged(this, was);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		// placeholder: this object or one above it stands in for an unwritten prefab
 		internal GameObject PlaceholderOwner()
@@ -90,8 +81,6 @@ namespace UnityEngine
 			return (T)(object)c;
 		}
 
-		public Component GetComponentInChildren(Type type) { return InChildren(type, false); }
-
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -114,14 +103,6 @@ namespace UnityEngine
 			// the prefab's root would have carried it
 			if (top != null && Engine.CanAdd(typeof(T))) return (T)(object)top.AddComponent(typeof(T));
 			return default(T);
-		}
-
-		public T[] GetComponentsInParent<T>()
-		{
-			List<T> l = new List<T>();
-			for (Transform t = mTransform; t != null; t = t.mParent)
-				t.gameObject.Collect(l, false, false);
-			return l.ToArray();
 		}
 
 		internal Component Own(Type type)
@@ -161,16 +142,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.sObjects)
 				if (!go.mDestroyed && go.tag == tag && go.activeInHierarchy) return go;
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> l = new List<GameObject>();
-			foreach (GameObject go in Engine.sObjects)
-				if (!go.mDestroyed && go.tag == tag && go.activeInHierarchy) l.Add(go);
-			return l.ToArray();
 		}
 	}
 }

@@ -13,30 +13,24 @@ namespace UnityEngine
 		internal const float Step = 1f / 60f;
 		internal static int sFrameCount;
 		internal static bool sInFixed;
-		internal static float sLevelLoadTime;
 
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = Step;
 		public static float deltaTime { get { return sInFixed ? fixedDeltaTime : Step * timeScale; } }
-		public static float unscaledDeltaTime { get { return Step; } }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - sLevelLoadTime; } }
 		public static int frameCount { get { return sFrameCount; } }
 
 		internal static void Advance()
 		{
 			time += Step * timeScale;
-			unscaledTime += Step;
 			realtimeSinceStartup += Step;
 		}
 
 		internal static void Reset()
 		{
 			sFrameCount = 0;
-			sLevelLoadTime = 0f;
-			time = unscaledTime = realtimeSinceStartup = 0f;
+			time = realtimeSinceStartup = 0f;
 			timeScale = 1f;
 			fixedDeltaTime = Step;
 		}
@@ -72,7 +66,6 @@ namespace UnityEngine
 			set { sPersistentDataPath = value; }
 		}
 
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
 		// player settings: not in the scripts, so empty unless the host sets them
@@ -84,7 +77,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage { get; set; } = Language(CultureInfo.CurrentUICulture);
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isPlaying { get { return true; } }
 
 		// pages asked for with OpenURL, in order
 		public static readonly List<string> OpenedURLs = new List<string>();
@@ -144,13 +136,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Out.WriteLine("Error: " + Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 
 		public static void LogException(Exception e)
 		{
@@ -179,7 +166,7 @@ namespace UnityEngine
 		public static int vSyncCount { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, P = 112 }
+	public enum KeyCode { None = 0, Escape = 27, P = 112 }
 
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
@@ -189,7 +176,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	// no keyboard or touch screen: no key is down and there are no touches
@@ -197,13 +183,7 @@ namespace UnityEngine
 	{
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
 	}
 }

@@ -25,6 +25,10 @@ namespace UnityEngine
 	public static class Resources
 	{
 		internal static readonly Dictionary<string, Object> sCache = new Dictionary<string, Object>();
+		static readonly Dictionary<string, Action<GameObject>> sPrefabs = new Dictionary<string, Action<GameObject>>();
+
+		// stand-in only: what the host knows a prefab held (its scripts, named children), added to its placeholder
+		public static void AddPrefab(string path, Action<GameObject> build) { sPrefabs[path] = build; }
 
 		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
@@ -50,6 +54,8 @@ namespace UnityEngine
 				// a prefab: a blank placeholder, kept as an asset (not in the scene) like a loaded prefab
 				GameObject go = new GameObject(name, true);
 				go.mPlaceholder = true;
+				Action<GameObject> build;
+				if (sPrefabs.TryGetValue(path, out build)) build(go);
 				o = type == typeof(Object) || type == typeof(GameObject) ? (Object)go : go.GetComponent(type);
 			}
 			else o = Engine.MakeAsset(type, name);

@@ -17,8 +17,6 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public Vector3 angularVelocity { get; set; }
 		public bool useGravity { get; set; } = true;
-		public bool isKinematic { get; set; }
-		public float mass { get; set; } = 1f;
 		public RigidbodyConstraints constraints { get; set; }
 
 		public void AddForce(Vector3 force) { }
@@ -31,7 +29,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 	}
 
@@ -47,7 +44,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public struct RaycastHit
@@ -55,7 +51,6 @@ namespace UnityEngine
 		public Collider collider { get; set; }
 		public Vector3 point { get; set; }
 		public float distance { get; set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	// nothing is simulated: rays hit nothing
@@ -64,7 +59,6 @@ namespace UnityEngine
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { hit = default(RaycastHit); return false; }
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
 	}
 
@@ -78,9 +72,7 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void SetTrigger(string name) { triggers.Add(name); }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
 	}
 
 	// projects with a plain perspective camera looking along its forward axis
@@ -102,14 +94,12 @@ namespace UnityEngine
 	{
 		public float intensity { get; set; } = 1f;
 		public float range { get; set; } = 10f;
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class Renderer : Component
 	{
 		Material mMaterial;
 
-		public bool enabled { get; set; } = true;
 		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
 
 		public Material material
@@ -117,8 +107,6 @@ namespace UnityEngine
 			get { if (mMaterial == null) mMaterial = (Material)Engine.MakeAsset(typeof(Material), name); return mMaterial; }
 			set { mMaterial = value; }
 		}
-
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -130,7 +118,6 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
 	}
 
@@ -139,9 +126,6 @@ namespace UnityEngine
 		internal float mStartSizeMultiplier = 1f;
 
 		public MainModule main { get { return new MainModule(this); } }
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 
 		public struct MainModule
 		{
@@ -162,13 +146,10 @@ namespace UnityEngine
 		AudioClip() { }
 	}
 
-	// plays nothing; keeps what it was asked to play (the last clip and whether it is playing)
+	// plays nothing; keeps whether it was asked to play and the last one-shot clip
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public AudioClip lastOneShot { get; private set; }
 

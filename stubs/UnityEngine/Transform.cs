@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World = 0, Self = 1 }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform mParent;
@@ -24,7 +22,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
 		public int childCount { get { return mChildren.Count; } }
 		public Transform GetChild(int index) { return mChildren[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(mChildren).GetEnumerator(); }
@@ -57,27 +54,11 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		public int GetSiblingIndex() { return mParent == null ? 0 : mParent.mChildren.IndexOf(this); }
-
-		public void SetSiblingIndex(int index)
+		public void SetAsLastSibling()
 		{
 			if (mParent == null) return;
 			mParent.mChildren.Remove(this);
-			mParent.mChildren.Insert(Mathf.Clamp(index, 0, mParent.mChildren.Count), this);
-		}
-
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.mParent) if (t == p) return true;
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in new List<Transform>(mChildren)) c.SetParent(null, true);
+			mParent.mChildren.Add(this);
 		}
 
 		// Find("a/b") walks the path; under a placeholder, a missing child is made as a placeholder.
@@ -102,7 +83,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
 		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
 		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
-		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -120,9 +100,8 @@ namespace UnityEngine
 
 		public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -136,22 +115,10 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, mLocalScale.x), Div(v.y, mLocalScale.y), Div(v.z, mLocalScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
-		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? TransformDirection(v) : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-
-		public void Rotate(Vector3 euler, Space space)
-		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) mLocalRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
+		// in the object's own axes, as Unity's default Space.Self
+		public void Translate(Vector3 v) { position += rotation * v; }
+		public void Rotate(Vector3 euler) { mLocalRotation = mLocalRotation * Quaternion.Euler(euler); }
+		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
@@ -160,21 +127,16 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt(Transform target)
 		{
-			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 1E-10f) rotation = Quaternion.LookRotation(d, worldUp);
+			Vector3 d = target.position - position;
+			if (d.sqrMagnitude > 1E-10f) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 	}
 
 	// Every GameObject here has a RectTransform, so UI code and 3D code share one transform type.
 	public sealed class RectTransform : Transform
 	{
-		public enum Axis { Horizontal = 0, Vertical = 1 }
-
 		internal Vector2 mAnchorMin = new Vector2(0.5f, 0.5f);
 		internal Vector2 mAnchorMax = new Vector2(0.5f, 0.5f);
 		internal Vector2 mPivot = new Vector2(0.5f, 0.5f);
@@ -248,13 +210,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			Rect pr = ParentRect();
-			if (axis == Axis.Horizontal) mSizeDelta.x = size - pr.width * (mAnchorMax.x - mAnchorMin.x);
-			else mSizeDelta.y = size - pr.height * (mAnchorMax.y - mAnchorMin.y);
-		}
-
 		public void GetLocalCorners(Vector3[] corners)
 		{
 			Rect r = rect;
@@ -262,12 +217,6 @@ namespace UnityEngine
 			corners[1] = new Vector3(r.xMin, r.yMax, 0f);
 			corners[2] = new Vector3(r.xMax, r.yMax, 0f);
 			corners[3] = new Vector3(r.xMax, r.yMin, 0f);
-		}
-
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			GetLocalCorners(corners);
-			for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
 		}
 	}
 }

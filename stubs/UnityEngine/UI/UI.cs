@@ -8,13 +8,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-
-	public sealed class Canvas : Behaviour
-	{
-		public RenderMode renderMode { get; set; }
-		public int sortingOrder { get; set; }
-	}
+	public sealed class Canvas : Behaviour { }
 
 	public sealed class CanvasGroup : Behaviour
 	{
@@ -28,8 +22,7 @@ namespace UnityEngine.UI
 {
 	public class VertexHelper
 	{
-		public int currentVertCount { get; private set; }
-		public void Clear() { currentVertCount = 0; }
+		public void Clear() { }
 	}
 
 	public abstract class Graphic : UIBehaviour
@@ -37,30 +30,21 @@ namespace UnityEngine.UI
 		Color mColor = Color.white;
 
 		public virtual Color color { get { return mColor; } set { mColor = value; } }
-		public virtual Material material { get; set; }
-		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 
 		public virtual void SetMaterialDirty() { }
 		public virtual void SetVerticesDirty() { }
-		public virtual void SetAllDirty() { SetMaterialDirty(); SetVerticesDirty(); }
 		protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
 	}
 
 	public abstract class MaskableGraphic : Graphic { }
-
-	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
 
 	public class Text : MaskableGraphic
 	{
 		string mText = "";
 
 		public virtual string text { get { return mText; } set { mText = value ?? ""; } }
-		public Font font { get; set; }
 		public int fontSize { get; set; } = 14;
-		public FontStyle fontStyle { get; set; }
-		public TextAnchor alignment { get; set; }
-		public bool supportRichText { get; set; } = true;
 
 		// no font metrics here: half the font size for a narrow character, the full size for a wide (CJK) one
 		public float preferredWidth
@@ -73,31 +57,20 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public float preferredHeight { get { return mText.Length == 0 ? 0f : fontSize * (1 + mText.Split('\n').Length - 1); } }
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-
 		float mFillAmount = 1f;
 
 		public Sprite sprite { get; set; }
-		public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
-		public Type type { get; set; }
-		public bool preserveAspect { get; set; }
 		public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 
-		public void SetNativeSize()
-		{
-			if (sprite != null) rectTransform.sizeDelta = sprite.rect.size;
-		}
 	}
 
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable { get; set; } = true;
-		public Graphic targetGraphic { get; set; }
 	}
 
 	public class Button : Selectable
@@ -130,7 +103,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public void SetIsOnWithoutNotify(bool value) { mIsOn = value; }
 	}
 
 	public class Slider : Selectable
@@ -143,7 +115,6 @@ namespace UnityEngine.UI
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue { get; set; } = 0f;
 		public float maxValue { get; set; } = 1f;
-		public bool wholeNumbers { get; set; }
 
 		public float value
 		{
@@ -151,7 +122,6 @@ namespace UnityEngine.UI
 			set
 			{
 				float v = Mathf.Clamp(value, minValue, maxValue);
-				if (wholeNumbers) v = Mathf.Round(v);
 				if (mValue == v) return;
 				mValue = v;
 				onValueChanged.Invoke(v);
@@ -168,10 +138,6 @@ namespace UnityEngine.UI
 		Vector2 mNormalizedPosition = new Vector2(0f, 1f);
 
 		public RectTransform content { get; set; }
-		public RectTransform viewport { get; set; }
-		public bool horizontal { get; set; } = true;
-		public bool vertical { get; set; } = true;
-		public Vector2 velocity { get; set; }
 		public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
 		public Vector2 normalizedPosition
@@ -197,20 +163,11 @@ namespace UnityEngine.UI
 			set { normalizedPosition = new Vector2(mNormalizedPosition.x, value); }
 		}
 
-		public void StopMovement() { velocity = Vector2.zero; }
 	}
 
 	public class CanvasScaler : UIBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize = 0, ScaleWithScreenSize = 1, ConstantPhysicalSize = 2 }
-
-		public ScaleMode uiScaleMode { get; set; }
 		public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
 		public float matchWidthOrHeight { get; set; }
 	}
-}
-
-namespace UnityEngine
-{
-	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 }
