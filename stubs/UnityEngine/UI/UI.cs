@@ -137,7 +137,14 @@ namespace UnityEngine.UI
 
 		Vector2 mNormalizedPosition = new Vector2(0f, 1f);
 
-		public RectTransform content { get; set; }
+		RectTransform mContent;
+
+		// set in the prefab: on a placeholder, a blank "Content" child
+		public RectTransform content
+		{
+			get { return mContent != null || gameObject.PlaceholderOwner() == null ? mContent : mContent = (RectTransform)transform.Find("Content"); }
+			set { mContent = value; }
+		}
 		public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
 		public Vector2 normalizedPosition
