@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public static class Program
 {
 	// frames run after the start and after each typed line that changes something
-	public const int START_FRAMES = 0;
+	public const int START_FRAMES = 600;
 
 	public static void Main(string[] args)
 	{

@@ -38,6 +38,15 @@ public static class Game
 		return save_folder;
 	}
 
+	// a player past the first-run tutorial: its state saved as finished, then a new start on that save
+	public static string StartAfterTutorial()
+	{
+		string save = Start();
+		GlobalData.getTutorialHandler().setFinishStage();
+		DataStoreHandler.save();
+		return Start(save);
+	}
+
 	// runs frames until the condition holds (at most max frames)
 	public static bool RunUntil(Func<bool> condition, int max = 2000)
 	{
