@@ -58,6 +58,10 @@ public static class Program
 	{
 		foreach ((string path, Type script) in PREFAB_SCRIPTS)
 			Resources.AddPrefab("Prefabs/" + path, go => go.AddComponent(script));
+		// the main menu's character board is the object WeaponMgr finds by name
+		Resources.AddPrefab("Prefabs/MainMenu/MainMenu", go => go.AddComponent<MainMenuMgr>().transform.Find("Character").name = "MainMenuCharacter");
+		// the title page's copyright line, which TitlePageMgr.Start finds by name and hides (each title shown has its own)
+		Resources.AddPrefab("Prefabs/TitlePage", go => go.AddComponent<TitlePageMgr>().transform.Find("CopyRight"));
 		Engine.PlaceholderScript = AddNamedChildren;
 		SceneManager.AddScene("Menu", delegate {
 			GameObject canvas = new GameObject("Canvas");
@@ -76,6 +80,34 @@ public static class Program
 			new GameObject("MissionCompleteBarManager").AddComponent<MissionCompleteBarManager>();
 			new GameObject("ToastHandler").transform.SetParent(canvas.transform);
 		});
+		SceneManager.AddScene("Load", delegate { new GameObject("Load").AddComponent<LoadMgr>(); });
+		SceneManager.AddScene(LoadMgr.GAME_SCENE_NAME, delegate {
+			SetPrefabLists(new GameObject("PrefabManager").AddComponent<PrefabManager>());
+			// the scene's parts are not written: GameObject.Find of their names gives placeholders
+			SetField(GameObject.Find("SoundManager").AddComponent<SoundManager>(), "mAudioClip", Enumerable.Range(0, (int)SoundManager.SOUND.LAST)
+				.Select(i => Resources.Load("Sounds/" + (SoundManager.SOUND)i, typeof(AudioClip)) as AudioClip).ToArray());
+			new GameObject("MaterialManager").AddComponent<MaterialManager>().mMaterialList = Enumerable.Range(0, (int)MaterialManager.MATERIAL.LAST)
+				.Select(i => Resources.Load("Materials/" + (MaterialManager.MATERIAL)i, typeof(Material)) as Material).ToArray();
+			GameProcess game = GameObject.Find("GameProcess").AddComponent<GameProcess>();
+			// the windows are shown by the code, hidden at the start
+			foreach (string window in new[] { "mTutorial", "mGameOver", "mGameResult", "mGameMenu" })
+				((Component)GetField(game, window)).gameObject.SetActive(false);
+		});
+		for (int i = 1; i <= 3; i++) {
+			string stage = "Stage" + i;
+			SceneManager.AddScene(stage, delegate {
+				new GameObject("PlayerPoint").transform.SetParent(new GameObject(stage).transform);
+				GameObject camera = new GameObject("Main Camera");
+				camera.tag = "MainCamera";
+				camera.AddComponent<Camera>();
+				camera.AddComponent<MainCamera>();
+			});
+		}
+	}
+
+	static object GetField(object target, string name)
+	{
+		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 	}
 
 	static void SetField(object target, string name, object value)
@@ -84,12 +116,37 @@ public static class Program
 	}
 
 	// a script on a placeholder prefab finds the prefab's parts by name (GetTransformInChildren(obj, "Name")):
-	// the placeholder gets a blank child for each name its class looks up
+	// the placeholder gets a blank child for each name its class looks up, and so do the parts and prefabs
+	// it holds in its own fields (it may look the names up under those or under a copy of one)
 	static void AddNamedChildren(MonoBehaviour script)
 	{
 		foreach (string name in NamesLookedUp(script.GetType()))
 			script.transform.Find(name);
+		foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			if (field.FieldType == typeof(GameObject) && field.GetValue(script) is GameObject part && part.transform.parent == script.transform) {
+				foreach (string name in NamesLookedUp(script.GetType())) part.transform.Find(name);
+				part.transform.SetAsLastSibling();	// a search by name from the script's own object finds its own parts first
+			}
+		foreach ((Type owner, string child, Type part, bool prefab) in CHILD_SCRIPTS)
+			if (owner == script.GetType()) {
+				GameObject go = script.transform.Find(child).gameObject;
+				go.SetActive(!prefab);	// a prefab is not in the scene: only its copies run
+				go.AddComponent(part);
+			}
+		// a mission row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), so the list builds only the rows in view
+		if (script is MissionCellMgr row) {
+			Vector2 size = ((RectTransform)row.transform).sizeDelta;
+			row.CELL_WIDTH = size.x;
+			row.CELL_HEIGHT = size.y;
+		}
 	}
+
+	// the script a prefab's part or a prefab in a script's field carries where no code line adds it: the card
+	// book board (a prefab instantiated, never asked for its script) and the deck board's scroll view (a part
+	// that reaches back to the board through transform.parent)
+	static readonly (Type, string, Type, bool)[] CHILD_SCRIPTS = {
+		(typeof(CardPageMgr), "CardBookPrefab", typeof(CardBookMgr), true), (typeof(CardDeckMgr), "CardDeckScrollView", typeof(CardDeckScrollViewMgr), false),
+	};
 
 	static readonly System.Collections.Generic.Dictionary<Type, string[]> sNames = new System.Collections.Generic.Dictionary<Type, string[]>();
 
@@ -116,6 +173,21 @@ public static class Program
 		return sNames[type] = found.Distinct().ToArray();
 	}
 
+	// the stat ranges the player and enemy prefabs held (Min at level 1, Max at mStat_MaxLevel, the level cap 99):
+	// plain ones that keep a match playable
+	static readonly (string, object)[] PLAYER_STATS = {
+		("mStat_AttackMin", 10f), ("mStat_AttackMax", 100f), ("mStat_HpMin", 100f), ("mStat_HpMax", 1000f), ("mStat_MaxLevel", 99) };
+	static readonly (string, object)[] ENEMY_STATS = {
+		("mStat_AttackMin", 5f), ("mStat_AttackMax", 50f), ("mStat_HpMin", 50f), ("mStat_HpMax", 500f), ("mStat_ExpMin", 1f), ("mStat_ExpMax", 10f),
+		("mStat_ScoreMin", 10f), ("mStat_ScoreMax", 100f), ("mStat_MoveSpeedMin", 1f), ("mStat_MoveSpeedMax", 3f),
+		("mStat_AttackCooldownMin", 60f), ("mStat_AttackCooldownMax", 30f), ("mStat_MaxLevel", 99f) };
+
+	static Component SetFields(Component target, (string, object)[] values)
+	{
+		foreach ((string name, object value) in values) SetField(target, name, value);
+		return target;
+	}
+
 	// PrefabManager's prefab lists were set in the scene: one blank placeholder per enum value
 	static void SetPrefabLists(PrefabManager manager)
 	{
@@ -124,7 +196,10 @@ public static class Program
 			Type list = typeof(PrefabManager).GetNestedType(kind == "WeaponIcon" ? "WEAPON_ICON" : kind.ToUpper());
 			int count = Enum.GetValues(list).Cast<int>().Max() + 1;
 			GameObject[] prefabs = Enumerable.Range(0, count).Select(i => Resources.Load("Prefabs/" + kind + "/" + Enum.GetName(list, i)) as GameObject).ToArray();
-			if (kind == "Player") foreach (GameObject go in prefabs) go.tag = "Player";
+			if (kind == "Player") foreach (GameObject go in prefabs) SetFields(go.GetComponent<Player>(), PLAYER_STATS).tag = "Player";
+			if (kind == "Enemy") for (int i = 0; i < count; i++) SetField(SetFields(prefabs[i].GetComponent<Enemy>(), ENEMY_STATS), "mEnemyIdx", (PrefabManager.ENEMY)i);
+			if (kind == "Weapon") foreach (GameObject go in prefabs) go.transform.Find("FireSpot");	// Player looks it up under its weapon
+			if (kind == "UI") prefabs[(int)PrefabManager.UI.HP_BAR].transform.Find("Gauge");	// Enemy looks it up under its HP bar
 			SetField(manager, field.Name, prefabs);
 		}
 	}

@@ -34,6 +34,38 @@ public class ItemMgr : MonoBehaviour {
 		}
 	}
 
+	// An item button buys one of its item (a level item goes one level up). Without enough coins
+	// the message shows and Yes opens the coin shop.
+	public void onBuyButtonClick(int item_id)
+	{
+		GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
+
+		DataQueue queue = new DataQueue(255);
+		BuyItemPacket packet = new BuyItemPacket();
+		packet.send(item_id, GlobalData.getItemData().getLevel(item_id), queue);
+
+		if (queue.GetInt() == 1)
+		{
+			mMainHandler.updateTopMenu();
+		}
+		else
+		{
+			string str = queue.GetString();
+
+			PopupWindowData data = new PopupWindowData(8);
+			PopupWindowHandler.getInstance().addWindow(data, (window) =>
+			{
+				window.GetComponent<YesNoWindowMgr>().set(8, str, null, (script, button) =>
+				{
+					if (button == YesNoWindowMgr.BUTTON.BUTTON_YES)
+					{
+						mMainHandler.makeShopWindow(2, false, false, null);
+					}
+				});
+			});
+		}
+	}
+
 	public void onBackButtonClick()
 	{
 		GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);

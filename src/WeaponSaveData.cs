@@ -467,7 +467,7 @@ public class WeaponSaveData : SaveBehavior
     set();
   }
   /// <summary>
-  /// Builds the starting list of 20 records. K_9 and the NONE entry start owned and equipped at
+  /// Builds the starting list of 20 records. K_9 and COLT1911 start owned and equipped at
   /// order indices 0 and 1, and every other weapon is locked at index 2, 3, 4 and so on in default
   /// order. All start at class 100, level 1 and full durability.
   /// </summary>
@@ -486,7 +486,7 @@ public class WeaponSaveData : SaveBehavior
     for (int i = 0; i < weapon_num; i++)
     {
       weapon_id = WeaponDefine.getWeaponIDByDefaultIndex(i);
-      if (weapon_id == WEAPON.K_9 || weapon_id == WEAPON.NONE)
+      if (weapon_id == WEAPON.K_9 || weapon_id == WEAPON.COLT1911)
       {
         state = (int)WEAPON_STATE.OWNER;
         equip = true;
@@ -494,7 +494,7 @@ public class WeaponSaveData : SaveBehavior
         {
           num = 0;
         }
-        else if (weapon_id == WEAPON.NONE)
+        else if (weapon_id == WEAPON.COLT1911)
         {
           num = 1;
         }

@@ -1,5 +1,5 @@
 // Stands in for GoogleMobileAds.Api.BannerView: loads at once; Show/Hide keep whether the banner
-// is on screen.
+// is on screen, and ShowCount counts the Show calls.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -10,6 +10,7 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
 		public bool IsShown;
+		public static int ShowCount;
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
@@ -25,6 +26,7 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
+			ShowCount++;
 			IsShown = true;
 		}
 

@@ -23,6 +23,8 @@ namespace UnityEngine
 		// placeholders fill their fields with placeholder children this many levels deep
 		const int MaxFillLevel = 4;
 		static readonly List<Type> sFilling = new List<Type>();
+		// the names of the objects the host's scenes hold: one absent now is in another scene, not made up
+		static readonly HashSet<string> sSceneNames = new HashSet<string>();
 
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -133,6 +135,7 @@ namespace UnityEngine
 			sDestroys.Clear();
 			sPendingLoads.Clear();
 			sFilling.Clear();
+			sSceneNames.Clear();
 			sSuspend = 0;
 			sFixedAccum = 0f;
 			QuitRequested = false;
@@ -259,6 +262,8 @@ namespace UnityEngine
 			catch (Exception e) { Debug.LogException(e); }
 			finally { sSuspend--; }
 			if (sSuspend > 0) return;
+			foreach (GameObject go in sObjects)
+				if (!go.mPlaceholder && go.PlaceholderOwner() == null) sSceneNames.Add(go.name);
 			foreach (GameObject go in sObjects.ToArray())
 				if (!go.mDestroyed && go.activeInHierarchy)
 					foreach (Component c in go.mComponents.ToArray()) Activate(c);
@@ -440,7 +445,7 @@ namespace UnityEngine
 		internal static GameObject Find(string name)
 		{
 			GameObject go = Lookup(name, true);
-			if (go != null || Lookup(name, false) != null) return go;
+			if (go != null || Lookup(name, false) != null || sSceneNames.Contains(name)) return go;
 			// no object holds the name: it is what a missing prefab or scene part would have held
 			Transform t = null;
 			foreach (string part in name.Split('/'))
