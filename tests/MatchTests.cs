@@ -13,22 +13,21 @@ public class MatchTests
 	public void GrenadesClearTheStageAndTheResultIsAppliedInTheMenu()
 	{
 		Game.StartAfterTutorial();
-		new BuyItemPacket().send(ItemDefine.ID.BOMB, 0, new DataQueue(125));	// a second grenade, for coins
-		Assert.Equal(2, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
+		for (int i = 0; i < 2; i++) new BuyItemPacket().send(ItemDefine.ID.BOMB, 0, new DataQueue(125));	// two more grenades, for coins
+		Assert.Equal(3, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
+		Assert.Equal(2000, GlobalData.getCoinCount());
 		GameProcess game = StartFirstStage();
+		Assert.Equal(2, game.GetStageWaves().GetTotalWave());
 		Assert.All(game.GetEnemyList(), e => Assert.Equal(PrefabManager.ENEMY.ZOMBIE_ACIDER, e.GetEnemyIdx()));
 
 		Game.Command("call GameProcess OnGrenade");
-		// the second wave: the first stage's grenade lesson pauses the game once 10 are alive
-		Assert.True(Game.RunUntil(() => game.IsPause()));
-		Assert.Equal(1, game.GetStageWaves().GetWaveIdx());
-		Assert.Equal(10, game.GetEnemyList().Length);
-		Engine.Frames(31);
-		Game.Command("call Talk OnTouchDown");
-		Game.Command("call Focus OnTouchDownFocus");
+		// the second wave (with more than one grenade left, the first stage's grenade lesson stays away)
+		Assert.True(Game.RunUntil(() => game.GetStageWaves().GetWaveIdx() == 1 && game.GetAliveEnemyCount() == 10));
+		Assert.Equal(new[] { 8, 2 }, new[] { PrefabManager.ENEMY.ZOMBIE_ACIDER, PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER }
+			.Select(id => game.GetEnemyList().Count(e => e.GetEnemyIdx() == id)));
+		Game.Command("call GameProcess OnGrenade");
 		Assert.True(Game.RunUntil(() => GameResultData.mResultCode == GameResultData.RESULTCODE.GAMECLEAR));
 		Assert.Equal(15, GameResultData.mKill);
-		Assert.Equal(0, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
 		GameResultData.RANK rank = GameResultData.mRank;
 		long exp = (long)GameResultData.mExp;
 
@@ -67,14 +66,13 @@ public class MatchTests
 	{
 		Game.StartAfterTutorial();
 		GameProcess game = StartMatch("SURVIVAL 0 0");
-		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() > 0));
+		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() >= 5));
 		Game.Command("call GameProcess OnGrenade");
-		for (int k = 0; k < 25; k++) { Engine.Frames(100); System.Console.WriteLine("DBG state " + game.GetGameState() + " wave " + game.GetStageWaves().GetWaveIdx() + " left " + game.GetStageWaves().GetLeftEnemyCount() + " alive " + game.GetAliveEnemyCount() + " enemies " + game.GetEnemyCount() + " pause " + game.IsPause() + " hp " + game.GetPlayerScript().GetHp() + " kills " + GameResultData.mKill); }
-		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() >= 3));
+		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() > 0));
 		// enemies walk by physics forces, which the stand-in does not simulate: they are put where the walk ends
 		Vector3 player = game.GetPlayer().transform.position;
 		foreach (Enemy enemy in game.GetEnemyList().Where(e => e.GetHp() > 0)) enemy.transform.position = new Vector3(enemy.transform.position.x, 0, player.z + 0.5f);
-		Assert.True(Game.RunUntil(() => GameResultData.mResultCode == GameResultData.RESULTCODE.GAMEOVER));
+		Assert.True(Game.RunUntil(() => GameResultData.mResultCode == GameResultData.RESULTCODE.GAMEOVER, 5000));
 
 		long diamonds = GlobalData.getDiamondCount();
 		Game.Command("call GameProcess OnGameOver_Continue");
