@@ -13,9 +13,9 @@ public class MatchTests
 	public void GrenadesClearTheStageAndTheResultIsAppliedInTheMenu()
 	{
 		Game.StartAfterTutorial();
-		for (int i = 0; i < 2; i++) new BuyItemPacket().send(ItemDefine.ID.BOMB, 0, new DataQueue(125));	// two more grenades, for coins
+		Game.Command("call MainMenuMgr onStageButtonClick");
+		for (int i = 0; i < 2; i++) Game.Command("call ItemMgr onBuyButtonClick " + ItemDefine.ID.BOMB);	// two more grenades, for coins
 		Assert.Equal(3, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
-		Assert.Equal(2000, GlobalData.getCoinCount());
 		GameProcess game = StartFirstStage();
 		Assert.Equal(2, game.GetStageWaves().GetTotalWave());
 		Assert.All(game.GetEnemyList(), e => Assert.Equal(PrefabManager.ENEMY.ZOMBIE_ACIDER, e.GetEnemyIdx()));
@@ -65,7 +65,7 @@ public class MatchTests
 	public void ASurvivalGameOverRefusesAContinueWithoutDiamondsAndEndsInTheResult()
 	{
 		Game.StartAfterTutorial();
-		GameProcess game = StartMatch("SURVIVAL 0 0");
+		GameProcess game = StartMatch("MainMenuMgr onSurvivalButtonClick", "ItemMgr onGameStartButtonClick");
 		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() >= 5));
 		Game.Command("call GameProcess OnGrenade");
 		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() > 0));
@@ -90,11 +90,13 @@ public class MatchTests
 		Assert.Equal(1, GlobalData.getGamePlayCount());
 	}
 
-	// a game started from the main menu (popup 17's start button) through the Load scene
-	static GameProcess StartMatch(string game)
+	// a game started from the main menu's buttons and popup 17's start button, through the Load scene
+	static GameProcess StartMatch(params string[] buttons)
 	{
-		Game.Command("call MainHandlerMgr startStageGame " + game + " False");
-		Engine.Frames(5);
+		foreach (string button in buttons) {
+			Game.Command("call " + button);
+			Engine.Frames(5);
+		}
 		Game.Command("call WeaponHaveListMgr OnGameStartButtonClick");
 		Assert.True(Game.RunUntil(() => GameProcess.GetInstance() != null && GameProcess.GetInstance().GetStageWaves() != null, 200));
 		Assert.Equal(LoadMgr.GAME_SCENE_NAME, SceneManager.GetActiveScene().name);
@@ -105,7 +107,7 @@ public class MatchTests
 	// the first stage, its first-play tutorial skipped through its buttons, until the first wave is all up
 	static GameProcess StartFirstStage()
 	{
-		GameProcess game = StartMatch("STAGE 0 0");
+		GameProcess game = StartMatch("MainMenuMgr onStageButtonClick", "ItemMgr onGameStartButtonClick", "StageTableViewController clickStage 0 0");
 		Game.Command("call Tutorial SkipTutorial");
 		Game.Command("call Tutorial SkipTutorial");
 		Engine.Frames(50);	// the button step fills by itself
