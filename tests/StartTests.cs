@@ -10,6 +10,7 @@ public class StartTests
 	{
 		string save = Game.Start();
 		Assert.True(MainHandlerMgr.isMainMenuStarted());
+		Assert.Equal(1, VelrovoSave.GetTitleShowCount());
 		Assert.NotNull(Game.Find<TopMenuMgr>());
 		Assert.NotNull(Game.Find<MainMenuMgr>());
 		Assert.NotNull(Game.Find<TutorialPageMgr>());
