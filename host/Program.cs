@@ -32,10 +32,11 @@ public static class Program
 		Engine.Frames(START_FRAMES);
 	}
 
-	// the script each prefab carries (prefabs are engine assets, not written here)
+	// the script each prefab carries (prefabs are engine assets, not written here); the main menu and the title
+	// page are set up below with their named parts
 	static readonly (string, Type)[] PREFAB_SCRIPTS = {
-		("Logo", typeof(LogoMgr)), ("TitlePage", typeof(TitlePageMgr)), ("TopMenu", typeof(TopMenuMgr)),
-		("MainMenu/MainMenu", typeof(MainMenuMgr)), ("TutorialPage", typeof(TutorialPageMgr)), ("ProgressBar", typeof(ProgressBarMgr)),
+		("Logo", typeof(LogoMgr)), ("TopMenu", typeof(TopMenuMgr)),
+		("TutorialPage", typeof(TutorialPageMgr)), ("ProgressBar", typeof(ProgressBarMgr)),
 		("DarkBackground", typeof(DarkBackground)), ("Velrovo/GDPRManager", typeof(GDPRManager)), ("Velrovo/TermsManager", typeof(TermsManager)),
 		("Velrovo/MoreGamePageManager", typeof(MoreGamePageManager)), ("Velrovo/MoreGameIcon", typeof(MoreGameIcon)),
 		("Item/ItemPage", typeof(ItemMgr)), ("Stage/StagePage", typeof(StageMgr)), ("Stage/StageRewardWindow", typeof(StageRewardWindowMgr)),
