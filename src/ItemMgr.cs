@@ -2,12 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// The page before a game (Prefabs/Item/ItemPage). Its start button opens the stage list for a
-/// stage game and starts any other game type at once.
+/// stage game and starts any other game type at once, in auto play if the player chose it.
 /// </summary>
 public class ItemMgr : MonoBehaviour {
 
 	private MainHandlerMgr mMainHandler;
 	private GameDefine.GAMETYPE iGameType;
+	private bool bAutoPlay;
 
 	void Awake()
 	{
@@ -30,8 +31,19 @@ public class ItemMgr : MonoBehaviour {
 		}
 		else
 		{
-			mMainHandler.startStageGame(iGameType, 0, 0, false);
+			mMainHandler.startStageGame(iGameType, 0, 0, bAutoPlay);
 		}
+	}
+
+	// The auto-play toggle: auto play can be chosen only while the player holds a ticket.
+	public void onAutoPlayToggleChanged(bool value)
+	{
+		bAutoPlay = value && GlobalData.getAutoPlayCount() > 0;
+	}
+
+	public bool isAutoPlay()
+	{
+		return bAutoPlay;
 	}
 
 	// An item button buys one of its item (a level item goes one level up). Without enough coins

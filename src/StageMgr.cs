@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Root of the stage list page (Prefabs/Stage/StagePage). The list shows the last opened area; a
-/// touched stage starts its game.
+/// touched stage starts its game, in auto play if it was chosen on the item page.
 /// </summary>
 public class StageMgr : MonoBehaviour {
 
@@ -21,7 +21,7 @@ public class StageMgr : MonoBehaviour {
 	public void clickStage(int area_index, int stage_index)
 	{
 		GlobalData.getOptionData().playEffect(MenuSound.SOUND.SOUND_SELECT);
-		mMainHandler.startStageGame(GameDefine.GAMETYPE.STAGE, area_index, stage_index, false);
+		mMainHandler.startStageGame(GameDefine.GAMETYPE.STAGE, area_index, stage_index, mMainHandler.GetComponentInChildren<ItemMgr>().isAutoPlay());
 	}
 
 	public void onBackButtonClick()
