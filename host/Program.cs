@@ -147,6 +147,7 @@ public static class Program
 	// that reaches back to the board through transform.parent)
 	static readonly (Type, string, Type, bool)[] CHILD_SCRIPTS = {
 		(typeof(CardPageMgr), "CardBookPrefab", typeof(CardBookMgr), true), (typeof(CardDeckMgr), "CardDeckScrollView", typeof(CardDeckScrollViewMgr), false),
+		(typeof(MainMenuMgr), "LeftButtons", typeof(LeftButtonMgr), false),	// the main menu's left buttons: the menu asks for their script only once its Awake has hidden them
 	};
 
 	static readonly System.Collections.Generic.Dictionary<Type, string[]> sNames = new System.Collections.Generic.Dictionary<Type, string[]>();
