@@ -13,8 +13,10 @@ public class GamePlayDataUnit {
 	long lNowSurvivalPoint;		// 0 이면 해당 점수로 플레이한 데이터 없음.
 	long lMaxSurvivalPoint;
 
-	public GamePlayDataUnit() {
+	SaveDataHandler mSaveHandler;
 
+	public GamePlayDataUnit() {
+		mSaveHandler = new SaveDataHandler();
 	}
 
 	public void release() {
@@ -70,13 +72,46 @@ public class GamePlayDataUnit {
 	}
 
 	public void load( DataQueue queue ) {
+		if ( queue == null )	return;
+
+		free();
+
+		int ver = mSaveHandler.loadHeader(queue);
+		if ( ver >= 1 ) {
+			// Each count is read before its array, which needs it for the entries that follow.
+			iArrayKillZombieCount	= mSaveHandler.load(queue,iArrayKillZombieCount);
+			lKillZombieCount		= mSaveHandler.load(queue,lKillZombieCount,iArrayKillZombieCount);
+			iArrayKillWeaponCount	= mSaveHandler.load(queue,iArrayKillWeaponCount);
+			lKillWeaponCount		= mSaveHandler.load(queue,lKillWeaponCount,iArrayKillWeaponCount);
+			lNowSurvivalPoint		= mSaveHandler.load(queue,lNowSurvivalPoint);
+			lMaxSurvivalPoint		= mSaveHandler.load(queue,lMaxSurvivalPoint);
+		}
+		mSaveHandler.setOffset(queue);
 	}
 
 	public int getSaveSize() {
-		return 0;
+		int ver = 1;
+		mSaveHandler.setHeaderSize();
+		if ( ver >= 1 ) {
+			mSaveHandler.addSize(lKillZombieCount, iArrayKillZombieCount);
+			mSaveHandler.addSize(lKillWeaponCount, iArrayKillWeaponCount);
+			mSaveHandler.addSize(lNowSurvivalPoint);
+			mSaveHandler.addSize(lMaxSurvivalPoint);
+		}
+		return mSaveHandler.getSaveSize();
 	}
 
 	public void save( DataQueue queue ) {
+		if ( queue == null )	return;
+
+		int ver = 1;
+		mSaveHandler.saveHeader(queue,getSaveSize(),ver);
+		if ( ver >= 1 ) {
+			mSaveHandler.save(queue,lKillZombieCount,iArrayKillZombieCount);
+			mSaveHandler.save(queue,lKillWeaponCount,iArrayKillWeaponCount);
+			mSaveHandler.save(queue,lNowSurvivalPoint);
+			mSaveHandler.save(queue,lMaxSurvivalPoint);
+		}
 	}
 
 	/** 좀비 킬 수 추가 */

@@ -1,7 +1,7 @@
 /// <summary>
 /// Ids of the reward icons SpriteMgr draws. The callers pass reward types, so each id is the
-/// AssetDefine number of its reward; the weapon and equipment-card icons have no reward type and
-/// take numbers no reward uses (52 is the bullet card, written bare in SpriteMgr).
+/// AssetDefine number of its reward. The weapon and equipment-card pictures are the match's grenade
+/// and bullet time cards (52 is the bullet card, written bare in SpriteMgr).
 /// </summary>
 public class GotchaPresentData
 {
@@ -16,6 +16,6 @@ public class GotchaPresentData
 	public const int CLASS_ID_PRESENT2 = AssetDefine.TYPE_PREMIUM_TICKET;
 	public const int CLASS_ID_TICKET = AssetDefine.TYPE_AUTOPLAY;	// "auto_ticket"
 	public const int CLASS_ID_CARD = AssetDefine.TYPE_CARD;
-	public const int CLASS_ID_WEAPON = 102;
-	public const int CLASS_ID_EQUIPMENT_CARD = 103;
+	public const int CLASS_ID_WEAPON = AssetDefine.TYPE_ITEM_GRENADE;
+	public const int CLASS_ID_EQUIPMENT_CARD = AssetDefine.TYPE_ITEM_BULLETTIME;
 }

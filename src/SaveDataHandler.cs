@@ -300,13 +300,9 @@ public class SaveDataHandler
 		return new CLong(queue);
 	}
 
-	/// <summary>
-	/// Reserves 8 bytes for the count here, though save writes an int length when the array is not
-	/// null.
-	/// </summary>
 	public void addSize(CLong[] data, int len)
 	{
-		iSaveSize += 8;
+		iSaveSize += 4;
 		if (data != null)
 		{
 			for (int i=0; i<len; ++i)
@@ -328,7 +324,7 @@ public class SaveDataHandler
 		}
 		else
 		{
-			queue.Add(0L);
+			queue.Add(0);
 		}
 	}
 

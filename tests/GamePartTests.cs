@@ -1,0 +1,72 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// the game's parts that issue 12 filled: the coin-bonus match, the survival record's save, the wave-end reward card
+public class GamePartTests
+{
+	[Fact]
+	public void TheBonusMatchIsClearedWithAGrenadeAndResetsTheBonusCount()
+	{
+		Game.StartAfterTutorial();
+		Assert.Equal(10, GlobalData.getBonusPlayCount());
+		Game.Command("call MainMenuMgr onBonusButtonClick");
+		GameProcess game = StartMatch("BonusWindowMgr onBonusStartButtonClick");
+		Assert.Equal(1, game.GetStageWaves().GetTotalWave());
+		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() == 5));
+
+		Game.Command("call GameProcess OnGrenade");
+		Assert.True(Game.RunUntil(() => GameResultData.mResultCode == GameResultData.RESULTCODE.GAMECLEAR));
+		Game.Command("call GameProcess OnGameClear_X");
+		Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Menu" && MainHandlerMgr.isMainMenuStarted(), 300));
+		Engine.Frames(10);
+		Assert.Equal(0, GlobalData.getBonusPlayCount());
+		Assert.Equal(1, GlobalData.getGamePlayCount());
+	}
+
+	[Fact]
+	public void TheSurvivalRecordIsKeptAcrossASaveAndALoad()
+	{
+		string save = Game.StartAfterTutorial();
+		GlobalData.getGamePlayData().setMaxSurvivalPoint(1234);
+		GlobalData.setBonusPlayCount(3);	// saved after the unit: it still lines up
+		DataStoreHandler.save();
+
+		Game.Start(save);
+		Assert.Equal(1234, GlobalData.getGamePlayData().getMaxSurvivalPoint());
+		Assert.Equal(3, GlobalData.getBonusPlayCount());
+	}
+
+	[Fact]
+	public void TheFirstStagesGrenadeCardIsShownAndGivenOnce()
+	{
+		Game.StartAfterTutorial();
+		GameProcess game = StartMatch("MainMenuMgr onStageButtonClick", "ItemMgr onGameStartButtonClick", "StageTableViewController clickStage 0 0");
+		Game.Command("call Tutorial SkipTutorial");
+		Game.Command("call Tutorial SkipTutorial");
+		Engine.Frames(50);
+		Game.Command("call Tutorial OnTouchUp");
+		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() == 5));
+
+		// the last grenade clears the first wave: the first stage deals a grenade card
+		Game.Command("call GameProcess OnGrenade");
+		Assert.True(Game.RunUntil(() => game.GetGameState() == GameProcess.GAMESTATE.SUPPLY));
+		Assert.NotNull(Game.Find<PresentCardMgr>());
+		Assert.True(Game.RunUntil(() => game.GetStageWaves().GetWaveIdx() == 1));
+		Assert.Equal(1, game.GetPlayer().GetComponent<Player>().mStat_Grenade);
+		Assert.Equal(1, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
+	}
+
+	// a game started from the menu's buttons and popup 17's start button
+	static GameProcess StartMatch(params string[] buttons)
+	{
+		foreach (string button in buttons) {
+			Game.Command("call " + button);
+			Engine.Frames(5);
+		}
+		Game.Command("call WeaponHaveListMgr OnGameStartButtonClick");
+		Assert.True(Game.RunUntil(() => GameProcess.GetInstance() != null && GameProcess.GetInstance().GetStageWaves() != null, 200));
+		Engine.Frames(5);
+		return GameProcess.GetInstance();
+	}
+}
