@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Game
 {
 	static Dictionary<FieldInfo, object> sStatics;
+	static readonly List<string> sSaveFolders = new List<string>();
 
 	// before any test runs: the game's static state as a new process has it
 	[System.Runtime.CompilerServices.ModuleInitializer]
@@ -21,15 +22,27 @@ public static class Game
 		sStatics = game.GetTypes().Where(t => !t.ContainsGenericParameters)
 			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+		AppDomain.CurrentDomain.ProcessExit += delegate { RemoveSaveFolders(null); };
+	}
+
+	// the save folders of the tests before: a test ends where the next one starts a new game, the last at the end of the run
+	static void RemoveSaveFolders(string keep)
+	{
+		foreach (string folder in sSaveFolders.Where(f => f != keep && Directory.Exists(f))) Directory.Delete(folder, true);
+		sSaveFolders.RemoveAll(f => f != keep);
 	}
 
 	// a new save folder unless one is given (a second start on the same save); runs until the main menu
-	// and its first popups are up
+	// and its first popups are up. A new save ends the earlier ones.
 	public static string Start(string save_folder = null)
 	{
 		Engine.Reset();
 		ResetStatics();
-		save_folder = save_folder ?? Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
+		RemoveSaveFolders(save_folder);
+		if (save_folder == null) {
+			save_folder = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
+			sSaveFolders.Add(save_folder);
+		}
 		Directory.CreateDirectory(save_folder);
 		Application.persistentDataPath = save_folder;
 		Program.Start();

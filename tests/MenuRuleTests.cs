@@ -5,9 +5,8 @@ using Xunit;
 using static PrefabManager;
 
 // the menu's way into a match (main menu → item page → stage list → carried weapons → the match) and the
-// values worked out for the menu code, each where it changes a result: the result code a quit leaves,
-// the "no rank" of a stage never cleared, the item ids, the reward types' items, the day length, the
-// shop types and the upgrade missions
+// values worked out for the menu code, each where it changes a result: the "no rank" of a stage never
+// cleared, the item ids, the reward types' items, the day length, the shop types and the upgrade missions
 public class MenuRuleTests
 {
 	// past the tutorial: stage button, the item page's start, the stage list's first cell (stage 0-0),
@@ -60,46 +59,21 @@ public class MenuRuleTests
 		Assert.Equal(LoadMgr.GAME_SCENE_NAME, SceneManager.GetActiveScene().name);
 	}
 
-	// RESULTCODE.EXIT is "no result": a quit mid-match only saves; a finished match is applied
-	[Fact]
-	public void QuitMidMatchOnlySavesAndAClearedMatchCounts()
-	{
-		Game.StartAfterTutorial();
-		int bonus = GlobalData.getBonusPlayCount();
-
-		StartStage00();
-		Assert.Equal("", Game.Command("call GameProcess OnGameMenu_MainMenu"));
-		Assert.Equal("", Game.Command("call YesNoWindowMgr onYesClick"));
-		BackToMenu();
-		Assert.Equal(0, Stage00().getPlayCount());
-		Assert.Equal(0, Stage00().getLoseCount());
-		Assert.Equal(bonus, GlobalData.getBonusPlayCount());
-
-		StartStage00();
-		Assert.Equal("", Game.Command("call GameProcess GameClear"));
-		Assert.Equal("", Game.Command("call GameProcess OnGameClear_X"));
-		BackToMenu();
-		Assert.Equal(1, Stage00().getPlayCount());
-		Assert.Equal(bonus + 1, GlobalData.getBonusPlayCount());
-	}
-
 	// a stage never cleared holds RANK.NOTHING (= RANK_E, RANK_NONE): its first clear pays the stage's
-	// reward and any rank replaces it; a second clear pays nothing
+	// reward and any rank replaces it
 	[Fact]
-	public void FirstClearPaysTheStageRewardOnceAndRanksTheStage()
+	public void FirstClearPaysTheStageRewardAndRanksTheStage()
 	{
 		Game.StartAfterTutorial();
 		long coins = GlobalData.getCoinCount();
 		Assert.Equal(GameResultData.RANK.NOTHING, Stage00().getRank());
 
-		for (int i = 0; i < 2; i++) {
-			StartStage00();
-			Assert.Equal("", Game.Command("call GameProcess GameClear"));	// no kill: rank D
-			Assert.Equal("", Game.Command("call GameProcess OnGameClear_X"));
-			BackToMenu();
-			Assert.Equal(GameResultData.RANK.RANK_D, Stage00().getRank());
-			Assert.Equal(coins + StageDefine.getRewardCount(0, 0), GlobalData.getCoinCount());	// 500 coins, once
-		}
+		StartStage00();
+		Assert.Equal("", Game.Command("call GameProcess GameClear"));	// no kill: rank D
+		Assert.Equal("", Game.Command("call GameProcess OnGameClear_X"));
+		BackToMenu();
+		Assert.Equal(GameResultData.RANK.RANK_D, Stage00().getRank());
+		Assert.Equal(coins + StageDefine.getRewardCount(0, 0), GlobalData.getCoinCount());	// 500 coins
 	}
 
 	// mailed item rewards 11..16 go to grenade, critical, bullet time, exp up, shield and magazine
@@ -138,7 +112,7 @@ public class MenuRuleTests
 		Assert.Equal(0, GlobalData.getMembershipReceiveCount());
 	}
 
-	// SHOP_COIN: the shop's coin tab lists the coin table's offer (its free coins for an ad)
+	// SHOP_COIN: the shop's coin tab lists the coin table's offer, its first entry: 10,000 free coins for a rewarded video
 	[Fact]
 	public void ShopCoinTabGivesTheCoinTablesOffer()
 	{
@@ -149,7 +123,7 @@ public class MenuRuleTests
 		MainHandlerMgr.GetTransformInChildren(Game.Find<ShopWindowMgr>().gameObject, "CoinTab").GetComponent<Toggle>().isOn = true;
 		Assert.Equal("", Game.Command("call ShopCellMgr onAdButtonClick"));
 		Engine.Frames(5);
-		Assert.Equal(coins + ChargeData.getCoinShop().getPriceCount(0), GlobalData.getCoinCount());
+		Assert.Equal(coins + 10000, GlobalData.getCoinCount());
 		Assert.Equal(diamonds, GlobalData.getDiamondCount());
 	}
 

@@ -1,43 +1,28 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
-using static PrefabManager;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// save and load progress through GlobalData, DataStoreHandler, PixelCrypto and SaveFile
-public class SaveLoadTests
+// save and load through GlobalData, DataStoreHandler, PixelCrypto and SaveFile (a save that loads back: StartTests)
+public class SaveLoadTests : System.IDisposable
 {
-	static string NewSaveFolder()
+	string mPath;
+
+	string NewSaveFolder()
 	{
-		string path = Path.Combine(Path.GetTempPath(), "savetest_" + System.Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(path);
-		Application.persistentDataPath = path;
+		mPath = Path.Combine(Path.GetTempPath(), "savetest_" + System.Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(mPath);
+		Application.persistentDataPath = mPath;
 		GlobalData.Init();
 		DataStoreHandler.Init();
-		return path;
+		return mPath;
 	}
 
-	[Fact]
-	public void ProgressSurvivesSaveResetAndLoad()
+	// the save folder goes with the test
+	public void Dispose()
 	{
-		string path = NewSaveFolder();
-		GlobalData.plusCoinCount(1234);
-		GlobalData.plusDiamondCount(56);
-		GlobalData.getWeaponHandler().upgradeLevel(WEAPON.K_9);
-		long coins = GlobalData.getCoinCount(), diamonds = GlobalData.getDiamondCount();
-		int level = GlobalData.getWeaponHandler().getWeaponDataByID(WEAPON.K_9).getLevel();
-
-		DataStoreHandler.save();
-		Assert.True(File.Exists(Path.Combine(path, DataStoreHandler.FILE_UNKNOWN_NAME)));
-		GlobalData.Init();
-		Assert.NotEqual(coins, GlobalData.getCoinCount());
-
-		DataStoreHandler.load(null);
-		Assert.Equal(coins, GlobalData.getCoinCount());
-		Assert.Equal(diamonds, GlobalData.getDiamondCount());
-		Assert.Equal(level, GlobalData.getWeaponHandler().getWeaponDataByID(WEAPON.K_9).getLevel());
-		Assert.Equal(2, level);
+		if (mPath != null) Directory.Delete(mPath, true);
 	}
 
 	[Fact]

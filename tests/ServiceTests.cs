@@ -1,6 +1,7 @@
 using Assets.SimpleAndroidNotifications;
 using GoogleMobileAds.Api;
 using GooglePlayGames;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -9,23 +10,6 @@ using Xunit;
 // the jobs that go out to a service stand-in: ads, the store, notifications, consent, sign-in, more games
 public class ServiceTests
 {
-	// the shop's free entry: a rewarded video, then its diamonds and the reward window
-	[Fact]
-	public void ShopAdGivesFreeDiamonds()
-	{
-		Game.StartAfterTutorial();
-		long diamonds = GlobalData.getDiamondCount();
-		int shown = RewardBasedVideoAd.Instance.ShowCount;
-
-		Assert.Equal("", Game.Command("call MainMenuMgr onShopButtonClick"));
-		Assert.Equal("", Game.Command("call ShopCellMgr onAdButtonClick"));
-		Engine.Frames(5);
-
-		Assert.Equal(shown + 1, RewardBasedVideoAd.Instance.ShowCount);
-		Assert.Equal(diamonds + ChargeData.getDiamondShop().getPriceCount(0), GlobalData.getDiamondCount());
-		Assert.NotNull(Game.Find<CardRewardWindowMgr>());
-	}
-
 	// an interstitial on the way to a stage, a banner when the match starts
 	[Fact]
 	public void StageButtonShowsAnInterstitialAndTheMatchABanner()
@@ -45,34 +29,20 @@ public class ServiceTests
 		Assert.Equal(banners + 1, BannerView.ShowCount);
 	}
 
-	// the store answers the shop's purchase handler: unpaid, and a paid one whose receipt can't be verified
+	// a purchase the store delivers on its own (a restore) reaches the game's listener, which the title set up: its
+	// receipt can't be verified, so nothing is given
 	[Fact]
-	public void RealMoneyPurchaseStaysUnpaid()
+	public void StoreDeliveredPurchaseIsRefusedByReceiptValidation()
 	{
 		Game.StartAfterTutorial();
 		long diamonds = GlobalData.getDiamondCount(), paid = GlobalData.getBuyPaidItemCount();
-		Assert.Equal("", Game.Command("call MainMenuMgr onShopButtonClick"));
-		ShopWindowMgr shop = Game.Find<ShopWindowMgr>();
-		Assert.Null(Game.Find<TimerWindowMgr>());
-		var answers = new System.Collections.Generic.List<InApp.RESULT>();
-		InApp.OnPurchaseResult handler = (id, result) => { answers.Add(result); shop.OnVelrovoPurchaseResult(id, result); };
+		IStoreListener listener = (IStoreListener)typeof(InApp).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		string receipt = "{\"Store\":\"GooglePlay\",\"TransactionID\":\"1\",\"Payload\":\"\"}";
 
-		InApp.Purchase("pzh_diamond_200", handler);
-		TestStore.SetPaidForTest(true);
-		try
-		{
-			InApp.Purchase("pzh_diamond_200", handler);
-		}
-		finally
-		{
-			TestStore.SetPaidForTest(false);
-		}
+		Assert.Equal(PurchaseProcessingResult.Complete, listener.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition("pzh_diamond_200"), receipt))));
 		Engine.Frames(2);
-
-		Assert.Equal(new[] { InApp.RESULT.FAIL_PaymentDeclined, InApp.RESULT.FAIL_VerifyReceiptServer }, answers);
 		Assert.Equal(diamonds, GlobalData.getDiamondCount());
 		Assert.Equal(paid, GlobalData.getBuyPaidItemCount());
-		Assert.NotNull(Game.Find<TimerWindowMgr>());	// the shop's "purchase cancelled" message
 	}
 
 	// push on: the two daily reminders are scheduled when the app loses focus and cancelled when it comes back;

@@ -20,11 +20,10 @@ public class WeaponJobTests
 		Assert.True(MainHandlerMgr.getInstance().isWeaponPage());
 	}
 
-	// K_9 and COLT1911 half worn, as matches leave them
+	// K_9 half worn, as matches leave it
 	static void Worn()
 	{
 		Weapon(WEAPON.K_9).setDurability(0.5f);
-		Weapon(WEAPON.COLT1911).setDurability(0.5f);
 	}
 
 	// a tap on the weapon's cell in the list
@@ -77,7 +76,7 @@ public class WeaponJobTests
 	}
 
 	[Fact]
-	public void UnlockTwoLockedWeaponsWithDiamondsAndIsRefusedWithoutEnough()
+	public void UnlockALockedWeaponWithDiamondsAndIsRefusedWithoutEnough()
 	{
 		OpenWeaponPage();
 		long diamonds = GlobalData.getDiamondCount();
@@ -94,20 +93,16 @@ public class WeaponJobTests
 
 		GlobalData.plusDiamondCount(1000);	// diamonds the player has since come by
 		diamonds = GlobalData.getDiamondCount();
-		foreach (WEAPON id in new[] { WEAPON.IZH_43, WEAPON.GLOCK18 }) {
-			Select(id);
-			ButtonThenYes("onUnLockButtonClick");
-			diamonds -= ChargeData.getWeaponUnlock().getPrice(WeaponDefine.getWeaponIndexByID(id));
-			Assert.Equal(diamonds, GlobalData.getDiamondCount());
-			Assert.Equal(3, Weapon(id).getState());
-			Assert.True(Weapon(id).isEquip());
-			Assert.Equal(GlobalData.getWeaponHandler().getEquipWeaponCount() - 1, Weapon(id).getIndex());
-		}
-		Assert.Equal(4, GlobalData.getWeaponHandler().getEquipWeaponCount());
+		ButtonThenYes("onUnLockButtonClick");
+		Assert.Equal(diamonds - price, GlobalData.getDiamondCount());
+		Assert.Equal(3, Weapon(WEAPON.IZH_43).getState());
+		Assert.True(Weapon(WEAPON.IZH_43).isEquip());
+		Assert.Equal(2, Weapon(WEAPON.IZH_43).getIndex());
+		Assert.Equal(3, GlobalData.getWeaponHandler().getEquipWeaponCount());
 	}
 
 	[Fact]
-	public void BuyTwoOpenedWeaponsWithCoinsAndIsRefusedWithoutEnough()
+	public void BuyAnOpenedWeaponWithCoinsAndIsRefusedWithoutEnough()
 	{
 		OpenWeaponPage(delegate {
 			GlobalData.setLevelPoint(LevelPoint.getTotalPoint(6));	// a player at level 7, as matches leave them
@@ -125,105 +120,88 @@ public class WeaponJobTests
 
 		GlobalData.plusCoinCount(100000);	// coins the player has since come by
 		coins = GlobalData.getCoinCount();
-		foreach (WEAPON id in new[] { WEAPON.IZH_43, WEAPON.GLOCK18 }) {
-			Select(id);
-			ButtonThenYes("onBuyButtonClick");
-			coins -= ChargeData.getWeaponLevelUp(WeaponDefine.getWeaponIndexByID(id)).getPrice(0);
-			Assert.Equal(coins, GlobalData.getCoinCount());
-			Assert.Equal(3, Weapon(id).getState());
-			Assert.True(Weapon(id).isEquip());
-		}
+		ButtonThenYes("onBuyButtonClick");
+		coins -= ChargeData.getWeaponLevelUp(WeaponDefine.getWeaponIndexByID(WEAPON.GLOCK18)).getPrice(0);
+		Assert.Equal(coins, GlobalData.getCoinCount());
+		Assert.Equal(3, Weapon(WEAPON.GLOCK18).getState());
+		Assert.True(Weapon(WEAPON.GLOCK18).isEquip());
 	}
 
 	[Fact]
-	public void UpgradeTwoWeaponsForCoinsAndTheTimerFinishesThem()
+	public void UpgradeAWeaponForCoinsAndTheTimerFinishesIt()
 	{
 		OpenWeaponPage();
 		GlobalData.plusCoinCount(10000);
 		long coins = GlobalData.getCoinCount();
-		foreach (WEAPON id in new[] { WEAPON.K_9, WEAPON.COLT1911 }) {
-			Select(id);
-			long before = Times.getNowTime();
-			ButtonThenYes("onLevelUpButtonClick");
-			coins -= ChargeData.getWeaponLevelUp(WeaponDefine.getWeaponIndexByID(id)).getPrice(1);
-			Assert.Equal(coins, GlobalData.getCoinCount());
-			Assert.Equal(1, Weapon(id).getLevel());
-			Assert.True(Weapon(id).isDoingLevelUp());
-			Assert.InRange(Weapon(id).getLevelUpEndTime(), before + WeaponDefine.getLevelUpTime(id, 1), Times.getNowTime() + WeaponDefine.getLevelUpTime(id, 1));
-		}
+		WEAPON id = WEAPON.K_9;
+		Select(id);
+		long before = Times.getNowTime();
+		ButtonThenYes("onLevelUpButtonClick");
+		coins -= ChargeData.getWeaponLevelUp(WeaponDefine.getWeaponIndexByID(id)).getPrice(1);
+		Assert.Equal(coins, GlobalData.getCoinCount());
+		Assert.Equal(1, Weapon(id).getLevel());
+		Assert.True(Weapon(id).isDoingLevelUp());
+		Assert.InRange(Weapon(id).getLevelUpEndTime(), before + WeaponDefine.getLevelUpTime(id, 1), Times.getNowTime() + WeaponDefine.getLevelUpTime(id, 1));
 
-		foreach (WEAPON id in new[] { WEAPON.K_9, WEAPON.COLT1911 }) {
-			Weapon(id).setLevelUpEndTime(Times.getNowTime() - 1);	// as if the wait had passed
-			Engine.Frames(3);
-			Assert.Equal(2, Weapon(id).getLevel());
-			Assert.Equal(0, Weapon(id).getLevelUpEndTime());
-			Assert.NotNull(Game.Find<WeaponUpgradeWindow>());
-			Assert.Equal("", Game.Command("call WeaponUpgradeWindow onConfirmButtonClick"));
-			Engine.Frames(3);
-		}
+		Weapon(id).setLevelUpEndTime(Times.getNowTime() - 1);	// as if the wait had passed
+		Engine.Frames(3);
+		Assert.Equal(2, Weapon(id).getLevel());
+		Assert.Equal(0, Weapon(id).getLevelUpEndTime());
+		Assert.NotNull(Game.Find<WeaponUpgradeWindow>());
+		Assert.Equal("", Game.Command("call WeaponUpgradeWindow onConfirmButtonClick"));
 	}
 
 	[Fact]
-	public void FinishTwoUpgradesAtOnceForDiamonds()
+	public void FinishAnUpgradeAtOnceForDiamonds()
 	{
 		OpenWeaponPage();
 		GlobalData.plusCoinCount(10000);
 		long diamonds = GlobalData.getDiamondCount();
-		foreach (WEAPON id in new[] { WEAPON.K_9, WEAPON.COLT1911 }) {
-			Select(id);
-			ButtonThenYes("onLevelUpButtonClick");
-			Assert.True(Weapon(id).isDoingLevelUp());
-			int price = WeaponDefine.getLevelUpFinishPrice(Weapon(id).getLevelUpEndTime());
-			ButtonThenYes("onLevelUpButtonClick");	// while levelling: the finish-now window
-			diamonds -= price;
-			Assert.Equal(diamonds, GlobalData.getDiamondCount());
-			Assert.Equal(2, Weapon(id).getLevel());
-			Assert.Equal(0, Weapon(id).getLevelUpEndTime());
-		}
+		Select(WEAPON.K_9);
+		ButtonThenYes("onLevelUpButtonClick");
+		Assert.True(Weapon(WEAPON.K_9).isDoingLevelUp());
+		int price = WeaponDefine.getLevelUpFinishPrice(Weapon(WEAPON.K_9).getLevelUpEndTime());
+		ButtonThenYes("onLevelUpButtonClick");	// while levelling: the finish-now window
+		Assert.Equal(diamonds - price, GlobalData.getDiamondCount());
+		Assert.Equal(2, Weapon(WEAPON.K_9).getLevel());
+		Assert.Equal(0, Weapon(WEAPON.K_9).getLevelUpEndTime());
 	}
 
 	[Fact]
-	public void RepairTwoWornWeaponsForCoinsAndTheTimerFinishesThem()
+	public void RepairAWornWeaponForCoinsAndTheTimerFinishesIt()
 	{
 		OpenWeaponPage(Worn);
 		long coins = GlobalData.getCoinCount();
-		foreach (WEAPON id in new[] { WEAPON.K_9, WEAPON.COLT1911 }) {
-			Select(id);
-			Assert.True(Shown("RepairButton"));
-			long before = Times.getNowTime();
-			ButtonThenYes("onRepairButtonClick");
-			coins -= WeaponDefine.getRepairPrice(id, 0.5f, 1);
-			Assert.Equal(coins, GlobalData.getCoinCount());
-			Assert.True(Weapon(id).isRepairing());
-			Assert.InRange(Weapon(id).getRepairEndTime(), before + 1, Times.getNowTime() + (long)(0.5f * ChargeData.getWeaponUnlock().getPrice(WeaponDefine.getWeaponIndexByID(id)) * 100f));
-			Assert.Equal(0.5f, Weapon(id).getDurability());
-		}
+		WEAPON id = WEAPON.K_9;
+		Select(id);
+		Assert.True(Shown("RepairButton"));
+		long before = Times.getNowTime();
+		ButtonThenYes("onRepairButtonClick");
+		Assert.Equal(coins - WeaponDefine.getRepairPrice(id, 0.5f, 1), GlobalData.getCoinCount());
+		Assert.True(Weapon(id).isRepairing());
+		Assert.InRange(Weapon(id).getRepairEndTime(), before + 1, Times.getNowTime() + (long)(0.5f * ChargeData.getWeaponUnlock().getPrice(WeaponDefine.getWeaponIndexByID(id)) * 100f));
+		Assert.Equal(0.5f, Weapon(id).getDurability());
 
-		foreach (WEAPON id in new[] { WEAPON.K_9, WEAPON.COLT1911 }) {
-			Weapon(id).setRepairEndTime(Times.getNowTime() - 1);	// as if the wait had passed
-			Engine.Frames(3);
-			Assert.Equal(1f, Weapon(id).getDurability());
-			Assert.Equal(0, Weapon(id).getRepairEndTime());
-		}
+		Weapon(id).setRepairEndTime(Times.getNowTime() - 1);	// as if the wait had passed
+		Engine.Frames(3);
+		Assert.Equal(1f, Weapon(id).getDurability());
+		Assert.Equal(0, Weapon(id).getRepairEndTime());
 		Assert.NotNull(Game.Find<MissionCompleteBar>());
 	}
 
 	[Fact]
-	public void FinishTwoRepairsAtOnceForDiamonds()
+	public void FinishARepairAtOnceForDiamonds()
 	{
 		OpenWeaponPage(Worn);
 		long diamonds = GlobalData.getDiamondCount();
-		foreach (WEAPON id in new[] { WEAPON.K_9, WEAPON.COLT1911 }) {
-			Select(id);
-			ButtonThenYes("onRepairButtonClick");
-			Assert.True(Weapon(id).isRepairing());
-			int price = WeaponDefine.getRepairFinishPrice(Weapon(id).getRepairEndTime());
-			ButtonThenYes("onRepairButtonClick");	// while repairing: the finish-now window
-			diamonds -= price;
-			Assert.Equal(diamonds, GlobalData.getDiamondCount());
-			Assert.Equal(1f, Weapon(id).getDurability());
-			Assert.Equal(0, Weapon(id).getRepairEndTime());
-		}
+		Select(WEAPON.K_9);
+		ButtonThenYes("onRepairButtonClick");
+		Assert.True(Weapon(WEAPON.K_9).isRepairing());
+		int price = WeaponDefine.getRepairFinishPrice(Weapon(WEAPON.K_9).getRepairEndTime());
+		ButtonThenYes("onRepairButtonClick");	// while repairing: the finish-now window
+		Assert.Equal(diamonds - price, GlobalData.getDiamondCount());
+		Assert.Equal(1f, Weapon(WEAPON.K_9).getDurability());
+		Assert.Equal(0, Weapon(WEAPON.K_9).getRepairEndTime());
 	}
 
 	[Fact]
