@@ -32,16 +32,16 @@ public static class Program
 		Engine.Frames(START_FRAMES);
 	}
 
-	// the script each prefab carries (prefabs are engine assets, not written here); the main menu and the title
-	// page are set up below with their named parts
+	// the script each prefab carries (prefabs are engine assets, not written here); the main menu, the title
+	// page and the carried-weapons window are set up below with their named parts
 	static readonly (string, Type)[] PREFAB_SCRIPTS = {
-		("Logo", typeof(LogoMgr)), ("TopMenu", typeof(TopMenuMgr)),
+		("Logo", typeof(LogoMgr)), ("TopMenu", typeof(TopMenuMgr)), ("Effect/MUZZLE_FLASH_PISTOL", typeof(MuzzleFlash)),
 		("TutorialPage", typeof(TutorialPageMgr)), ("ProgressBar", typeof(ProgressBarMgr)),
 		("DarkBackground", typeof(DarkBackground)), ("Velrovo/GDPRManager", typeof(GDPRManager)), ("Velrovo/TermsManager", typeof(TermsManager)),
 		("Velrovo/MoreGamePageManager", typeof(MoreGamePageManager)), ("Velrovo/MoreGameIcon", typeof(MoreGameIcon)),
 		("Item/ItemPage", typeof(ItemMgr)), ("Stage/StagePage", typeof(StageMgr)), ("Stage/StageRewardWindow", typeof(StageRewardWindowMgr)),
 		("Character/CharacterPage", typeof(CharacterMgr)), ("Weapon/WeaponPage", typeof(WeaponMgr)), ("Weapon/WeaponUpgradeWindow", typeof(WeaponUpgradeWindow)),
-		("Weapon/WeaponEventWindow", typeof(WeaponEventWindowMgr)), ("Weapon/WeaponHaveList", typeof(WeaponHaveListMgr)),
+		("Weapon/WeaponEventWindow", typeof(WeaponEventWindowMgr)),
 		("Weapon/LevelUpCompleteBar", typeof(MissionCompleteBar)), ("Weapon/RepairCompleteBar", typeof(MissionCompleteBar)),
 		("Mission/MissionCompleteBar", typeof(MissionCompleteBar)), ("Mission/MissionWindow", typeof(MissionWindowMgr)), ("Mail/MailWindow", typeof(MailWindowMgr)),
 		("Card/CardPage", typeof(CardPageMgr)), ("Card/SellCardWindow", typeof(SellCardWindowMgr)), ("Card/CardRewardWindow", typeof(CardRewardWindowMgr)),
@@ -63,6 +63,11 @@ public static class Program
 		Resources.AddPrefab("Prefabs/MainMenu/MainMenu", go => go.AddComponent<MainMenuMgr>().transform.Find("Character").name = "MainMenuCharacter");
 		// the title page's copyright line, which TitlePageMgr.Start finds by name and hides (each title shown has its own)
 		Resources.AddPrefab("Prefabs/TitlePage", go => go.AddComponent<TitlePageMgr>().transform.Find("CopyRight"));
+		// the carried-weapons window's buttons, which WeaponHaveListMgr.Start looks up under its "MainFrame"
+		Resources.AddPrefab("Prefabs/Weapon/WeaponHaveList", go => {
+			Transform frame = go.AddComponent<WeaponHaveListMgr>().transform.Find("MainFrame");
+			foreach (string button in new[] { "GameStartButton", "CancelButton" }) go.transform.Find(button).SetParent(frame);
+		});
 		Engine.PlaceholderScript = AddNamedChildren;
 		SceneManager.AddScene("Menu", delegate {
 			GameObject canvas = new GameObject("Canvas");
@@ -102,6 +107,11 @@ public static class Program
 				camera.tag = "MainCamera";
 				camera.AddComponent<Camera>();
 				camera.AddComponent<MainCamera>();
+				// the bullet-time shot effect under the camera, shown by the code
+				GameObject shot = new GameObject("BulletTimeShot");
+				shot.AddComponent<Animator>();
+				shot.AddComponent<BulletTimeShot>().transform.SetParent(camera.transform);
+				shot.SetActive(false);
 			});
 		}
 	}
@@ -134,6 +144,11 @@ public static class Program
 				go.SetActive(!prefab);	// a prefab is not in the scene: only its copies run
 				go.AddComponent(part);
 			}
+		// the values the prefabs held: each top bar's "+" opens its own shop tab (diamonds 1, coins 2); the option
+		// window's control slider runs 0..4 around the code's default 2; the daily calendar is as wide as its 7 days
+		if (script is AssetBarMgr bar) SetField(bar, "shop_type", bar.name == "DiamondBar" ? 1 : 2);
+		if (script is OptionWindowMgr option) ((Slider)GetField(option, "ControlSlider")).maxValue = 4;
+		if (script is DailyScrollViewMgr days) ((RectTransform)days.transform).sizeDelta = new Vector2(7 * 200, 280);
 		// a mission row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), so the list builds only the rows in view
 		if (script is MissionCellMgr row) {
 			Vector2 size = ((RectTransform)row.transform).sizeDelta;
@@ -143,10 +158,11 @@ public static class Program
 	}
 
 	// the script a prefab's part or a prefab in a script's field carries where no code line adds it: the card
-	// book board (a prefab instantiated, never asked for its script) and the deck board's scroll view (a part
-	// that reaches back to the board through transform.parent)
+	// book board (a prefab instantiated, never asked for its script), the deck board's scroll view (a part
+	// that reaches back to the board through transform.parent) and the daily window's calendar
 	static readonly (Type, string, Type, bool)[] CHILD_SCRIPTS = {
 		(typeof(CardPageMgr), "CardBookPrefab", typeof(CardBookMgr), true), (typeof(CardDeckMgr), "CardDeckScrollView", typeof(CardDeckScrollViewMgr), false),
+		(typeof(DailyWindowMgr), "Window/DailyScrollView", typeof(DailyScrollViewMgr), false),
 	};
 
 	static readonly System.Collections.Generic.Dictionary<Type, string[]> sNames = new System.Collections.Generic.Dictionary<Type, string[]>();
@@ -179,9 +195,21 @@ public static class Program
 	static readonly (string, object)[] PLAYER_STATS = {
 		("mStat_AttackMin", 10f), ("mStat_AttackMax", 100f), ("mStat_HpMin", 100f), ("mStat_HpMax", 1000f), ("mStat_MaxLevel", 99) };
 	static readonly (string, object)[] ENEMY_STATS = {
-		("mStat_AttackMin", 5f), ("mStat_AttackMax", 50f), ("mStat_HpMin", 50f), ("mStat_HpMax", 500f), ("mStat_ExpMin", 1f), ("mStat_ExpMax", 10f),
+		("mStat_AttackMin", 5f), ("mStat_AttackMax", 50f), ("mStat_HpMin", 50f), ("mStat_HpMax", 500f), ("mStat_ExpMin", 200f), ("mStat_ExpMax", 2000f),
 		("mStat_ScoreMin", 10f), ("mStat_ScoreMax", 100f), ("mStat_MoveSpeedMin", 1f), ("mStat_MoveSpeedMax", 3f),
 		("mStat_AttackCooldownMin", 60f), ("mStat_AttackCooldownMax", 30f), ("mStat_MaxLevel", 99f) };
+
+	// the weapon prefabs' stat ranges, by weapon type (WeaponData.WEAPON_TYPE order), Min and Max of each stat
+	// (cooldown and reload in frames) up to the weapon page's level 9: plain ones that keep a match playable
+	static readonly string[] WEAPON_STAT_NAMES = { "Attack", "Cooldown", "Magazine", "Reload", "Bullet", "Critical", "Pierce", "Accuracy", "Multishot" };
+	static readonly float[][] WEAPON_STATS = {
+		new float[] { 20, 60, 12, 12, 8, 16, 60, 40, 40, 120, 5, 15, 0, 10, 80, 95, 1, 1 },	// pistol
+		new float[] { 15, 45, 5, 5, 30, 50, 80, 50, 120, 300, 5, 15, 0, 10, 70, 85, 1, 1 },	// submachine gun
+		new float[] { 25, 75, 7, 7, 30, 45, 90, 60, 120, 270, 5, 15, 10, 30, 75, 90, 1, 1 },	// assault rifle
+		new float[] { 15, 45, 30, 30, 5, 8, 30, 20, 30, 60, 5, 15, 0, 10, 60, 75, 6, 6 },	// shotgun
+		new float[] { 300, 900, 60, 60, 1, 1, 120, 80, 5, 13, 0, 0, 0, 0, 100, 100, 1, 1 },	// bazooka
+		new float[] { 20, 60, 3, 3, 100, 200, 180, 120, 300, 600, 5, 15, 10, 30, 60, 75, 1, 1 },	// minigun
+	};
 
 	static Component SetFields(Component target, (string, object)[] values)
 	{
@@ -199,7 +227,17 @@ public static class Program
 			GameObject[] prefabs = Enumerable.Range(0, count).Select(i => Resources.Load("Prefabs/" + kind + "/" + Enum.GetName(list, i)) as GameObject).ToArray();
 			if (kind == "Player") foreach (GameObject go in prefabs) SetFields(go.GetComponent<Player>(), PLAYER_STATS).tag = "Player";
 			if (kind == "Enemy") for (int i = 0; i < count; i++) SetField(SetFields(prefabs[i].GetComponent<Enemy>(), ENEMY_STATS), "mEnemyIdx", (PrefabManager.ENEMY)i);
-			if (kind == "Weapon") foreach (GameObject go in prefabs) go.transform.Find("FireSpot");	// Player looks it up under its weapon
+			if (kind == "Weapon") for (int i = 0; i < (int)PrefabManager.WEAPON.LAST; i++) {
+				prefabs[i].transform.Find("FireSpot");	// Player looks it up under its weapon
+				Weapon weapon = prefabs[i].GetComponent<Weapon>();
+				float[] stats = WEAPON_STATS[(int)WeaponData.GetWeaponType((PrefabManager.WEAPON)i)];
+				for (int s = 0; s < WEAPON_STAT_NAMES.Length; s++) {
+					SetField(weapon, "mStat_" + WEAPON_STAT_NAMES[s] + "Min", stats[2 * s]);
+					SetField(weapon, "mStat_" + WEAPON_STAT_NAMES[s] + "Max", stats[2 * s + 1]);
+				}
+				SetField(weapon, "mStat_MaxLevel", WeaponDefine.MAX_LEVEL);
+				SetField(weapon, "mWeaponIdx", (PrefabManager.WEAPON)i);
+			}
 			if (kind == "UI") prefabs[(int)PrefabManager.UI.HP_BAR].transform.Find("Gauge");	// Enemy looks it up under its HP bar
 			SetField(manager, field.Name, prefabs);
 		}
