@@ -19,7 +19,8 @@ public static class Program
 			: Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "offline-shooter");
 		Directory.CreateDirectory(Application.persistentDataPath);
 		Start();
-		Console.WriteLine("commands: call <Component> <method> [args...] | frames <n> | show | quit");
+		Console.WriteLine("commands: call <Component|path> <method> [args...] | press <path> | toggle <path> on|off | slide <path> <value>"
+			+ " | focus on|off | pause on|off | back | frames <n> | show | quit");
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && Command(line, Console.Out)) {
 		}
@@ -213,9 +214,37 @@ public static class Program
 		try {
 			switch (words[0]) {
 			case "quit":
+				Engine.ApplicationQuit();
 				return false;
 			case "frames":
 				Engine.Frames(int.Parse(words[1]));
+				break;
+			// a tap on a control fires the listeners the code added to it
+			case "press":
+				((Button)At(words[1], typeof(Button))).onClick.Invoke();
+				Engine.Frame();
+				break;
+			case "toggle":
+				((Toggle)At(words[1], typeof(Toggle))).isOn = words[2] == "on";
+				Engine.Frame();
+				break;
+			case "slide":
+				((Slider)At(words[1], typeof(Slider))).value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+				Engine.Frame();
+				break;
+			case "focus":
+				Engine.ApplicationFocus(words[1] == "on");
+				Engine.Frame();
+				break;
+			case "pause":
+				Engine.ApplicationPause(words[1] == "on");
+				Engine.Frame();
+				break;
+			// the back key is down for one frame
+			case "back":
+				Input.KeyDown = KeyCode.Escape;
+				Engine.Frame();
+				Input.KeyDown = KeyCode.None;
 				break;
 			case "show":
 				Show(output);
@@ -235,33 +264,53 @@ public static class Program
 		return true;
 	}
 
-	// calls a public method of the live component, the newest where several stand, as a button would
+	// calls a public method of the live component, the newest where several stand, or of the object at a
+	// path as show prints it, as a button would; a store's answer or a purchase is not a tap
 	public static object Call(string component, string method, params string[] args)
 	{
-		Type type = typeof(MainHandlerMgr).Assembly.GetType(component) ?? throw new ArgumentException("no component " + component);
-		Component target = Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<Component>())
-			.LastOrDefault(c => type.IsInstanceOfType(c)) ?? throw new ArgumentException("no live " + component);
-		MethodInfo info = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
+		Type type = typeof(MainHandlerMgr).Assembly.GetType(component);
+		Component target = type == null ? At(component, typeof(MonoBehaviour), method) : Engine.Objects.Where(go => go.activeInHierarchy)
+			.SelectMany(go => go.GetComponents<Component>()).LastOrDefault(c => type.IsInstanceOfType(c)) ?? throw new ArgumentException("no live " + component);
+		MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
 			.FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + method);
+		if ((target is ShopCellListener && method == "onBuyItem") || info.GetParameters().Any(p => p.ParameterType == typeof(InApp.RESULT)))
+			throw new ArgumentException(method + " is not a tap: the store answers it, or a listed shop row");
 		ParameterInfo[] parameters = info.GetParameters();
 		object[] values = new object[args.Length];
 		for (int i = 0; i < args.Length; i++) {
 			Type p = parameters[i].ParameterType;
-			values[i] = p.IsEnum ? Enum.Parse(p, args[i]) : Convert.ChangeType(args[i], p, System.Globalization.CultureInfo.InvariantCulture);
+			values[i] = p.IsEnum ? Enum.Parse(p, args[i]) : typeof(Component).IsAssignableFrom(p) ? At(args[i], p)
+				: Convert.ChangeType(args[i], p, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		return info.Invoke(target, values);
 	}
 
-	// the active objects that carry the game's scripts or a text
+	// the live component of that type on the object at a path as show prints it (with the method, where one is named)
+	static Component At(string path, Type type, string method = null)
+	{
+		return Engine.Objects.Where(go => go.activeInHierarchy && PathOf(go.transform) == path).SelectMany(go => go.GetComponents<Component>())
+			.FirstOrDefault(c => type.IsInstanceOfType(c) && (method == null || c.GetType().GetMethods().Any(m => m.Name == method)))
+			?? throw new ArgumentException("no " + (method ?? type.Name) + " at " + path);
+	}
+
+	// the names from the root, the second of siblings alike named "name#2"
+	static string PathOf(Transform t)
+	{
+		var siblings = t.parent != null ? t.parent.Cast<Transform>() : Engine.Objects.Select(go => go.transform).Where(r => r.parent == null);
+		int alike = siblings.TakeWhile(s => s != t).Count(s => s.name == t.name);
+		string name = alike > 0 ? t.name + "#" + (alike + 1) : t.name;
+		return t.parent != null ? PathOf(t.parent) + "/" + name : name;
+	}
+
+	// the active objects that carry the game's scripts, a control or a text
 	public static void Show(TextWriter output)
 	{
 		foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy)) {
-			string scripts = string.Join(", ", go.GetComponents<MonoBehaviour>().Where(c => c.GetType().Assembly == typeof(MainHandlerMgr).Assembly).Select(c => c.GetType().Name));
+			string scripts = string.Join(", ", go.GetComponents<MonoBehaviour>().Where(c => c.GetType().Assembly == typeof(MainHandlerMgr).Assembly || c is Selectable)
+				.Select(c => c is Toggle toggle ? (toggle.isOn ? "Toggle on" : "Toggle off") : c is Slider slider ? "Slider " + slider.value : c.GetType().Name));
 			string texts = string.Join(" | ", go.GetComponents<Text>().Select(t => t.text).Where(t => !string.IsNullOrEmpty(t)));
 			if (scripts.Length + texts.Length == 0) continue;
-			string path = go.name;
-			for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
-			output.WriteLine(path + (scripts.Length > 0 ? " [" + scripts + "]" : "") + (texts.Length > 0 ? " \"" + texts + "\"" : ""));
+			output.WriteLine(PathOf(go.transform) + (scripts.Length > 0 ? " [" + scripts + "]" : "") + (texts.Length > 0 ? " \"" + texts + "\"" : ""));
 		}
 	}
 }

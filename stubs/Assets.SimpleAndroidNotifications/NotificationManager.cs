@@ -1,6 +1,6 @@
 // Stands in for the Simple Android Notifications plugin (Assets.SimpleAndroidNotifications). There is
 // no device to post to: a notification sent is kept in Scheduled, and CancelAll moves every kept one
-// to Cancelled, so a test or the host can see what the game scheduled and cancelled.
+// to Cancelled, so a test or the host can see what the game scheduled and cancelled (both are printed).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,11 +17,13 @@ namespace Assets.SimpleAndroidNotifications
 		public static int SendCustom(NotificationParams notificationParams)
 		{
 			Scheduled.Add(notificationParams);
+			Console.Out.WriteLine("Notification " + notificationParams.Id + " scheduled in " + notificationParams.Delay);
 			return notificationParams.Id;
 		}
 
 		public static void CancelAll()
 		{
+			Console.Out.WriteLine("Notifications cancelled: " + Scheduled.Count);
 			Cancelled.AddRange(Scheduled);
 			Scheduled.Clear();
 		}

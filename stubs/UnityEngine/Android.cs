@@ -1,8 +1,9 @@
 // Stands in for UnityEngine.AndroidJavaClass / AndroidJavaObject (Unity's bridge to Java). There is
 // no Java VM here: a call gets the answer this machine gives as a device. Its clock is set
-// automatically (time and zone), no other app is installed (no launch intent, no installer), it has
-// no mobile network (empty network country). Any other call answers the default of its type.
+// automatically (time and zone), no other app is installed (no launch intent, no installer), its
+// network country is the machine's region (none for the invariant one). Any other call answers the default of its type.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -62,9 +63,10 @@ namespace UnityEngine
 			case "isAutoTimeZoneEnabled":
 				value = true;
 				break;
-			// no mobile network, so no network country
+			// the network country: this machine's region, as the system language is its language
 			case "getNetworkCountryIso":
-				value = "";
+				CultureInfo region = CultureInfo.CurrentCulture;
+				value = region.IsNeutralCulture || region.Name == "" ? "" : new RegionInfo(region.Name).TwoLetterISORegionName.ToLowerInvariant();
 				break;
 			// no other app is installed: getLaunchIntentForPackage and getInstallerPackageName
 			// answer null, like every call not listed here

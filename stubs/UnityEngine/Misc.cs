@@ -1,6 +1,6 @@
 // Stands in for Unity's static services: Time, Application, Debug, Screen, QualitySettings and Input, with
 // their enums. Time advances a fixed step a frame (Engine.Frame); the device answers come from this
-// machine (no screen, keys or touches; no network) and the host or a test may set them.
+// machine (no screen or touches, no key but the host's; no network) and the host or a test may set them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -178,11 +178,14 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	// no keyboard or touch screen: no key is down and there are no touches
+	// no keyboard or touch screen: no key is down but the one the host presses for a frame, and there are no touches
 	public static class Input
 	{
+		// stand-in only: the key the host holds down for one frame
+		public static KeyCode KeyDown { get; set; }
+
 		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return key == KeyDown; }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
 	}
