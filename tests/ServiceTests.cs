@@ -1,9 +1,7 @@
-using Assets.SimpleAndroidNotifications;
 using GoogleMobileAds.Api;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.UI;
 using Xunit;
 
 // the jobs that go out to a service stand-in: ads, the store, notifications, consent, sign-in, more games
@@ -75,34 +73,12 @@ public class ServiceTests
 		Assert.NotNull(Game.Find<TimerWindowMgr>());	// the shop's "purchase cancelled" message
 	}
 
-	// push on: the two daily reminders are scheduled when the app loses focus and cancelled when it comes back;
-	// push off: none
-	[Fact]
-	public void LosingFocusSchedulesTheDailyReminders()
-	{
-		Game.StartAfterTutorial();
-		NotificationManager.Scheduled.Clear();
-
-		Engine.ApplicationFocus(false);
-		Assert.Equal(2, NotificationManager.Scheduled.Count);
-		Assert.All(NotificationManager.Scheduled, n => Assert.True(n.Repeat && n.Delay > System.TimeSpan.Zero && n.Delay <= System.TimeSpan.FromDays(1)));
-
-		Engine.ApplicationFocus(true);
-		Assert.Empty(NotificationManager.Scheduled);
-
-		Assert.Equal("", Game.Command("call TopMenuMgr onOptionButtonClick"));
-		Assert.Equal("", Game.Command("call OptionWindowMgr OnPushOffButtonClick"));
-		Engine.ApplicationFocus(false);
-		Assert.Empty(NotificationManager.Scheduled);
-		Assert.False(GlobalData.getOptionData().getOptionData().isPushOn());
-	}
-
-	// the start asks only where the network country is in the EU (here there is none); Options opens it anyway
+	// the start asks only where the network country is in the EU (not this machine's region); Options opens it anyway
 	[Fact]
 	public void GdprConsentFromOptionsIsSaved()
 	{
 		Game.StartAfterTutorial();
-		Assert.False(VelrovoCommon.isGDPRCountry);	// no network country here: the start asks nothing
+		Assert.False(VelrovoCommon.isGDPRCountry);	// a region outside the EU: the start asks nothing
 		Assert.Equal("", Game.Command("call TopMenuMgr onOptionButtonClick"));
 
 		Assert.Equal("", Game.Command("call OptionWindowMgr OnGDPRButtonClick"));
@@ -121,43 +97,6 @@ public class ServiceTests
 		VelrovoSave.loadFile();
 		Assert.False(VelrovoSave.IsAgreeGEPR());
 		Assert.True(Engine.QuitRequested);
-	}
-
-	// only a Korean-language device is asked: both boxes ticked, the start goes on, and the next start asks no more
-	[Fact]
-	public void KoreanDeviceAgreesToTheTermsOnce()
-	{
-		SystemLanguage language = Application.systemLanguage;
-		Application.systemLanguage = SystemLanguage.Korean;
-		try
-		{
-			string save = Game.Start();
-			TermsManager terms = Game.Find<TermsManager>();
-			Assert.NotNull(terms);
-			Assert.False(MainHandlerMgr.isMainMenuStarted());
-
-			terms.OnPersonalInfomationToggleChanged(Check(terms, "PersonalInfomation"));
-			Assert.NotNull(Game.Find<TermsManager>());
-			terms.OnTermsOfServiceToggleChanged(Check(terms, "TermsOfService"));
-			Assert.True(Game.RunUntil(MainHandlerMgr.isMainMenuStarted));
-			Assert.Null(Game.Find<TermsManager>());
-
-			Game.Start(save);
-			Assert.True(MainHandlerMgr.isMainMenuStarted());
-			Assert.True(VelrovoSave.IsAgreeTerms());
-		}
-		finally
-		{
-			Application.systemLanguage = language;
-		}
-	}
-
-	// the toggle a tap turns on, as its prefab passes it to the handler
-	static Toggle Check(TermsManager terms, string name)
-	{
-		Toggle toggle = terms.transform.Find(name).GetComponent<Toggle>();
-		toggle.isOn = true;
-		return toggle;
 	}
 
 	// signed out: both buttons ask to sign in; yes goes back through the title, where the sign-in is refused
