@@ -99,6 +99,8 @@ public static class Program
 			// the windows are shown by the code, hidden at the start
 			foreach (string window in new[] { "mTutorial", "mGameOver", "mGameResult", "mGameMenu" })
 				((Component)GetField(game, window)).gameObject.SetActive(false);
+			foreach (string window in new[] { "GameResult", "GameResult_Simple" })	// the result windows Init takes from the canvas
+				((GameObject)GetField(game, "mCanvas")).transform.Find(window).gameObject.SetActive(false);
 		});
 		for (int i = 1; i <= 3; i++) {
 			string stage = "Stage" + i;
@@ -150,11 +152,11 @@ public static class Program
 		if (script is AssetBarMgr bar) SetField(bar, "shop_type", bar.name == "DiamondBar" ? 1 : 2);
 		if (script is OptionWindowMgr option) ((Slider)GetField(option, "ControlSlider")).maxValue = 4;
 		if (script is DailyScrollViewMgr days) ((RectTransform)days.transform).sizeDelta = new Vector2(7 * 200, 280);
-		// a mission row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), so the list builds only the rows in view
-		if (script is MissionCellMgr row) {
-			Vector2 size = ((RectTransform)row.transform).sizeDelta;
-			row.CELL_WIDTH = size.x;
-			row.CELL_HEIGHT = size.y;
+		// a mission or mail row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), so the list builds the rows in view
+		if (script is MissionCellMgr || script is MailCellMgr) {
+			Vector2 size = ((RectTransform)script.transform).sizeDelta;
+			SetField(script, "CELL_WIDTH", size.x);
+			SetField(script, "CELL_HEIGHT", size.y);
 		}
 	}
 
