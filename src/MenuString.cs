@@ -30,11 +30,12 @@ public class MenuString
     public const int IOS = 23;
     public const int NOTIFICATION = 24;
 
-    // File ids under the names some windows use.
+    // File ids under the names some windows use: the reward list's mission row is line 0 of the reward file
+    // (the mission file's lines are the missions themselves).
     public static class FILE_KEY
     {
         public const int MENUSTRING_POPUPWINDOW_KEY = DIALOG;
-        public const int MENUSTRING_MISSION_KEY = MISSION;
+        public const int MENUSTRING_MISSION_KEY = REWARD;
     }
 
     // Line 0 of the dialog file is the 2001 error text (the packets load it with loadText(6, 0)).
