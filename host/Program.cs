@@ -307,7 +307,8 @@ public static class Program
 	}
 
 	// calls a public method of the live component, the newest where several stand, or of the object at a
-	// path as show prints it, as a button would; a store's answer or a purchase is not a tap
+	// path as show prints it, as a button would; a store's answer or a purchase is not a tap (nor the membership
+	// window's buy button, which hands itself the store's success)
 	public static object Call(string component, string method, params string[] args)
 	{
 		Type type = typeof(MainHandlerMgr).Assembly.GetType(component);
@@ -315,7 +316,7 @@ public static class Program
 			.SelectMany(go => go.GetComponents<Component>()).LastOrDefault(c => type.IsInstanceOfType(c)) ?? throw new ArgumentException("no live " + component);
 		MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
 			.FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + method);
-		if ((target is ShopCellListener && method == "onBuyItem") || info.GetParameters().Any(p => p.ParameterType == typeof(InApp.RESULT)))
+		if ((target is ShopCellListener && method == "onBuyItem") || (target is SpecialWindowMgr && method == "onBuyButtonClick") || info.GetParameters().Any(p => p.ParameterType == typeof(InApp.RESULT)))
 			throw new ArgumentException(method + " is not a tap: the store answers it, or a listed shop row");
 		ParameterInfo[] parameters = info.GetParameters();
 		object[] values = new object[args.Length];
