@@ -1,5 +1,3 @@
-using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // the game's parts that issue 12 filled: the coin-bonus match, the survival record's save, the wave-end reward card
@@ -11,15 +9,14 @@ public class GamePartTests
 		Game.StartAfterTutorial();
 		Assert.Equal(10, GlobalData.getBonusPlayCount());
 		Game.Command("call MainMenuMgr onBonusButtonClick");
-		GameProcess game = StartMatch("BonusWindowMgr onBonusStartButtonClick");
+		GameProcess game = MatchTests.StartMatch("BonusWindowMgr onBonusStartButtonClick");
 		Assert.Equal(1, game.GetStageWaves().GetTotalWave());
 		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() == 5));
 
 		Game.Command("call GameProcess OnGrenade");
 		Assert.True(Game.RunUntil(() => GameResultData.mResultCode == GameResultData.RESULTCODE.GAMECLEAR));
 		Game.Command("call GameProcess OnGameClear_X");
-		Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Menu" && MainHandlerMgr.isMainMenuStarted(), 300));
-		Engine.Frames(10);
+		MatchTests.BackInTheMenu();
 		Assert.Equal(0, GlobalData.getBonusPlayCount());
 		Assert.Equal(1, GlobalData.getGamePlayCount());
 	}
@@ -41,12 +38,7 @@ public class GamePartTests
 	public void TheFirstStagesGrenadeCardIsShownAndGivenOnce()
 	{
 		Game.StartAfterTutorial();
-		GameProcess game = StartMatch("MainMenuMgr onStageButtonClick", "ItemMgr onGameStartButtonClick", "StageTableViewController clickStage 0 0");
-		Game.Command("call Tutorial SkipTutorial");
-		Game.Command("call Tutorial SkipTutorial");
-		Engine.Frames(50);
-		Game.Command("call Tutorial OnTouchUp");
-		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() == 5));
+		GameProcess game = MatchTests.StartFirstStage();
 
 		// the last grenade clears the first wave: the first stage deals a grenade card
 		Game.Command("call GameProcess OnGrenade");
@@ -55,18 +47,5 @@ public class GamePartTests
 		Assert.True(Game.RunUntil(() => game.GetStageWaves().GetWaveIdx() == 1));
 		Assert.Equal(1, game.GetPlayer().GetComponent<Player>().mStat_Grenade);
 		Assert.Equal(1, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
-	}
-
-	// a game started from the menu's buttons and popup 17's start button
-	static GameProcess StartMatch(params string[] buttons)
-	{
-		foreach (string button in buttons) {
-			Game.Command("call " + button);
-			Engine.Frames(5);
-		}
-		Game.Command("call WeaponHaveListMgr OnGameStartButtonClick");
-		Assert.True(Game.RunUntil(() => GameProcess.GetInstance() != null && GameProcess.GetInstance().GetStageWaves() != null, 200));
-		Engine.Frames(5);
-		return GameProcess.GetInstance();
 	}
 }

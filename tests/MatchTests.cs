@@ -91,13 +91,13 @@ public class MatchTests
 	}
 
 	// a game started from the main menu's buttons and popup 17's start button, through the Load scene
-	static GameProcess StartMatch(params string[] buttons)
+	internal static GameProcess StartMatch(params string[] buttons)
 	{
 		foreach (string button in buttons) {
-			Game.Command("call " + button);
+			Assert.Equal("", Game.Command("call " + button));
 			Engine.Frames(5);
 		}
-		Game.Command("call WeaponHaveListMgr OnGameStartButtonClick");
+		Assert.Equal("", Game.Command("call WeaponHaveListMgr OnGameStartButtonClick"));
 		Assert.True(Game.RunUntil(() => GameProcess.GetInstance() != null && GameProcess.GetInstance().GetStageWaves() != null, 200));
 		Assert.Equal(LoadMgr.GAME_SCENE_NAME, SceneManager.GetActiveScene().name);
 		Engine.Frames(5);
@@ -105,7 +105,7 @@ public class MatchTests
 	}
 
 	// the first stage, its first-play tutorial skipped through its buttons, until the first wave is all up
-	static GameProcess StartFirstStage()
+	internal static GameProcess StartFirstStage()
 	{
 		GameProcess game = StartMatch("MainMenuMgr onStageButtonClick", "ItemMgr onGameStartButtonClick", "StageTableViewController clickStage 0 0");
 		Game.Command("call Tutorial SkipTutorial");
@@ -116,7 +116,7 @@ public class MatchTests
 		return game;
 	}
 
-	static void BackInTheMenu()
+	internal static void BackInTheMenu()
 	{
 		Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Menu" && MainHandlerMgr.isMainMenuStarted(), 300));
 		Engine.Frames(10);

@@ -11,16 +11,7 @@ public class WeaponFireTests
 		Game.StartAfterTutorial();
 		Game.Command("call MainMenuMgr onStageButtonClick");
 		Game.Command("call ItemMgr onBuyButtonClick " + ItemDefine.ID.BULLET);	// bullet time, for coins
-		foreach (string button in new[] { "ItemMgr onGameStartButtonClick", "StageTableViewController clickStage 0 0", "WeaponHaveListMgr OnGameStartButtonClick" }) {
-			Assert.Equal("", Game.Command("call " + button));
-			UnityEngine.Engine.Frames(5);
-		}
-		Assert.True(Game.RunUntil(() => GameProcess.GetInstance() != null && GameProcess.GetInstance().GetStageWaves() != null));
-		Game.Command("call Tutorial SkipTutorial");
-		Game.Command("call Tutorial SkipTutorial");
-		UnityEngine.Engine.Frames(50);	// the button step fills by itself
-		Game.Command("call Tutorial OnTouchUp");
-		Player player = GameProcess.GetInstance().GetPlayerScript();
+		Player player = MatchTests.StartFirstStage().GetPlayerScript();
 		Assert.True(Game.RunUntil(player.IsControlable));
 		WeaponData weapon = player.GetEquipedWeaponData();
 		int magazine = weapon.mStat_Magazine, left = weapon.mLeftBullet;
