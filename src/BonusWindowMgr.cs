@@ -75,8 +75,8 @@ public class BonusWindowMgr : MonoBehaviour
 
     public void moveStage()
     {
-        // The boss window and main menu are destroyed before the stage top menu is built.
-        mMainHandler.destroyBossWindow();
+        // The bonus window and main menu are destroyed before the stage top menu is built.
+        mMainHandler.destroyBonusWindow();
         mMainHandler.destroyMainMenu();
 
         mMainHandler.setTopMenuType(1);

@@ -48,6 +48,7 @@ public class PlayEntryTests
 		Assert.Equal("", Game.Command("call BonusWindowMgr onBonusStartButtonClick"));
 		Assert.NotNull(Game.Find<ItemMgr>());
 		Assert.Null(Game.Find<MainMenuMgr>());
+		Assert.Null(Game.Find<BonusWindowMgr>());
 		Assert.Equal(GameDefine.GAMETYPE.NONE, GameStartData.mGameType);
 
 		GlobalData.setBonusPlayCount(10);	// one more game later
