@@ -7,6 +7,7 @@ public class GameResultData : MonoBehaviour
 		EXIT		= 0,
 		GAMECLEAR	,
 		GAMEOVER	,
+		NONE		,	// no result: no game end sets it
 	};
 	/// <summary>
 	/// RANK_A starts at 1 and RANK_S is last at 5, so numeric order does not follow rank order.

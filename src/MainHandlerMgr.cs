@@ -249,7 +249,7 @@ public class MainHandlerMgr : MonoBehaviour
             // Otherwise only the local data is saved.
             if (GameStartData.mGameType != GameDefine.GAMETYPE.NONE)
             {
-                if (GameResultData.mResultCode != GameResultData.RESULTCODE.EXIT)
+                if (GameResultData.mResultCode != GameResultData.RESULTCODE.NONE)
                 {
                     GlobalData.getMissionHandler().setGameResultAcheivement();
 

@@ -6,7 +6,7 @@ using Xunit;
 // the match: a stage started from the main menu goes through the Load scene to GameProcess, whose waves
 // come from the stage data; it is played through GameProcess's own handlers (shots never hit here: no
 // physics, so grenades clear the waves) and left through the result, the pause menu or a game over,
-// back to the menu, where GameEndPacket applies the result
+// back to the menu, where GameEndPacket applies the result (a quit as a game not won)
 public class MatchTests
 {
 	[Fact]
@@ -42,12 +42,14 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void QuittingFromThePauseMenuOnlySaves()
+	public void QuittingFromThePauseMenuCountsTheGameUnwon()
 	{
 		string save = Game.StartAfterTutorial();
 		GameProcess game = StartFirstStage();
 		Game.Command("call GameProcess OnGrenade");
 		Assert.Equal(0, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
+		Assert.True(Game.RunUntil(game.GetPlayerScript().IsControlable));
+		Assert.Equal("True", Game.Command("call Player Shoot NORMAL").Trim());
 
 		Game.Command("call GameProcess OnPauseButtonDown");
 		Assert.True(game.IsPause());
@@ -56,9 +58,11 @@ public class MatchTests
 		BackInTheMenu();
 		Game.Start(save);
 		Assert.Equal(0, GlobalData.getItemData().get(ItemDefine.ID.BOMB));
-		Assert.Equal(0, GlobalData.getStageHandler().getStageData(0, 0).getPlayCount());
-		Assert.Equal(0, GlobalData.getStageHandler().getStageData(0, 0).getLoseCount());
-		Assert.Equal(0, GlobalData.getGamePlayCount());
+		Assert.Equal(1, GlobalData.getStageHandler().getStageData(0, 0).getPlayCount());
+		Assert.Equal(1, GlobalData.getStageHandler().getStageData(0, 0).getLoseCount());
+		Assert.Equal(1, GlobalData.getGamePlayCount());
+		Assert.Equal(11, GlobalData.getBonusPlayCount());
+		Assert.True(GlobalData.getWeaponHandler().getWeaponDataByID(PrefabManager.WEAPON.K_9).getDurability() < 1f);	// the shot's wear
 	}
 
 	[Fact]

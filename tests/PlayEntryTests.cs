@@ -75,8 +75,13 @@ public class PlayEntryTests
 		Assert.InRange(boss.getEndTime() - Times.getNowTime(), BossHandler.BOSS_TIME - 60000, BossHandler.BOSS_TIME);
 		Assert.Equal(diamonds, GlobalData.getDiamondCount());
 
-		// the raid ended without a kill (what the end of the match stores): 5 minutes of paid re-entry
-		boss.startResetTime(Times.getNowTime());
+		// the raid left from the pause menu, unfinished: 5 minutes of paid re-entry
+		Assert.True(Game.RunUntil(() => GameProcess.GetInstance() != null && GameProcess.GetInstance().GetStageWaves() != null, 200));
+		Game.Command("call GameProcess OnPauseButtonDown");
+		Game.Command("call GameProcess OnGameMenu_MainMenu");
+		Game.Command("call YesNoWindowMgr onYesClick");
+		MatchTests.BackInTheMenu();
+		Assert.True(boss.isResetTime(Times.getNowTime()));
 		GlobalData.calDiamondCount(9 - diamonds);	// 9 diamonds left
 		DataStoreHandler.save();
 		Game.Start(save);
