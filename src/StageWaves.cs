@@ -62,11 +62,16 @@ public class StageWaves
 		}
 		else if ( mGameType == GameDefine.GAMETYPE.COINBONUS )
 		{
-			// COINBONUS: one wave like the first stage's first, five ZOMBIE_ACIDER at level 1.
-			mWaveList = new StageData_Wave[ 1 ];
+			// COINBONUS: three waves like the first stage's first, five ZOMBIE_ACIDER at level 1 each,
+			// so cards are dealt between them.
+			mWaveList = new StageData_Wave[ 3 ];
 			mWaveList[0] = new StageData_Wave( 1 );
+			mWaveList[1] = new StageData_Wave( 1 );
+			mWaveList[2] = new StageData_Wave( 1 );
 
 			mWaveList[0].mEnemyList[0] = new StageData_Enemy( PrefabManager.ENEMY.ZOMBIE_ACIDER, 5, 1 );
+			mWaveList[1].mEnemyList[0] = new StageData_Enemy( PrefabManager.ENEMY.ZOMBIE_ACIDER, 5, 1 );
+			mWaveList[2].mEnemyList[0] = new StageData_Enemy( PrefabManager.ENEMY.ZOMBIE_ACIDER, 5, 1 );
 		}
 		else if ( mGameType == GameDefine.GAMETYPE.SURVIVAL )
 		{

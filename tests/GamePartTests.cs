@@ -4,16 +4,20 @@ using Xunit;
 public class GamePartTests
 {
 	[Fact]
-	public void TheBonusMatchIsClearedWithAGrenadeAndResetsTheBonusCount()
+	public void TheBonusMatchIsClearedWithAGrenadeAWaveAndResetsTheBonusCount()
 	{
 		Game.StartAfterTutorial();
 		Assert.Equal(10, GlobalData.getBonusPlayCount());
+		Game.Command("call MainMenuMgr onStageButtonClick");
+		for (int i = 0; i < 2; i++) Game.Command("call ItemMgr onBuyButtonClick " + ItemDefine.ID.BOMB);
+		Game.Command("call ItemMgr onBackButtonClick");
 		Game.Command("call MainMenuMgr onBonusButtonClick");
 		GameProcess game = MatchTests.StartMatch("BonusWindowMgr onBonusStartButtonClick");
-		Assert.Equal(1, game.GetStageWaves().GetTotalWave());
-		Assert.True(Game.RunUntil(() => game.GetAliveEnemyCount() == 5));
-
-		Game.Command("call GameProcess OnGrenade");
+		Assert.Equal(3, game.GetStageWaves().GetTotalWave());	// cards can be dealt between them
+		for (int wave = 0; wave < 3; wave++) {
+			Assert.True(Game.RunUntil(() => game.GetStageWaves().GetWaveIdx() == wave && game.GetAliveEnemyCount() == 5));
+			Game.Command("call GameProcess OnGrenade");
+		}
 		Assert.True(Game.RunUntil(() => GameResultData.mResultCode == GameResultData.RESULTCODE.GAMECLEAR));
 		Game.Command("call GameProcess OnGameClear_X");
 		MatchTests.BackInTheMenu();
