@@ -24,6 +24,7 @@ public static class Program
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && Command(line, Console.Out)) {
 		}
+		if (Engine.QuitRequested) Engine.ApplicationQuit();	// the game asked to quit (Application.Quit): the engine sends OnApplicationQuit first
 	}
 
 	public static void Start()
@@ -147,11 +148,19 @@ public static class Program
 				go.SetActive(!prefab);	// a prefab is not in the scene: only its copies run
 				go.AddComponent(part);
 			}
-		// the values the prefabs held: each top bar's "+" opens its own shop tab (diamonds 1, coins 2); the option
-		// window's control slider runs 0..4 around the code's default 2; the daily calendar is as wide as its 7 days
+		// the values the prefabs held: each top bar's "+" opens its own shop tab (diamonds 1, coins 2); the option window's
+		// control slider runs 0..4 in whole steps around the code's default 2; the daily calendar is as wide as its 7 days
 		if (script is AssetBarMgr bar) SetField(bar, "shop_type", bar.name == "DiamondBar" ? 1 : 2);
-		if (script is OptionWindowMgr option) ((Slider)GetField(option, "ControlSlider")).maxValue = 4;
+		if (script is OptionWindowMgr option) {
+			Slider control = (Slider)GetField(option, "ControlSlider");
+			control.maxValue = 4;
+			control.wholeNumbers = true;
+		}
 		if (script is DailyScrollViewMgr days) ((RectTransform)days.transform).sizeDelta = new Vector2(7 * 200, 280);
+		// the stage page's, mail's, missions' and card lists' views hold all their rows (a user scrolls to each): each row is built
+		if (script is StageTableViewController || script is MailScrollViewMgr || script is MissionScrollViewMgr
+			|| script is CardDeckScrollViewMgr || script is CardBookScrollViewMgr)
+			((RectTransform)script.transform).sizeDelta = new Vector2(100000, 100000);
 		// a mission or mail row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), so the list builds the rows in view
 		if (script is MissionCellMgr || script is MailCellMgr) {
 			Vector2 size = ((RectTransform)script.transform).sizeDelta;
@@ -162,12 +171,13 @@ public static class Program
 
 	// the script a prefab's part or a prefab in a script's field carries where no code line adds it: the card
 	// book board (a prefab instantiated, never asked for its script), the deck board's scroll view (a part
-	// that reaches back to the board through transform.parent), the daily window's calendar and the main
-	// menu's left buttons (the menu asks for their script only once its Awake has hidden them)
+	// that reaches back to the board through transform.parent), the daily window's calendar, the main
+	// menu's left buttons (the menu asks for their script only once its Awake has hidden them) and its bonus
+	// button (its games-to-bonus count)
 	static readonly (Type, string, Type, bool)[] CHILD_SCRIPTS = {
 		(typeof(CardPageMgr), "CardBookPrefab", typeof(CardBookMgr), true), (typeof(CardDeckMgr), "CardDeckScrollView", typeof(CardDeckScrollViewMgr), false),
 		(typeof(DailyWindowMgr), "Window/DailyScrollView", typeof(DailyScrollViewMgr), false),
-		(typeof(MainMenuMgr), "LeftButtons", typeof(LeftButtonMgr), false),
+		(typeof(MainMenuMgr), "LeftButtons", typeof(LeftButtonMgr), false), (typeof(MainMenuMgr), "BonusButton", typeof(BonusButtonMgr), false),
 	};
 
 	static readonly System.Collections.Generic.Dictionary<Type, string[]> sNames = new System.Collections.Generic.Dictionary<Type, string[]>();

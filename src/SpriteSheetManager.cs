@@ -25,11 +25,12 @@ public class SpriteSheetManager
 	}
 
 	/// <summary>
-	/// Returns null until Load has run for the path, and again after RemoveSpriteByPath.
+	/// Returns null until Load has run for the path, and again after RemoveSpriteByPath; also for a
+	/// null path (an id SpriteMgr does not list, such as a mission's boss-ticket reward).
 	/// </summary>
 	public static Sprite GetSpriteByName (string path, string name)
 	{
-		if (spriteSheets.ContainsKey (path) && spriteSheets [path].ContainsKey (name)) {
+		if (path != null && spriteSheets.ContainsKey (path) && spriteSheets [path].ContainsKey (name)) {
 			return spriteSheets [path] [name];
 		}
 		return null;

@@ -16,6 +16,8 @@ public class CardJobTests
 		for (int i = 0; i < 10 && Game.Find<Talk>() != null; i++) Game.Command("call Talk OnTouchDown");
 	}
 
+	const string FIRST_STORED_CARD = "call Canvas/MainHandler/CardPage(Clone)/BoardBack/CardDeckPrefab(Clone)/CardDeckScrollView/Cell(Clone) onCellClick";
+
 	static int TotalExp()
 	{
 		CardSaveData cards = GlobalData.getCardData();
@@ -72,10 +74,10 @@ public class CardJobTests
 		OpenCardPage();
 		Game.Command("call CardPageMgr onCardSlotClick 0");
 
-		Game.Command("call CardDeckCellMgr onCellClick");
+		Game.Command(FIRST_STORED_CARD);
 		Game.Command("call DeckWindowMgr onEquipButtonClick");
 		Assert.Equal(CARD_ID.ATTACK, GlobalData.getCardData().getCardBoxID(0));
-		Game.Command("call CardDeckCellMgr onCellClick");	// the first stored card is now the other one
+		Game.Command(FIRST_STORED_CARD);	// the first stored card is now the other one
 		Game.Command("call DeckWindowMgr onEquipButtonClick");
 		Assert.Equal(CARD_ID.STAMINA, GlobalData.getCardData().getCardBoxID(0));
 		Assert.False(GlobalData.getCardData().isEquipCard(CARD_ID.ATTACK));
@@ -87,7 +89,7 @@ public class CardJobTests
 		Game.Command("call CardDeckMgr onUnEquipButtonClick");
 		Assert.Equal(CARD_ID.NONE, GlobalData.getCardData().getCardBoxID(0));
 
-		Game.Command("call CardDeckCellMgr onCellClick");
+		Game.Command(FIRST_STORED_CARD);
 		Game.Command("call DeckWindowMgr onEquipButtonClick");
 		for (int id = 1; GlobalData.getCardData().isPossible(); id++) Own((CARD_ID)id);
 		CARD_ID equipped = GlobalData.getCardData().getCardBoxID(0);
@@ -111,7 +113,7 @@ public class CardJobTests
 		Game.Command("call CardPageMgr onCardSlotClick 0");
 		long coins = GlobalData.getCoinCount(), refund = ChargeData.getCardRefund().getPrice(0);
 
-		Game.Command("call CardDeckCellMgr onCellClick");
+		Game.Command(FIRST_STORED_CARD);
 		Game.Command("call DeckWindowMgr onSellButtoClick");
 		Game.Command("call SellCardWindowMgr onYesClick");
 		Assert.Null(GlobalData.getCardData().getCardDataByCardID(CARD_ID.ATTACK));
@@ -192,7 +194,7 @@ public class CardJobTests
 		MainHandlerMgr.GetTransformInChildren(Game.Find<CardPageMgr>().gameObject, "CardBookTab").GetComponent<Toggle>().isOn = true;
 		Engine.Frame();
 
-		Game.Command("call CardBookCellMgr onCardClick");
+		Game.Command("call Canvas/MainHandler/CardPage(Clone)/BoardBack/CardBookPrefab(Clone)/Cell(Clone) onCardClick");
 		Assert.NotNull(Game.Find<Card1WindowMgr>());
 		Assert.Null(Game.Find<Card2WindowMgr>());
 		Game.Command("call Card1WindowMgr onBackButtonClick");

@@ -17,7 +17,7 @@ public class MenuRuleTests
 		Assert.NotNull(Game.Find<ItemMgr>());
 		Assert.Equal("", Game.Command("call ItemMgr onGameStartButtonClick"));
 		Assert.NotNull(Game.Find<StageMgr>());
-		Assert.Equal("", Game.Command("call StageCellMgr onCellClick"));
+		Assert.Equal("", Game.Command("call Canvas/MainHandler/StagePage(Clone)/StageCell_0 onCellClick"));
 		Engine.Frames(2);
 		Assert.Equal("", Game.Command("call WeaponHaveListMgr OnGameStartButtonClick"));
 		Engine.Frames(5);

@@ -17,7 +17,8 @@ namespace Assets.SimpleAndroidNotifications
 		public static int SendCustom(NotificationParams notificationParams)
 		{
 			Scheduled.Add(notificationParams);
-			Console.Out.WriteLine("Notification " + notificationParams.Id + " scheduled in " + notificationParams.Delay);
+			Console.Out.WriteLine("Notification " + notificationParams.Id + " scheduled in " + notificationParams.Delay
+				+ ": " + notificationParams.Title + ": " + notificationParams.Message);
 			return notificationParams.Id;
 		}
 

@@ -115,6 +115,7 @@ namespace UnityEngine.UI
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue { get; set; } = 0f;
 		public float maxValue { get; set; } = 1f;
+		public bool wholeNumbers { get; set; }
 
 		public float value
 		{
@@ -122,6 +123,7 @@ namespace UnityEngine.UI
 			set
 			{
 				float v = Mathf.Clamp(value, minValue, maxValue);
+				if (wholeNumbers) v = (float)Math.Round(v);
 				if (mValue == v) return;
 				mValue = v;
 				onValueChanged.Invoke(v);
