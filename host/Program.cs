@@ -148,14 +148,15 @@ public static class Program
 				go.SetActive(!prefab);	// a prefab is not in the scene: only its copies run
 				go.AddComponent(part);
 			}
-		// the values the prefabs held: each top bar's "+" opens its own shop tab (diamonds 1, coins 2); the option window's
-		// control slider runs 0..4 in whole steps around the code's default 2; the daily calendar is as wide as its 7 days
+		// the values the prefabs held: a stage cell is a button; each top bar's "+" opens its own shop tab (diamonds 1, coins 2);
+		// the option window's control slider runs 0..4 in whole steps around the code's default 2; the daily calendar is as wide as its 7 days
 		if (script is AssetBarMgr bar) SetField(bar, "shop_type", bar.name == "DiamondBar" ? 1 : 2);
 		if (script is OptionWindowMgr option) {
 			Slider control = (Slider)GetField(option, "ControlSlider");
 			control.maxValue = 4;
 			control.wholeNumbers = true;
 		}
+		if (script is StageCellMgr) script.gameObject.AddComponent<Button>().gameObject.AddComponent<StageCellButton>();
 		if (script is DailyScrollViewMgr days) ((RectTransform)days.transform).sizeDelta = new Vector2(7 * 200, 280);
 		// the stage page's, mail's, missions' and card lists' views hold all their rows (a user scrolls to each): each row is built
 		if (script is StageTableViewController || script is MailScrollViewMgr || script is MissionScrollViewMgr
@@ -166,6 +167,15 @@ public static class Program
 			Vector2 size = ((RectTransform)script.transform).sizeDelta;
 			SetField(script, "CELL_WIDTH", size.x);
 			SetField(script, "CELL_HEIGHT", size.y);
+		}
+	}
+
+	// the stage cell prefab's button, wired to its own cell's onCellClick (a copy's events keep no listeners from the prefab)
+	class StageCellButton : MonoBehaviour
+	{
+		void Awake()
+		{
+			GetComponent<Button>().onClick.AddListener(GetComponent<StageCellMgr>().onCellClick);
 		}
 	}
 

@@ -10,7 +10,7 @@ public class ListRowTests
 		GlobalData.getStageHandler().getStageData(0, 1).setState(0);	// open, as after a clear of 0-0
 		Game.Command("call MainMenuMgr onStageButtonClick");
 		Game.Command("call ItemMgr onGameStartButtonClick");
-		Assert.Equal("", Game.Command("call Canvas/MainHandler/StagePage(Clone)/StageCell_1 onCellClick"));
+		Assert.Equal("", Game.Command("press Canvas/MainHandler/StagePage(Clone)/StageCell_1"));
 		Assert.Equal("", Game.Command("call WeaponHaveListMgr OnGameStartButtonClick"));
 		Assert.Equal(1, GameStartData.mStageIndex);
 	}
