@@ -70,6 +70,7 @@ public static class Program
 			foreach (string button in new[] { "GameStartButton", "CancelButton" }) go.transform.Find(button).SetParent(frame);
 		});
 		Engine.PlaceholderScript = AddNamedChildren;
+		Engine.FindMissing = FoundPart;
 		SceneManager.AddScene("Menu", delegate {
 			GameObject canvas = new GameObject("Canvas");
 			canvas.AddComponent<CanvasScaler>();
@@ -147,6 +148,8 @@ public static class Program
 				go.SetActive(!prefab);	// a prefab is not in the scene: only its copies run
 				go.AddComponent(part);
 			}
+		foreach ((Type owner, string part, string label) in NESTED)
+			if (owner == script.GetType()) script.transform.Find(label).SetParent(script.transform.Find(part), false);
 		// the values the prefabs held: each top bar's "+" opens its own shop tab (diamonds 1, coins 2); the option
 		// window's control slider runs 0..4 around the code's default 2; the daily calendar is as wide as its 7 days
 		if (script is AssetBarMgr bar) SetField(bar, "shop_type", bar.name == "DiamondBar" ? 1 : 2);
@@ -170,13 +173,27 @@ public static class Program
 		(typeof(MainMenuMgr), "LeftButtons", typeof(LeftButtonMgr), false),
 	};
 
-	static readonly System.Collections.Generic.Dictionary<Type, string[]> sNames = new System.Collections.Generic.Dictionary<Type, string[]>();
+	// a label or part that sits inside another part of the prefab: the code shows or hides it with that part, or
+	// reaches it through it (the mission and mail windows reach their list's receive-all button through "Board")
+	static readonly (Type, string, string)[] NESTED = {
+		(typeof(WeaponButtonMgr), "LevelUpButton", "LevelUpPriceLabel"), (typeof(WeaponButtonMgr), "LevelUpButton", "MaxLevelLabel"),
+		(typeof(WeaponButtonMgr), "LevelUpTime", "LevelUpTimeLabel"), (typeof(WeaponButtonMgr), "UnLockButton", "UnLockPriceLabel"),
+		(typeof(WeaponButtonMgr), "BuyButton", "BuyPriceLabel"), (typeof(WeaponButtonMgr), "EquipOrder", "OrderNumberLabel"),
+		(typeof(WeaponButtonMgr), "RepairButton", "RepairText"), (typeof(WeaponButtonMgr), "RepairButton", "RepairPercentLabel"),
+		(typeof(WeaponButtonMgr), "RepairButton", "RepairPriceLabel"), (typeof(WeaponButtonMgr), "RepairTimer", "RepairTimeLabel"),
+		(typeof(WeaponDataMgr), "Unlock", "UnlockConditionLabel"),
+		(typeof(OptionWindowMgr), "CustomButton", "CustomButtonLabel"), (typeof(OptionWindowMgr), "VelrovoDoorButton", "VelrovoDoorButtonLabel"),
+		(typeof(MissionWindowMgr), "Board", "MissionScrollView"), (typeof(MailWindowMgr), "Board", "ScrollView"),
+	};
 
-	// the string constants passed straight to a GetTransformInChildren call in the class's methods
-	static string[] NamesLookedUp(Type type)
+	static readonly System.Collections.Generic.Dictionary<(Type, string), string[]> sNames = new System.Collections.Generic.Dictionary<(Type, string), string[]>();
+
+	// the string constants passed straight to a static call of that name (GetTransformInChildren, or
+	// GameObject.Find) in the class's methods
+	static string[] NamesLookedUp(Type type, string call = "GetTransformInChildren")
 	{
 		string[] names;
-		if (sNames.TryGetValue(type, out names)) return names;
+		if (sNames.TryGetValue((type, call), out names)) return names;
 		BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		var found = new System.Collections.Generic.List<string>();
 		for (Type c = type; c.Assembly == type.Assembly; c = c.BaseType)
@@ -186,13 +203,25 @@ public static class Program
 			for (int i = 0; i + 10 <= il.Length; i++) {
 				if (il[i] != 0x72 || il[i + 5] != 0x28) continue;	// ldstr "name"; call
 				try {
-					if (t.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)).Name == "GetTransformInChildren")
+					if (t.Module.ResolveMethod(BitConverter.ToInt32(il, i + 6)).Name == call)
 						found.Add(t.Module.ResolveString(BitConverter.ToInt32(il, i + 1)));
 				} catch (ArgumentException) {
 				}
 			}
 		}
-		return sNames[type] = found.Distinct().ToArray();
+		return sNames[(type, call)] = found.Distinct().ToArray();
+	}
+
+	// a part the game finds by name (GameObject.Find) that no object holds belongs to the newest live window
+	// whose class finds that name: it is made there and goes with it; the option window's GDPR button
+	// carries the handler the prefab wired to it
+	static GameObject FoundPart(string name)
+	{
+		MonoBehaviour window = Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>())
+			.LastOrDefault(c => c.GetType().Assembly == typeof(MainHandlerMgr).Assembly && NamesLookedUp(c.GetType(), "Find").Contains(name));
+		GameObject part = window?.transform.Find(name)?.gameObject;
+		if (window is OptionWindowMgr option && name == "GDPRButton") part.AddComponent<Button>().onClick.AddListener(option.OnGDPRButtonClick);
+		return part;
 	}
 
 	// the stat ranges the player and enemy prefabs held (Min at level 1, Max at mStat_MaxLevel, the level cap 99):

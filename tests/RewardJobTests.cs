@@ -123,7 +123,7 @@ public class RewardJobTests
 		Assert.Equal(5, GlobalData.getMailData().get(0).getRewardCount());
 
 		Assert.Equal("", Game.Command("call TopMenuMgr onMailButtonClick"));
-		Assert.Equal("", Game.Command("call Canvas/MainHandler/MailWindow(Clone)/ScrollView/Cell(Clone) onReceiveButtonClick"));	// the first mail: 5 auto-play tickets
+		Assert.Equal("", Game.Command("call Canvas/MainHandler/MailWindow(Clone)/Board/ScrollView/Cell(Clone) onReceiveButtonClick"));	// the first mail: 5 auto-play tickets
 		Assert.Equal(autoplay + 5, GlobalData.getAutoPlayCount());
 		Assert.Equal(coins, GlobalData.getCoinCount());
 

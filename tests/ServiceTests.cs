@@ -1,5 +1,6 @@
 using GoogleMobileAds.Api;
 using GooglePlayGames;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -43,30 +44,38 @@ public class ServiceTests
 		Assert.Equal(paid, GlobalData.getBuyPaidItemCount());
 	}
 
-	// the start asks only where the network country is in the EU (not this machine's region); Options opens it anyway
+	// in an EU region the option window's GDPR button (each time the window opens) asks again: agreeing
+	// is saved; refusing is confirmed, saved, and the app quits
 	[Fact]
 	public void GdprConsentFromOptionsIsSaved()
 	{
-		Game.StartAfterTutorial();
-		Assert.False(VelrovoCommon.isGDPRCountry);	// a region outside the EU: the start asks nothing
-		Assert.Equal("", Game.Command("call TopMenuMgr onOptionButtonClick"));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Game.Start();
+			Assert.Equal("", Game.Command("call GDPRManager OnReadAndAgreeButtonClick"));
+			Assert.True(Game.RunUntil(MainHandlerMgr.isMainMenuStarted));
+			Engine.Frames(10);
 
-		Assert.Equal("", Game.Command("call OptionWindowMgr OnGDPRButtonClick"));
-		Engine.Frames(2);
-		Assert.Equal("", Game.Command("call GDPRManager OnReadAndAgreeButtonClick"));
-		Engine.Frames(2);
-		Assert.Null(Game.Find<GDPRManager>());
-		VelrovoSave.loadFile();
-		Assert.True(VelrovoSave.IsAgreeGEPR());
-
-		// refusing: confirmed, saved, and the app quits
-		Assert.Equal("", Game.Command("call OptionWindowMgr OnGDPRButtonClick"));
-		Engine.Frames(2);
-		Assert.Equal("", Game.Command("call GDPRManager OnDisagreeButtonClick"));
-		Assert.Equal("", Game.Command("call GDPRManager OnYesButtonClick"));
-		VelrovoSave.loadFile();
-		Assert.False(VelrovoSave.IsAgreeGEPR());
-		Assert.True(Engine.QuitRequested);
+			foreach (bool agree in new[] { true, false }) {
+				Assert.Equal("", Game.Command("call TopMenuMgr onOptionButtonClick"));
+				Assert.Equal("", Game.Command("press Canvas/MainHandler/OptionWindow(Clone)/GDPRButton"));
+				Engine.Frames(2);
+				Assert.Equal("", Game.Command(agree ? "call GDPRManager OnReadAndAgreeButtonClick" : "call GDPRManager OnDisagreeButtonClick"));
+				if (!agree) Assert.Equal("", Game.Command("call GDPRManager OnYesButtonClick"));
+				Engine.Frames(2);
+				Assert.Null(Game.Find<GDPRManager>());
+				VelrovoSave.loadFile();
+				Assert.Equal(agree, VelrovoSave.IsAgreeGEPR());
+				Game.Command("call OptionWindowMgr onBackButtonClick");
+			}
+			Assert.True(Engine.QuitRequested);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	// signed out: both buttons ask to sign in; yes goes back through the title, where the sign-in is refused

@@ -327,6 +327,8 @@ namespace UnityEngine
 
 		// stand-in only: the host's hook for a script added to a placeholder, before its Awake (what the prefab held)
 		public static Action<MonoBehaviour> PlaceholderScript;
+		// stand-in only: the host's hook for a name GameObject.Find finds no object for: the part made for it, or null
+		public static Func<string, GameObject> FindMissing;
 
 		// ---- serialized fields, as Unity's serializer sees them ----
 
@@ -446,7 +448,9 @@ namespace UnityEngine
 		{
 			GameObject go = Lookup(name, true);
 			if (go != null || Lookup(name, false) != null || sSceneNames.Contains(name)) return go;
-			// no object holds the name: it is what a missing prefab or scene part would have held
+			// no object holds the name: it is what a missing prefab or scene part would have held (a part of
+			// the live window the host names, else a root)
+			if ((go = FindMissing != null ? FindMissing(name) : null) != null) return go;
 			Transform t = null;
 			foreach (string part in name.Split('/'))
 				if (part.Length > 0) t = MakePlaceholder(part, t, 0).transform;
