@@ -159,6 +159,7 @@ public static class Program
 			control.maxValue = 4;
 			control.wholeNumbers = true;
 		}
+		if (script is WeaponDataMgr) script.transform.Find("Unlock").gameObject.AddComponent<Text>();	// its heading, before the condition under it
 		if (script is StageCellMgr) script.gameObject.AddComponent<Button>().gameObject.AddComponent<StageCellButton>();
 		if (script is DailyScrollViewMgr days) ((RectTransform)days.transform).sizeDelta = new Vector2(7 * 200, 280);
 		// the stage page's, mail's, missions' and card lists' views hold all their rows (a user scrolls to each): each row is built
