@@ -166,7 +166,7 @@ public static class Program
 		if (script is StageTableViewController || script is MailScrollViewMgr || script is MissionScrollViewMgr
 			|| script is CardDeckScrollViewMgr || script is CardBookScrollViewMgr)
 			((RectTransform)script.transform).sizeDelta = new Vector2(100000, 100000);
-		// a mission or mail row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), so the list builds the rows in view
+		// a mission or mail row is as big as its own rect (the prefab's CELL_WIDTH/HEIGHT), where the list places it
 		if (script is MissionCellMgr || script is MailCellMgr) {
 			Vector2 size = ((RectTransform)script.transform).sizeDelta;
 			SetField(script, "CELL_WIDTH", size.x);
