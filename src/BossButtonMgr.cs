@@ -14,7 +14,7 @@ public class BossButtonMgr : MonoBehaviour {
 
     void Awake() {
         mBossHandler = GlobalData.getBossHandler();
-        set();
+        if (mBossHandler != null) set();
     }
 
     public void set()
