@@ -20,14 +20,14 @@ public class CameraShake : MonoBehaviour
     }
     void Update()
     {
-        // The offset accumulates from the current position each frame, so the camera wanders until
-        // the timer runs out and then snaps back to startPos.
+        // The offset is applied around startPos each frame, and the camera returns to startPos
+        // when the timer runs out.
         if(shakeTimer>=0)//Time.deltaTime만큼 shakeTimer를 감소시키다가 0보다 작아지면 카메라 원래위치로 돌려줘서 카메라가 흔들리게해주는 코드
         {
             Vector2 shakePos=Random.insideUnitCircle*shakeAmount;//Random.insideUnitCircle는 반지름이 1인 원안에서 랜덤한 벡터2를 반환하는 코드인데 이 벡터2에 shakeAmount를 곱해 shakePos에 저장해주고 shakePos값을 이용해서 카메라의 x,y좌표를 흔들어줌
             // Horizontal movement is scaled to 0.3 of the vertical, so the shake is mostly up and
             // down.
-            transform.position=new Vector3(transform.position.x+shakePos.x*0.3f, transform.position.y+shakePos.y, transform.position.z);
+            transform.position=new Vector3(startPos.x+shakePos.x*0.3f, startPos.y+shakePos.y, transform.position.z);
             shakeTimer-=Time.deltaTime;
         }
         else
