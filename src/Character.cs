@@ -442,14 +442,14 @@ public class Character : PauseableObject
 					if (mBuffDebuff[i].GetImmunityCountdown() > 0) return false;			//강제적으로 계속 넣는 경우를 방지(면역 카운트가 쌓여있는 상태여도)
 
 					// Replaces only if stronger, or if the elapsed frames of the old entry are
-					// below the new duration. Otherwise the loop falls through, and a duplicate
-					// may be put in an empty slot below.
+					// below the new duration. Otherwise the new effect is not applied.
 					if (mBuffDebuff[i].GetPower() < power || mBuffDebuff[i].GetFrame() < frame) //강도가 높거나, 유지시간이 충분한 경우
 					{
 						mBuffDebuff[i].Release();			//버프/디버프 메모리 해제
 						mBuffDebuff[i] = new BuffDebuff(buffdebuff, frame, power, repeat, immunityFrame);	//새로운 버프/디버프 생성
 						return true;						//버프/디버프 설정 성공
 					}
+					return false;
 				}
 			}
 
