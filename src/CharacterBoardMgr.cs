@@ -49,9 +49,12 @@ public class CharacterBoardMgr : ViewController
     {
         iPlayerID = player_id;
 
-        // On the first call mCurrentPlayer is still null. On later calls only the component is
-        // passed, so the previous GameObject stays in the hierarchy.
-        GameObject.Destroy(mCurrentPlayer);
+        // On the first call mCurrentPlayer is still null. On later calls the previous GameObject
+        // is removed from the hierarchy.
+        if (mCurrentPlayer != null)
+        {
+            GameObject.Destroy(mCurrentPlayer.gameObject);
+        }
 
         mCurrentPlayer = GameObject.Instantiate<ViewController>(PlayerRectPrefab, transform);
         mCurrentPlayer.gameObject.SetActive(true);
@@ -223,12 +226,12 @@ public class CharacterBoardMgr : ViewController
             // end times.
             long levelup_left_time = 0;
             long repair_left_time = 0;
-            if (weaponData.isDoingLevelUp())
+            if (weaponData != null && weaponData.isDoingLevelUp())
             {
                 levelup_left_time = weaponData.getLevelUpEndTime() - Times.getNowTime();
             }
 
-            if (weaponData.isRepairing())
+            if (weaponData != null && weaponData.isRepairing())
             {
                 repair_left_time = weaponData.getRepairEndTime() - Times.getNowTime();
             }
@@ -419,9 +422,9 @@ public class CharacterBoardMgr : ViewController
     {
         if (WaitImage != null)
         {
-            // weaponData is dereferenced in the log line before the null check below.
+            // The log line reports false when there is no weaponData.
             WeaponDataUnit weaponData = GlobalData.getWeaponHandler().getWeaponDataByID(iWeaponID);
-            Log.Print("setWaitImage() iWeaponID = " + iWeaponID + ", " + weaponData.isDoingLevelUp());
+            Log.Print("setWaitImage() iWeaponID = " + iWeaponID + ", " + (weaponData != null && weaponData.isDoingLevelUp()));
             if (weaponData != null)
             {
                 if (weaponData.isDoingLevelUp() || weaponData.isRepairing())
