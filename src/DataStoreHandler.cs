@@ -353,7 +353,9 @@ public class DataStoreHandler
 			}
 		}
 		
-		if (save_file_name != null) {
+		// The data is packaged before any slot is deleted, so an empty save leaves the files as they are.
+		byte[] buff = (save_file_name != null) ? getGlobalData(save_file_name) : null;
+		if (buff != null) {
 			//	unknown 파일 삭제
 			if (save_file_name.Equals(FILE_UNKNOWN_NAME) == false) {
 				Log.Print("unknown 파일 삭제");
@@ -363,8 +365,6 @@ public class DataStoreHandler
 			Log.Print(save_file_name + " 파일 삭제");
 			SaveFile.deleteFile(save_file_name);
 			
-			// getGlobalData can return null when the save size is 0, and then buff.Length throws.
-			byte[] buff = getGlobalData(save_file_name);
 			saveFile(save_file_name, buff, buff.Length);
 		}
 	}
