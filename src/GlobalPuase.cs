@@ -27,7 +27,7 @@ public class GlobalPuase : MonoBehaviour
 
     public static void Init()
     {
-        Instance.mIsPause = false;
+        Instance.Pause(false);
     }
 
     void Pause(bool pause)
