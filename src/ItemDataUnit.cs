@@ -130,17 +130,15 @@ public class ItemDataUnit
     }
     public bool isMaxValue(int item_id)
     {
-        // This index is not checked for -1 before use, unlike the other accessors.
-        int iItemIndex = ItemDefine.getItemIndex(item_id);
+        // The value is read through get, which returns 0 for an id with no slot.
         int iNowValue = 0;
 
-        iNowValue = mItem[iItemIndex].get();
+        iNowValue = get(item_id);
 
-        // Items 1, 2 and 3 stop at exactly 1000; a value that passes 1000 in one step is not
-        // treated as full.
-        if ((item_id == 1) && (iNowValue == 1000) ||
-            (item_id == 2) && (iNowValue == 1000) ||
-            (item_id == 3) && (iNowValue == 1000))
+        // Items 1, 2 and 3 are treated as full once they reach 1000 or more.
+        if ((item_id == 1) && (iNowValue >= 1000) ||
+            (item_id == 2) && (iNowValue >= 1000) ||
+            (item_id == 3) && (iNowValue >= 1000))
         {
             return true;
         }
