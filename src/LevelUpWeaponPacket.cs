@@ -27,6 +27,16 @@ public class LevelUpWeaponPacket : PacketData
 			priceType = ChargeData.getWeaponClassUp(weaponIndexByID3).getPriceType(1);
 			num = ChargeData.getWeaponClassUp(weaponIndexByID3).getPrice(1);
 		}
+		bool flag = weaponDataByID.checkUpgradeLevel();
+		if (!flag)
+		{
+			if (buff != null)
+			{
+				buff.Clear();
+			}
+			base.sendError(buff, MenuString.loadText(6, 8));
+			return;
+		}
 		int num2 = -1;
 		TutorialHandler instance = TutorialHandler.getInstance();
 		if (instance != null && !instance.isTutorialEnd())
@@ -54,9 +64,9 @@ public class LevelUpWeaponPacket : PacketData
 		{
 			buff.Add(1);
 		}
-		// Payment is taken before checkUpgradeLevel, so a refused upgrade still costs the player.
+		// checkUpgradeLevel is evaluated before payment is taken, so a refused upgrade costs nothing.
 		// A granted upgrade sets when the timed level up ends.
-		if (weaponDataByID.checkUpgradeLevel())
+		if (flag)
 		{
 			long levelUpEndTime = WeaponDefine.getLevelUpEndTime(weapon_id, weaponDataByID.getLevel());
 			weaponDataByID.setLevelUpEndTime(levelUpEndTime);
