@@ -189,9 +189,8 @@ public class MailScrollViewMgr : TableViewController<MailCellData>, MailCellList
 
                     if (mailData != null)
                     {
-                        // Claims through the two-argument save, so the card fields passed by a
-                        // single claim are not passed here.
-                        RewardSaveData.saveReward(mailData.getRewardType(), mailData.getRewardCount());
+                        // Claims through the same save as a single claim, card fields included.
+                        RewardSaveData.saveReward(mailData.getRewardType(), mailData.getRewardCount(), mailData.getRewardCardType(), mailData.getRewardCardClassLevel(), mailData.getRewardCardLevel());
 
                         if (mailData.getRewardType() == 2)
                         {
