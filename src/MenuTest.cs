@@ -8,11 +8,6 @@ public class MenuTest : MonoBehaviour {
 	public GameStartData mGSD;
 	public GameResultData mGRD;
 
-	void Awake()
-	{
-		SceneManager.LoadScene("CubeZombieGame");
-	}
-
 	// Use this for initialization
 	void Start () 
 	{
