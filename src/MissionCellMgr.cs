@@ -64,14 +64,13 @@ public class MissionCellMgr : TableViewCell<MissionCellData>
         mReadyButtonImage.SetActive(false);
         mCompleteBoardImage.SetActive(false);
         mCompleteButtonImage.SetActive(false);
+        GameObject btn_obj = MainHandlerMgr.GetTransformInChildren(gameObject, "ReceiveButton").gameObject;
+        if (btn_obj != null)
+        {
+            btn_obj.GetComponent<Button>().interactable = itemData.getMissionData().isComplete() && itemData.getMissionData().getRecvState() == false;
+        }
         if (itemData.getMissionData().isComplete())
         {
-            GameObject btn_obj = MainHandlerMgr.GetTransformInChildren(gameObject, "ReceiveButton").gameObject;
-            if (btn_obj != null)
-            {
-                btn_obj.GetComponent<Button>().interactable = true;
-            }
-
             if (itemData.getMissionData().getRecvState() == false)
             {
                 mReadyBoardImage.SetActive(true);
@@ -95,6 +94,10 @@ public class MissionCellMgr : TableViewCell<MissionCellData>
     /// </summary>
     public void onRecvButtonClick()
     {
+        if (!mMissionData.getMissionData().isComplete() || mMissionData.getMissionData().getRecvState())
+        {
+            return;
+        }
         int ASSET_ID = MissionDefine.getRewardType(mMissionData.getMissionData().getID());
         int r_count = MissionDefine.getRewardCount(mMissionData.getMissionData().getID(), mMissionData.getMissionData().getIndex());
         int ASSET_MONEY = r_count;

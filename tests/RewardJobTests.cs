@@ -172,6 +172,9 @@ public class RewardJobTests
 		Assert.Equal(diamonds + MissionDefine.getRewardCount(MissionDefine.ID_DAILY_PLAY_STAGE, 0), GlobalData.getDiamondCount());
 		Assert.True(missions.getMissionDataByID(MissionDefine.ID_DAILY_PLAY_STAGE).getRecvState());
 		Assert.Equal("", Game.Command("call RewardWindowMgr onConfirmClick"));
+		// the claimed row's button, tapped again, pays nothing more
+		Engine.Objects.SelectMany(go => go.GetComponents<MissionCellMgr>()).First(cell => cell.gameObject.activeInHierarchy && Part(cell, "mCompleteButtonImage").activeSelf).onRecvButtonClick();
+		Assert.Equal(diamonds + MissionDefine.getRewardCount(MissionDefine.ID_DAILY_PLAY_STAGE, 0), GlobalData.getDiamondCount());
 
 		Game.Command("call MissionScrollViewMgr onReceiveAllButtonClick");
 		Assert.Single(Game.Find<RewardListWindowMgr>().GetComponentsInChildren<RewardListCellMgr>());
