@@ -49,7 +49,7 @@ public class MissionCompeleteData
 public class MissionCompleteBarManager : MonoBehaviour
 {
     /// <summary>
-    /// Capacity of the queue; when all 15 slots are used, new bars are dropped and addWindow
+    /// Capacity of the queue; when the lowest slot is used, new bars are dropped and addWindow
     /// returns -1.
     /// </summary>
     private const int MAX_POPUP = 15;
@@ -107,14 +107,14 @@ public class MissionCompleteBarManager : MonoBehaviour
 
     private int getLastIndex()
     {
-        for (int a = (MAX_POPUP - 1); a >= 0; a--)
+        for (int a = 0; a < MAX_POPUP; a++)
         {
-            if (mPopupWindow[a] == null)
+            if (mPopupWindow[a] != null)
             {
-                return a;
+                return a - 1;
             }
         }
-        return -1;
+        return MAX_POPUP - 1;
     }
 
     /// <summary>
