@@ -28,8 +28,11 @@ public class MoreGameIcon : MonoBehaviour
         Rect rect = new Rect(0, 0, MoreGameManager.Instance.itemBackBGTexture.width, MoreGameManager.Instance.itemBackBGTexture.height);
         BackImage.sprite = Sprite.Create(MoreGameManager.Instance.itemBackBGTexture, rect, new Vector2(0.5f, 0.5f));
 
-        rect = new Rect(0, 0, moreGamePackage.itemBGTexture.width, moreGamePackage.itemBGTexture.height);
-        IconImage.sprite = Sprite.Create(moreGamePackage.itemBGTexture, rect, new Vector2(0.5f, 0.5f));
+        if (moreGamePackage.itemBGTexture != null)
+        {
+            rect = new Rect(0, 0, moreGamePackage.itemBGTexture.width, moreGamePackage.itemBGTexture.height);
+            IconImage.sprite = Sprite.Create(moreGamePackage.itemBGTexture, rect, new Vector2(0.5f, 0.5f));
+        }
 
         // An installed game gets the "got it" badge and a darkened icon; both use the same
         // installed check.
