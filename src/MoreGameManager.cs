@@ -63,15 +63,15 @@ public class MoreGameManager: MonoBehaviour {
 
 		if (string.IsNullOrEmpty (www.error) && www.text != null) {
 			JsonData json = JsonMapper.ToObject (www.text);
-			// An app listed in DENY_APPID has its request disposed here, but the loop only breaks
-			// and parsing continues on the same JSON data.
+			// An app listed in DENY_APPID has its request disposed here and initialization ends
+			// without loading the list.
 			string[] denyAppIDs = ((string)json ["DENY_APPID"]).Split ('|');
 			for (int i = 0; i < denyAppIDs.Length; i++) {
 				if (denyAppIDs [i] == Application.identifier)
 				{
 					www.Dispose ();
 					www = null;
-					break;
+					yield break;
 				}
 			}
 			int rate = (int)json ["RATE"];
