@@ -128,7 +128,12 @@ public class PlatformToolsManager : MonoBehaviour
     //메인스레드에서만 사용할 수 있음
     public string GetGDPRCountryCode()
     {
-        return new AndroidJavaObject("android.telephony.TelephonyManager").Call<string>("getNetworkCountryIso");
+        using (AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaObject telephonyManager = ca.Call<AndroidJavaObject>("getSystemService", "phone"))
+        {
+            return telephonyManager.Call<string>("getNetworkCountryIso");
+        }
     }
 
     /// <summary>

@@ -58,6 +58,9 @@ namespace UnityEngine
 			case "getPackageManager":
 				value = new AndroidJavaObject("android.content.pm.PackageManager");
 				break;
+			case "getSystemService":
+				value = new AndroidJavaObject("android.telephony.TelephonyManager");
+				break;
 			// the clock is set automatically
 			case "isAutoTimeEnabled":
 			case "isAutoTimeZoneEnabled":
