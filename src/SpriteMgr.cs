@@ -90,12 +90,12 @@ public class SpriteMgr : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Must stay in step with getCardContentPath. Ids 0 and 1 become cards2_3 and cards2_4, after
+	/// Must stay in step with getCardContentPath. Ids 0 and 1 become cards2_4 and cards2_5, after
 	/// the four frame and back sprites in cards2. Id 14 becomes cards5_0.
 	/// </summary>
 	public static string getCardContentName(CardDefine.CARD_ID card_id) {
 		if ((int)card_id <= 1) {
-			return "cards2_" + ((int)card_id + 3);
+			return "cards2_" + ((int)card_id + 4);
 		} else if ((int)card_id <= 50) {
 			// The remainder (id - 2) % 6 picks the slot 0 to 5 inside the sheet chosen by the
 			// division.
