@@ -26,7 +26,7 @@ public class StageRewardWindowMgr : MonoBehaviour
 
 		// The title shows five stages ending at the last ranked one, 1-based; rankedStageIndex 9
 		// in area 0 gives "区域1 关卡 6~10".
-		string titleText = string.Format ("完成区域{0} 关卡 {1}~{2}", rankedAreaIndex + 1, rankedStageIndex - 4 + 2, rankedStageIndex + 1);
+		string titleText = string.Format ("完成区域{0} 关卡 {1}~{2}", rankedAreaIndex + 1, rankedStageIndex - 4 + 1, rankedStageIndex + 1);
 
 		// Yes button
 		TextHelper.SetText (MainHandlerMgr.GetTransformInChildren(gameObject, "YesButton").Find("Text").GetComponent<Text>(), new Vector2(0, 10.0f), new Vector2(200, 80), "确定", 60, "NanumGothic");
