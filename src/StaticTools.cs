@@ -235,9 +235,8 @@ public class StaticTools
 	/// </summary>
 	public static String replaceColor(String src)
 	{
-		int str_len = src.Length;
 		int cnt = 0;
-		for (int i = 0; i < str_len; i++) {
+		for (int i = 0; i < src.Length; i++) {
 			if ((src[i] == '$'))
 			{
 				cnt++;
@@ -263,6 +262,7 @@ public class StaticTools
 				if(++cnt2 >= 2)
 				{
 					src = src.Insert(nFind, "</color>");
+					str_len2 = src.Length;
 				}
 			}
 
