@@ -598,7 +598,7 @@ public class TableViewController<T> : ViewController
 
                     index = indexVanished + i;
 
-                    top -= CellHeightAtIndex (index) - spacingY;
+                    top -= CellHeightAtIndex (index) + spacingY;
                 }
             }
         }
