@@ -25,7 +25,7 @@ public class WeaponLevelMgr : MonoBehaviour {
 		{
 			levelBar[i] = Instantiate(barPrefab,transform);
 			levelBar[i].gameObject.SetActive(true);
-			levelBar[i].transform.localPosition = new Vector3(levelBar[i].transform.position.x + (i * (blankWidth)),levelBar[i].transform.position.y,0);
+			levelBar[i].transform.localPosition = new Vector3(levelBar[i].transform.localPosition.x + (i * (blankWidth)),levelBar[i].transform.localPosition.y,0);
 		}
 	}
 
