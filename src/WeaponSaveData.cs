@@ -120,8 +120,8 @@ public class WeaponDataUnit : SaveBehavior
     init(src.getIndex(), src.getID(), src.getName(), src.getState(), src.getClassLevel(), src.getLevel(), src.isEquip(), src.getDurability(), src.getRepairEndTime(), src.getLevelUpEndTime());
   }
   /// <summary>
-  /// Fields are read in the same order save writes them. A version 1 record leaves durability and
-  /// both end times at their current values, because free does not reset those three fields.
+  /// Fields are read in the same order save writes them. A version 1 record gets full durability and
+  /// leaves both end times at their current values, because free does not reset those fields.
   /// </summary>
   public void load(DataQueue queue)
   {
@@ -146,6 +146,10 @@ public class WeaponDataUnit : SaveBehavior
         fDurability = mSaveHandler.load(queue, fDurability);
         lRepairEndTime = mSaveHandler.load(queue, lRepairEndTime);
         lLevelUpEndTime = mSaveHandler.load(queue, lLevelUpEndTime);
+      }
+      else
+      {
+        fDurability = 1.0f;
       }
 
       // Moves the queue to the end of this record using the size in its header, so trailing bytes
