@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static CardDefine;
 
-// issue 7, cards: gacha, equip, unequip, sell, a card slot, card storage, the card book, and the shop
+// cards: gacha, equip, unequip, sell, a card slot, card storage, the card book, and the shop
 // the "not enough" dialogs lead to
 public class CardJobTests
 {
@@ -29,7 +29,7 @@ public class CardJobTests
 		foreach (CARD_ID id in ids) GlobalData.getCardData().add(new CardDataUnit(id, 0, 0));
 	}
 
-	// Job 37: a normal draw with a ticket and a premium one for its diamonds, each a card or exp more;
+	// a normal draw with a ticket and a premium one for its diamonds, each a card or exp more;
 	// a normal draw with no ticket and too few coins is refused
 	[Fact]
 	public void GachaDrawsSpendATicketOrDiamondsAndTooFewCoinsAreRefused()
@@ -64,7 +64,7 @@ public class CardJobTests
 		Assert.Null(Game.Find<ShopWindowMgr>());
 	}
 
-	// Jobs 38, 39: two cards equipped in turn into slot 1 (the second replaces the first), kept on a new
+	// two cards equipped in turn into slot 1 (the second replaces the first), kept on a new
 	// start; unequipped; with the storage full the unequip is refused
 	[Fact]
 	public void EquipTwoCardsInTurnUnequipAndAFullStorageRefusesTheUnequip()
@@ -101,7 +101,7 @@ public class CardJobTests
 		Assert.Equal(stored, GlobalData.getCardData().getCardListCount());
 	}
 
-	// Job 40: a stored card sold from its detail window and the equipped one from the slot board, each
+	// a stored card sold from its detail window and the equipped one from the slot board, each
 	// for its class's refund
 	[Fact]
 	public void SellingAStoredAndTheEquippedCardPaysTheirRefunds()
@@ -126,7 +126,7 @@ public class CardJobTests
 		Assert.Equal(coins + 2 * refund, GlobalData.getCoinCount());
 	}
 
-	// Job 41: the second card slot, refused while the diamonds are short of its price, bought once they
+	// the second card slot, refused while the diamonds are short of its price, bought once they
 	// are not
 	[Fact]
 	public void TheNextCardSlotIsRefusedWithTooFewDiamondsAndBoughtWithEnough()
@@ -153,7 +153,7 @@ public class CardJobTests
 		Assert.Equal(diamonds - price, GlobalData.getDiamondCount());
 	}
 
-	// Job 42: four more storage places for the first tier's diamonds, kept on a new start; the next tier
+	// four more storage places for the first tier's diamonds, kept on a new start; the next tier
 	// is refused for too few
 	[Fact]
 	public void CardStorageGrowsForItsDiamondsAndTheNextTierIsRefused()
@@ -184,7 +184,7 @@ public class CardJobTests
 		Assert.Equal(28, GlobalData.getCardData().getDeckSlotCount());
 	}
 
-	// Job 43: the book's first card, not owned, in the one-card window; an owned card in the two-card one
+	// the book's first card, not owned, in the one-card window; an owned card in the two-card one
 	[Fact]
 	public void TheCardBookShowsAnUnownedAndAnOwnedCard()
 	{
@@ -205,7 +205,7 @@ public class CardJobTests
 		Assert.Equal(1, GlobalData.getCardData().getCardCount());
 	}
 
-	// Job 44: the shop from the main menu lists the diamond shop's first (ad) entry, the coin tab the coin
+	// the shop from the main menu lists the diamond shop's first (ad) entry, the coin tab the coin
 	// shop's; the gacha's "not enough coins" answered yes opens it on the coin tab
 	[Fact]
 	public void TheShopListsItsAdEntriesAndOpensFromAGachaRefusal()

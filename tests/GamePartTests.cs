@@ -1,6 +1,6 @@
 using Xunit;
 
-// the game's parts that issue 12 filled: the coin-bonus match, the survival record's save, the wave-end reward card
+// the game's parts: the coin-bonus match, the survival record's save, the wave-end reward card
 public class GamePartTests
 {
 	[Fact]

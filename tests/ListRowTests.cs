@@ -1,6 +1,6 @@
 using Xunit;
 
-// issue 18: a list builds every row, as a user scrolls to each: the stage list's second cell starts stage 0-1
+// a list builds every row, as a user scrolls to each: the stage list's second cell starts stage 0-1
 public class ListRowTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// issue 7, options: music, sound effects, push, control, language (kept on Back); the character page
+// options: music, sound effects, push, control, language (kept on Back); the character page
 // and the ranking window
 public class OptionJobTests
 {
@@ -25,7 +25,7 @@ public class OptionJobTests
 		return NotificationManager.Scheduled.Count;
 	}
 
-	// Jobs 51-54: music, sound effects and push turned off and the control moved, kept on a new start;
+	// music, sound effects and push turned off and the control moved, kept on a new start;
 	// music and push back on
 	[Fact]
 	public void OptionsSwitchedOffAndTheControlMovedAreKeptAndSwitchBackOn()
@@ -69,7 +69,7 @@ public class OptionJobTests
 		Assert.Equal(2, RemindersOnLeaving());
 	}
 
-	// Job 55: the language window (its button is hidden by OptionWindowMgr.Start; its public handler is
+	// the language window (its button is hidden by OptionWindowMgr.Start; its public handler is
 	// what the button calls): two languages picked in turn, the last kept on a new start
 	[Fact]
 	public void TwoLanguagesPickedInTurnAndTheLastIsKept()
@@ -91,7 +91,7 @@ public class OptionJobTests
 		Assert.Equal(11, GlobalData.getOptionData().getLanguage());
 	}
 
-	// Job 57: the character page lists the first character by its name; its back button returns to the
+	// the character page lists the first character by its name; its back button returns to the
 	// main menu
 	[Fact]
 	public void TheCharacterPageListsTheCharactersAndGoesBack()
@@ -110,7 +110,7 @@ public class OptionJobTests
 		Assert.NotNull(Game.Find<MainMenuMgr>());
 	}
 
-	// Job 59: the ranking window (no caller in the code; MainHandlerMgr's public maker) with its stage
+	// the ranking window (no caller in the code; MainHandlerMgr's public maker) with its stage
 	// rows, the survival tab, and its back button
 	[Fact]
 	public void TheRankingWindowShowsItsRowsAndCloses()

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// the ways into a match besides the stage list: pre-game items bought on the item page (job 15), the
-// coin bonus game (job 18) and the boss raid with its paid re-entry (job 19), from a start past the
+// the ways into a match besides the stage list: pre-game items bought on the item page, the
+// coin bonus game and the boss raid with its paid re-entry, from a start past the
 // tutorial through the handlers the buttons are wired to
 public class PlayEntryTests
 {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static PrefabManager;
 
-// the weapon page (jobs 27-35) and the main-menu preview of the carried weapons (job 36), from a start
+// the weapon page and the main-menu preview of the carried weapons, from a start
 // past the tutorial, through the handlers the page's buttons and cells are wired to
 public class WeaponJobTests
 {
