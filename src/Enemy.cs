@@ -236,7 +236,7 @@ public class Enemy : Character
 			return;
 		}
 		GameProcess instance = GameProcess.GetInstance();
-		if ((UnityEngine.Object)instance != (UnityEngine.Object)null)
+		if (instance != null)
 		{
 			// The displayed HP eases toward real HP at 15 per second. The bar shows only while
 			// damaged and in PLAY.
@@ -276,7 +276,7 @@ public class Enemy : Character
 			Vector3 eulerAngles = rotation.eulerAngles;
 			base.transform.rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y + Tools.Angle.GetAngleChange(eulerAngles.y, num) * 0.2f * mAnimationSpeed, eulerAngles.z);
 		}
-		else if ((UnityEngine.Object)mTarget != (UnityEngine.Object)null)
+		else if (mTarget != null)
 		{
 			float num2 = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mTarget.transform.position.x, 0f - mTarget.transform.position.z);
 			Quaternion rotation2 = base.transform.rotation;
@@ -360,7 +360,7 @@ public class Enemy : Character
 				{
 					// The rock is released at frame 56 only if it still exists. It is nulled
 					// afterwards so Damage won't destroy the thrown rock.
-					if (mMotionFrame != 56 || !((UnityEngine.Object)mRock != (UnityEngine.Object)null))
+					if (mMotionFrame != 56 || mRock == null)
 					{
 						break;
 					}
@@ -421,16 +421,16 @@ public class Enemy : Character
 		{
 			mHoldFrame--;
 		}
-		if (mHoldFrame == 0 && (UnityEngine.Object)mTarget != (UnityEngine.Object)null && playerScript.GetHp() > 0f)
+		if (mHoldFrame == 0 && mTarget != null && playerScript.GetHp() > 0f)
 		{
 			if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
 			{
-				if (mMotion == Character.MOTION.MOTION_IDLE && (UnityEngine.Object)mLinkedLand != (UnityEngine.Object)null)
+				if (mMotion == Character.MOTION.MOTION_IDLE && mLinkedLand != null)
 				{
 					// Reinforcement call, a 5% chance per idle step. It only fires while under 5
 					// enemies are alive, the boss has no linked target and the game state is PLAY.
 					// num3 is capped at 1, so one enemy spawns per roll.
-					if (instance.GetAliveEnemyCount() < 5 && (UnityEngine.Object)mLinkedTarget == (UnityEngine.Object)null && instance.GetGameState() == GameProcess.GAMESTATE.PLAY && Tools.Rand.CheckPercent(5))
+					if (instance.GetAliveEnemyCount() < 5 && mLinkedTarget == null && instance.GetGameState() == GameProcess.GAMESTATE.PLAY && Tools.Rand.CheckPercent(5))
 					{
 						int num3 = 10 - instance.GetAliveEnemyCount();
 						if (num3 > 1)
@@ -450,7 +450,7 @@ public class Enemy : Character
 					}
 					if (mCooldownF == 0f)
 					{
-						if ((UnityEngine.Object)mLinkedTarget == (UnityEngine.Object)null)
+						if (mLinkedTarget == null)
 						{
 							if (Tools.Rand.CheckPercent(30))
 							{
@@ -482,7 +482,7 @@ public class Enemy : Character
 									SetMotion(Character.MOTION.MOTION_TANK_LEAPATTACK);
 									mBossCooldown_LeapAttack = mCooldownF + 200f;
 									mTargetPosition = mTarget.transform.position;
-									if ((UnityEngine.Object)mTarget == (UnityEngine.Object)instance.GetPlayer())
+									if (mTarget == instance.GetPlayer())
 									{
 										mTargetPosition.z += playerScript.GetMinDistanceZ(this);
 									}
@@ -649,7 +649,7 @@ public class Enemy : Character
 						mRigidBody.AddForce(force2, ForceMode.VelocityChange);
 					}
 				}
-				else if ((mMotion == Character.MOTION.MOTION_MOVE || mMotion == Character.MOTION.MOTION_TANK_DASH) && (UnityEngine.Object)mLinkedLand != (UnityEngine.Object)null)
+				else if ((mMotion == Character.MOTION.MOTION_MOVE || mMotion == Character.MOTION.MOTION_TANK_DASH) && mLinkedLand != null)
 				{
 					Vector3 normalized = mMoveTarget - base.transform.position;
 					normalized.Normalize();
@@ -671,7 +671,7 @@ public class Enemy : Character
 			}
 			else
 			{
-				if ((UnityEngine.Object)mLinkedTarget != (UnityEngine.Object)null)
+				if (mLinkedTarget != null)
 				{
 					if (mMotion == Character.MOTION.MOTION_IDLE && mCooldownF == 0f)
 					{
@@ -734,7 +734,7 @@ public class Enemy : Character
 				}
 				else if (mMotion == Character.MOTION.MOTION_IDLE || mMotion == Character.MOTION.MOTION_MOVE)
 				{
-					if ((UnityEngine.Object)mLinkedLand != (UnityEngine.Object)null)
+					if (mLinkedLand != null)
 					{
 						Vector3 normalized2 = mTarget.transform.position - base.transform.position;
 						normalized2.Normalize();
@@ -774,7 +774,7 @@ public class Enemy : Character
 		if (num23 < minDistanceZ)
 		{
 			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, player.position.z + minDistanceZ);
-			if ((UnityEngine.Object)mLinkedTarget == (UnityEngine.Object)null)
+			if (mLinkedTarget == null)
 			{
 				mLinkedTarget = instance.GetPlayer();
 				mRigidBody.velocity = Vector3.zero;
@@ -793,11 +793,11 @@ public class Enemy : Character
 				}
 			}
 		}
-		else if (num23 > minDistanceZ * 1.1f && (UnityEngine.Object)mLinkedTarget != (UnityEngine.Object)null)
+		else if (num23 > minDistanceZ * 1.1f && mLinkedTarget != null)
 		{
 			mLinkedTarget = null;
 		}
-		if (mHp > 0f && (bool)mLinkedLand)
+		if (mHp > 0f && mLinkedLand)
 		{
 			Enemy[] enemyList = GameProcess.GetInstance().GetEnemyList();
 			if (enemyList != null)
@@ -815,7 +815,7 @@ public class Enemy : Character
 								continue;
 							}
 							GameObject gameObject = enemyList[l].gameObject;
-							if ((UnityEngine.Object)gameObject != (UnityEngine.Object)base.gameObject)
+							if (gameObject != base.gameObject)
 							{
 								BoxCollider boxCollider = enemyList[l].GetBoxCollider();
 								float num25 = base.transform.position.x + mBoxCollider.center.x - (gameObject.transform.position.x + boxCollider.center.x);
@@ -840,7 +840,7 @@ public class Enemy : Character
 										num31 = 0f;
 									}
 									mRigidBody.AddForce(num31 * mAnimationSpeed, 0f, num32 * mAnimationSpeed, ForceMode.VelocityChange);
-									if ((UnityEngine.Object)enemyList[l].GetLinkedTarget() != (UnityEngine.Object)null)
+									if (enemyList[l].GetLinkedTarget() != null)
 									{
 										mMoveForward = true;
 									}
@@ -861,7 +861,7 @@ public class Enemy : Character
 							continue;
 						}
 						GameObject gameObject2 = enemyList[m].gameObject;
-						if ((UnityEngine.Object)gameObject2 != (UnityEngine.Object)base.gameObject)
+						if (gameObject2 != base.gameObject)
 						{
 							BoxCollider boxCollider2 = enemyList[m].GetBoxCollider();
 							float num34 = base.transform.position.x + mBoxCollider2.center.x - (gameObject2.transform.position.x + boxCollider2.center.x);
@@ -916,17 +916,17 @@ public class Enemy : Character
 	public void DestroyArrow()
 	{
 		GameProcess instance = GameProcess.GetInstance();
-		if ((UnityEngine.Object)instance != (UnityEngine.Object)null)
+		if (instance != null)
 		{
 			GameObject canvas = instance.GetCanvas();
-			if ((UnityEngine.Object)canvas != (UnityEngine.Object)null)
+			if (canvas != null)
 			{
 				Arrow[] componentsInChildren = canvas.GetComponentsInChildren<Arrow>();
 				if (componentsInChildren != null)
 				{
 					for (int i = 0; i < componentsInChildren.Length; i++)
 					{
-						if ((UnityEngine.Object)componentsInChildren[i].GetEnemy() == (UnityEngine.Object)this)
+						if (componentsInChildren[i].GetEnemy() == this)
 						{
 							componentsInChildren[i].SetEnemy(null);
 							UnityEngine.Object.Destroy(componentsInChildren[i].gameObject);
@@ -1195,7 +1195,7 @@ public class Enemy : Character
 				mHp = 0f;
 				mTarget = null;
 				mHpBar.SetActive(value: false);
-				if ((UnityEngine.Object)mRock != (UnityEngine.Object)null)
+				if (mRock != null)
 				{
 					UnityEngine.Object.Destroy(mRock.gameObject);
 				}
@@ -1214,12 +1214,12 @@ public class Enemy : Character
 						}
 					}
 				}
-				if ((UnityEngine.Object)mBuffArea != (UnityEngine.Object)null)
+				if (mBuffArea != null)
 				{
 					UnityEngine.Object.Destroy(mBuffArea);
 					mBuffArea = null;
 				}
-				if ((UnityEngine.Object)mBarrier != (UnityEngine.Object)null)
+				if (mBarrier != null)
 				{
 					UnityEngine.Object.Destroy(mBarrier);
 					mBarrier = null;
@@ -1613,7 +1613,7 @@ public class Enemy : Character
 		Color color = mColor;
 		float blindColorMultiply = 1f;
 		Player playerScript = GameProcess.GetInstance().GetPlayerScript();
-		if ((UnityEngine.Object)playerScript != (UnityEngine.Object)null)
+		if (playerScript != null)
 		{
 			blindColorMultiply = playerScript.GetBlindColorMultiply();
 		}
@@ -1649,15 +1649,15 @@ public class Enemy : Character
 			}
 			if (flag2)
 			{
-				if ((UnityEngine.Object)mShadowRenderer != (UnityEngine.Object)null)
+				if (mShadowRenderer != null)
 				{
 					mShadowRenderer.material.SetFloat("_Alpha", mAlpha);
 				}
-				if ((UnityEngine.Object)mHpBarRenderer != (UnityEngine.Object)null)
+				if (mHpBarRenderer != null)
 				{
 					mHpBarRenderer.material.SetFloat("_Alpha", mAlpha);
 				}
-				if ((UnityEngine.Object)mHpGaugeRenderer != (UnityEngine.Object)null)
+				if (mHpGaugeRenderer != null)
 				{
 					mHpGaugeRenderer.material.SetFloat("_Alpha", mAlpha);
 				}
@@ -1816,7 +1816,7 @@ public class Enemy : Character
 		{
 			// The barrier effect is made once and then just toggled. Its size follows the collider
 			// height.
-			if ((UnityEngine.Object)mBarrier == (UnityEngine.Object)null)
+			if (mBarrier == null)
 			{
 				mBarrier = GameProcess.GetInstance().AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.BARRIER), Vector3.zero, default(Quaternion)));
 				float y = GetComponent<BoxCollider>().size.y;
@@ -1837,7 +1837,7 @@ public class Enemy : Character
 	public override void OnBuffDebuffEnd(BuffDebuff.BUFF_DEBUFF buffdebuff)
 	{
 		base.OnBuffDebuffEnd(buffdebuff);
-		if (buffdebuff == BuffDebuff.BUFF_DEBUFF.BUFF_BARRIER && (UnityEngine.Object)mBarrier != (UnityEngine.Object)null)
+		if (buffdebuff == BuffDebuff.BUFF_DEBUFF.BUFF_BARRIER && mBarrier != null)
 		{
 			mBarrier.SetActive(value: false);
 		}
