@@ -271,17 +271,15 @@ public class Enemy : Character
 		DissolveStep();
 		if (mMotion == Character.MOTION.MOTION_TANK_DASH)
 		{
-			float num = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mMoveTarget.x, 0f - mMoveTarget.z);
-			Quaternion rotation = base.transform.rotation;
-			Vector3 eulerAngles = rotation.eulerAngles;
-			base.transform.rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y + Tools.Angle.GetAngleChange(eulerAngles.y, num) * 0.2f * mAnimationSpeed, eulerAngles.z);
+			float targetAngle = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mMoveTarget.x, 0f - mMoveTarget.z);
+			Vector3 eulerAngles = base.transform.rotation.eulerAngles;
+			base.transform.rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y + Tools.Angle.GetAngleChange(eulerAngles.y, targetAngle) * 0.2f * mAnimationSpeed, eulerAngles.z);
 		}
 		else if (mTarget != null)
 		{
-			float num2 = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mTarget.transform.position.x, 0f - mTarget.transform.position.z);
-			Quaternion rotation2 = base.transform.rotation;
-			Vector3 eulerAngles2 = rotation2.eulerAngles;
-			base.transform.rotation = Quaternion.Euler(eulerAngles2.x, eulerAngles2.y + Tools.Angle.GetAngleChange(eulerAngles2.y, num2) * 0.2f * mAnimationSpeed, eulerAngles2.z);
+			float targetAngle = Tools.Angle.GetAngle360(base.transform.position.x, 0f - base.transform.position.z, mTarget.transform.position.x, 0f - mTarget.transform.position.z);
+			Vector3 eulerAngles = base.transform.rotation.eulerAngles;
+			base.transform.rotation = Quaternion.Euler(eulerAngles.x, eulerAngles.y + Tools.Angle.GetAngleChange(eulerAngles.y, targetAngle) * 0.2f * mAnimationSpeed, eulerAngles.z);
 		}
 		if (!StartFixedUpdate())
 		{
@@ -365,7 +363,7 @@ public class Enemy : Character
 						break;
 					}
 					instance.AddGameObject(mRock);
-					Rigidbody component = mRock.GetComponent<Rigidbody>();
+					Rigidbody rockBody = mRock.GetComponent<Rigidbody>();
 					// Throw impulse: a fixed forward push, with a downward part that shrinks as
 					// the target gets farther away. Example: at distance 15 the downward term is
 					// -5. Bullet time cuts it to 20%.
@@ -375,8 +373,8 @@ public class Enemy : Character
 						mRock.GetComponent<Prop>().EnterBulletTime();
 						force *= 0.2f;
 					}
-					component.AddForce(force, ForceMode.Impulse);
-					component.AddTorque(UnityEngine.Random.Range(-150f, 150f), UnityEngine.Random.Range(-150f, 150f), UnityEngine.Random.Range(-150f, 150f));
+					rockBody.AddForce(force, ForceMode.Impulse);
+					rockBody.AddTorque(UnityEngine.Random.Range(-150f, 150f), UnityEngine.Random.Range(-150f, 150f), UnityEngine.Random.Range(-150f, 150f));
 					mRock.layer = LayerMask.NameToLayer("PROP");
 					mRock.GetComponent<MeshCollider>().isTrigger = false;
 					mRock = null;
@@ -429,15 +427,15 @@ public class Enemy : Character
 				{
 					// Reinforcement call, a 5% chance per idle step. It only fires while under 5
 					// enemies are alive, the boss has no linked target and the game state is PLAY.
-					// num3 is capped at 1, so one enemy spawns per roll.
+					// spawnCount is capped at 1, so one enemy spawns per roll.
 					if (instance.GetAliveEnemyCount() < 5 && mLinkedTarget == null && instance.GetGameState() == GameProcess.GAMESTATE.PLAY && Tools.Rand.CheckPercent(5))
 					{
-						int num3 = 10 - instance.GetAliveEnemyCount();
-						if (num3 > 1)
+						int spawnCount = 10 - instance.GetAliveEnemyCount();
+						if (spawnCount > 1)
 						{
-							num3 = 1;
+							spawnCount = 1;
 						}
-						for (int i = 0; i < num3; i++)
+						for (int i = 0; i < spawnCount; i++)
 						{
 							// Enemy index 0 or 1 is picked 50/50; which kinds these indices name
 							// depends on the order of PrefabManager.ENEMY.
@@ -446,7 +444,7 @@ public class Enemy : Character
 						}
 						// The total has to grow by exactly the number spawned so the enemy count
 						// display stays in step with kills.
-						instance.GetEnemyCountInfo().AddEnemyTotalCount(num3);
+						instance.GetEnemyCountInfo().AddEnemyTotalCount(spawnCount);
 					}
 					if (mCooldownF == 0f)
 					{
@@ -459,16 +457,16 @@ public class Enemy : Character
 								// 0, and dash is always 100. Example: throw cooldown 40 and leap
 								// 150 give weights 60, 0 and 100, so throw wins 60 of 160 draws
 								// and leap can't be picked.
-								int num4 = Mathf.Max(0, 100 - (int)mBossCooldown_Throw);
-								int num5 = Mathf.Max(0, 100 - (int)mBossCooldown_LeapAttack);
-								int num6 = 100;
-								int max = num4 + num5 + num6;
+								int throwWeight = Mathf.Max(0, 100 - (int)mBossCooldown_Throw);
+								int leapWeight = Mathf.Max(0, 100 - (int)mBossCooldown_LeapAttack);
+								int dashWeight = 100;
+								int max = throwWeight + leapWeight + dashWeight;
 								// These running sums turn the weights into cumulative thresholds
 								// for the range checks below.
-								num5 += num4;
-								num6 += num5;
-								int num7 = UnityEngine.Random.Range(0, max);
-								if (num7 < num4)
+								leapWeight += throwWeight;
+								dashWeight += leapWeight;
+								int roll = UnityEngine.Random.Range(0, max);
+								if (roll < throwWeight)
 								{
 									SetMotion(Character.MOTION.MOTION_TANK_THROW);
 									// The special's cooldown counts down by mAnimationSpeed per
@@ -477,7 +475,7 @@ public class Enemy : Character
 									mBossCooldown_Throw = mCooldownF + 100f;
 									SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK1);
 								}
-								else if (num7 < num5)
+								else if (roll < leapWeight)
 								{
 									SetMotion(Character.MOTION.MOTION_TANK_LEAPATTACK);
 									mBossCooldown_LeapAttack = mCooldownF + 200f;
@@ -488,7 +486,7 @@ public class Enemy : Character
 									}
 									SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK1);
 								}
-								else if (num7 < num6)
+								else if (roll < dashWeight)
 								{
 									SetMotion(Character.MOTION.MOTION_TANK_DASH);
 									mMoveTarget = mTarget.transform.position;
@@ -502,45 +500,45 @@ public class Enemy : Character
 								{
 									SetMotion(Character.MOTION.MOTION_MOVE);
 									mMoveTarget = base.transform.position;
-									float num8 = UnityEngine.Random.Range(4f, 7f);
+									float distance = UnityEngine.Random.Range(4f, 7f);
 									float angle = UnityEngine.Random.Range(0f, 360f);
-									mMoveTarget.x += Tools.Angle.GetArcX(angle, num8);
-									mMoveTarget.z += Tools.Angle.GetArcY(angle, num8);
+									mMoveTarget.x += Tools.Angle.GetArcX(angle, distance);
+									mMoveTarget.z += Tools.Angle.GetArcY(angle, distance);
 									// The cap is 2 here, against 1 in the idle call. If 10 or more
-									// enemies are alive, num9 is 0 or negative and the loop spawns
+									// enemies are alive, spawnCount is 0 or negative and the loop spawns
 									// none.
-									int num9 = 10 - instance.GetAliveEnemyCount();
-									if (num9 > 2)
+									int spawnCount = 10 - instance.GetAliveEnemyCount();
+									if (spawnCount > 2)
 									{
-										num9 = 2;
+										spawnCount = 2;
 									}
-									for (int j = 0; j < num9; j++)
+									for (int j = 0; j < spawnCount; j++)
 									{
-										PrefabManager.ENEMY idx2 = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
-										GameProcess.GetInstance().AddEnemy(idx2, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
+										PrefabManager.ENEMY idx = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
+										GameProcess.GetInstance().AddEnemy(idx, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
 									}
-									instance.GetEnemyCountInfo().AddEnemyTotalCount(num9);
+									instance.GetEnemyCountInfo().AddEnemyTotalCount(spawnCount);
 								}
 								else
 								{
 									SetMotion(Character.MOTION.MOTION_TANK_DASH);
 									mMoveTarget = base.transform.position;
-									float num10 = UnityEngine.Random.Range(10f, 15f);
-									float angle2 = UnityEngine.Random.Range(0f, 360f);
-									mMoveTarget.x += Tools.Angle.GetArcX(angle2, num10);
-									mMoveTarget.z += Tools.Angle.GetArcY(angle2, num10);
+									float distance = UnityEngine.Random.Range(10f, 15f);
+									float angle = UnityEngine.Random.Range(0f, 360f);
+									mMoveTarget.x += Tools.Angle.GetArcX(angle, distance);
+									mMoveTarget.z += Tools.Angle.GetArcY(angle, distance);
 								}
 								// Wandering and dash targets are clamped to the arena: x within ±6
 								// of the stage center, z between -5 and 15.
-								float num11 = instance.GetStageCenter().x - 6f;
-								float num12 = instance.GetStageCenter().x + 6f;
-								if (mMoveTarget.x < num11)
+								float minX = instance.GetStageCenter().x - 6f;
+								float maxX = instance.GetStageCenter().x + 6f;
+								if (mMoveTarget.x < minX)
 								{
-									mMoveTarget.x = num11;
+									mMoveTarget.x = minX;
 								}
-								if (mMoveTarget.x > num12)
+								if (mMoveTarget.x > maxX)
 								{
-									mMoveTarget.x = num12;
+									mMoveTarget.x = maxX;
 								}
 								if (mMoveTarget.z < -5f)
 								{
@@ -557,14 +555,14 @@ public class Enemy : Character
 							// Melee choice uses the same weighted scheme with punch, stomp and
 							// dash. The dash here is limited to ±60 degrees and also spawns up to
 							// 2 enemies.
-							int num13 = Mathf.Max(0, 100 - (int)mBossCooldown_Punch);
-							int num14 = Mathf.Max(0, 100 - (int)mBossCooldown_Stomp);
-							int num15 = 100;
-							int max2 = num13 + num14 + num15;
-							num14 += num13;
-							num15 += num14;
-							int num16 = UnityEngine.Random.Range(0, max2);
-							if (num16 < num13)
+							int punchWeight = Mathf.Max(0, 100 - (int)mBossCooldown_Punch);
+							int stompWeight = Mathf.Max(0, 100 - (int)mBossCooldown_Stomp);
+							int dashWeight = 100;
+							int max = punchWeight + stompWeight + dashWeight;
+							stompWeight += punchWeight;
+							dashWeight += stompWeight;
+							int roll = UnityEngine.Random.Range(0, max);
+							if (roll < punchWeight)
 							{
 								if (Tools.Rand.CheckPercent(50))
 								{
@@ -577,29 +575,29 @@ public class Enemy : Character
 								SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK1);
 								mBossCooldown_Punch = mCooldownF + 180f;
 							}
-							else if (num16 < num14)
+							else if (roll < stompWeight)
 							{
 								SetMotion(Character.MOTION.MOTION_TANK_STOMP);
 								SoundManager.GetInstance().Play(SoundManager.SOUND.BOSS_ATTACK2);
 								mBossCooldown_Stomp = mCooldownF + 180f;
 							}
-							else if (num16 < num15)
+							else if (roll < dashWeight)
 							{
 								SetMotion(Character.MOTION.MOTION_TANK_DASH);
 								mMoveTarget = base.transform.position;
-								float num17 = UnityEngine.Random.Range(10f, 15f);
-								float angle3 = UnityEngine.Random.Range(-60f, 60f);
-								mMoveTarget.x += Tools.Angle.GetArcX(angle3, num17);
-								mMoveTarget.z += Tools.Angle.GetArcY(angle3, num17);
-								float num18 = instance.GetStageCenter().x - 6f;
-								float num19 = instance.GetStageCenter().x + 6f;
-								if (mMoveTarget.x < num18)
+								float distance = UnityEngine.Random.Range(10f, 15f);
+								float angle = UnityEngine.Random.Range(-60f, 60f);
+								mMoveTarget.x += Tools.Angle.GetArcX(angle, distance);
+								mMoveTarget.z += Tools.Angle.GetArcY(angle, distance);
+								float minX = instance.GetStageCenter().x - 6f;
+								float maxX = instance.GetStageCenter().x + 6f;
+								if (mMoveTarget.x < minX)
 								{
-									mMoveTarget.x = num18;
+									mMoveTarget.x = minX;
 								}
-								if (mMoveTarget.x > num19)
+								if (mMoveTarget.x > maxX)
 								{
-									mMoveTarget.x = num19;
+									mMoveTarget.x = maxX;
 								}
 								if (mMoveTarget.z < -5f)
 								{
@@ -609,17 +607,17 @@ public class Enemy : Character
 								{
 									mMoveTarget.z = 15f;
 								}
-								int num20 = 10 - instance.GetAliveEnemyCount();
-								if (num20 > 2)
+								int spawnCount = 10 - instance.GetAliveEnemyCount();
+								if (spawnCount > 2)
 								{
-									num20 = 2;
+									spawnCount = 2;
 								}
-								for (int k = 0; k < num20; k++)
+								for (int k = 0; k < spawnCount; k++)
 								{
-									PrefabManager.ENEMY idx3 = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
-									GameProcess.GetInstance().AddEnemy(idx3, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
+									PrefabManager.ENEMY idx = (PrefabManager.ENEMY)((!Tools.Rand.CheckPercent(50)) ? 1 : 0);
+									GameProcess.GetInstance().AddEnemy(idx, instance.GetStageCenter().x + UnityEngine.Random.Range(-4, 4), 0f, UnityEngine.Random.Range(5, 10), mLevel);
 								}
-								instance.GetEnemyCountInfo().AddEnemyTotalCount(num20);
+								instance.GetEnemyCountInfo().AddEnemyTotalCount(spawnCount);
 							}
 						}
 					}
@@ -638,35 +636,35 @@ public class Enemy : Character
 					}
 					if (mMotionFrame >= 25 && mMotionFrame < 55)
 					{
-						Vector3 force2 = mTargetPosition - base.transform.position;
-						force2.y = 0f;
+						Vector3 leapForce = mTargetPosition - base.transform.position;
+						leapForce.y = 0f;
 						// Splits the remaining horizontal gap over the frames left before frame 55
 						// and turns it into a per-step velocity change, so the leap lands on
 						// mTargetPosition at frame 55. Example: gap 6 with 10 frames left at 50 Hz
 						// gives 6 / (10 / 50) = 30.
-						force2 /= (float)(55 - mMotionFrame) / (1f / Time.fixedDeltaTime);
-						force2 *= mAnimationSpeed;
-						mRigidBody.AddForce(force2, ForceMode.VelocityChange);
+						leapForce /= (float)(55 - mMotionFrame) / (1f / Time.fixedDeltaTime);
+						leapForce *= mAnimationSpeed;
+						mRigidBody.AddForce(leapForce, ForceMode.VelocityChange);
 					}
 				}
 				else if ((mMotion == Character.MOTION.MOTION_MOVE || mMotion == Character.MOTION.MOTION_TANK_DASH) && mLinkedLand != null)
 				{
-					Vector3 normalized = mMoveTarget - base.transform.position;
-					normalized.Normalize();
-					normalized.y = 0f;
-					float num21 = mStat_MoveSpeed * mAnimationSpeed;
-					float num22 = Vector3.Distance(mMoveTarget, base.transform.position);
+					Vector3 direction = mMoveTarget - base.transform.position;
+					direction.Normalize();
+					direction.y = 0f;
+					float speed = mStat_MoveSpeed * mAnimationSpeed;
+					float distance = Vector3.Distance(mMoveTarget, base.transform.position);
 					if (mMotion == Character.MOTION.MOTION_TANK_DASH)
 					{
-						num21 *= 4f;
+						speed *= 4f;
 					}
 					// Stops into idle once the next step would overshoot the target. Dash covers
 					// 4× the normal move speed per step.
-					if (num22 < num21 * Time.fixedDeltaTime)
+					if (distance < speed * Time.fixedDeltaTime)
 					{
 						SetMotion(Character.MOTION.MOTION_IDLE);
 					}
-					mRigidBody.AddForce(normalized * num21, ForceMode.VelocityChange);
+					mRigidBody.AddForce(direction * speed, ForceMode.VelocityChange);
 				}
 			}
 			else
@@ -736,27 +734,27 @@ public class Enemy : Character
 				{
 					if (mLinkedLand != null)
 					{
-						Vector3 normalized2 = mTarget.transform.position - base.transform.position;
-						normalized2.Normalize();
-						normalized2.y = 0f;
+						Vector3 direction = mTarget.transform.position - base.transform.position;
+						direction.Normalize();
+						direction.y = 0f;
 						// Once any enemy it overlaps has reached the player, this zombie walks
 						// straight along -z instead of toward the player. This keeps it queueing
 						// behind rather than sliding around.
 						if (mMoveForward)
 						{
-							normalized2.x = 0f;
-							normalized2.y = 0f;
-							normalized2.z = -1f;
+							direction.x = 0f;
+							direction.y = 0f;
+							direction.z = -1f;
 						}
 						if (mOverlapFrame > 0)
 						{
 							// Push-back is scaled down by the number of recent overlaps, so a
 							// crowded zombie advances more slowly. The counter then decays by one
 							// per step.
-							normalized2 /= (float)mOverlapFrame;
+							direction /= (float)mOverlapFrame;
 							mOverlapFrame--;
 						}
-						mRigidBody.AddForce(normalized2 * mStat_MoveSpeed * mAnimationSpeed, ForceMode.Impulse);
+						mRigidBody.AddForce(direction * mStat_MoveSpeed * mAnimationSpeed, ForceMode.Impulse);
 						if (mMotion != Character.MOTION.MOTION_MOVE)
 						{
 							SetMotion(Character.MOTION.MOTION_MOVE);
@@ -770,8 +768,8 @@ public class Enemy : Character
 		// Enemies are never allowed closer in z than the player's minimum distance. Crossing it
 		// snaps the enemy back and links it to the player. A dash that arrives this way deals its
 		// hit at once.
-		float num23 = Mathf.Abs(player.position.z - base.transform.position.z);
-		if (num23 < minDistanceZ)
+		float distanceZ = Mathf.Abs(player.position.z - base.transform.position.z);
+		if (distanceZ < minDistanceZ)
 		{
 			base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, player.position.z + minDistanceZ);
 			if (mLinkedTarget == null)
@@ -793,7 +791,7 @@ public class Enemy : Character
 				}
 			}
 		}
-		else if (num23 > minDistanceZ * 1.1f && mLinkedTarget != null)
+		else if (distanceZ > minDistanceZ * 1.1f && mLinkedTarget != null)
 		{
 			mLinkedTarget = null;
 		}
@@ -806,40 +804,40 @@ public class Enemy : Character
 				{
 					if (mEnemyIdx != PrefabManager.ENEMY.ZOMBIE_TANK)
 					{
-						BoxCollider mBoxCollider = base.mBoxCollider;
-						int num24 = enemyList.Length;
-						for (int l = 0; l < num24; l++)
+						BoxCollider ownCollider = base.mBoxCollider;
+						int enemyCount = enemyList.Length;
+						for (int l = 0; l < enemyCount; l++)
 						{
 							if (!(enemyList[l].GetHp() > 0f))
 							{
 								continue;
 							}
-							GameObject gameObject = enemyList[l].gameObject;
-							if (gameObject != base.gameObject)
+							GameObject otherObject = enemyList[l].gameObject;
+							if (otherObject != base.gameObject)
 							{
-								BoxCollider boxCollider = enemyList[l].GetBoxCollider();
-								float num25 = base.transform.position.x + mBoxCollider.center.x - (gameObject.transform.position.x + boxCollider.center.x);
-								float num26 = base.transform.position.y + mBoxCollider.center.y - (gameObject.transform.position.y + boxCollider.center.y);
-								float num27 = base.transform.position.z + mBoxCollider.center.z - (gameObject.transform.position.z + boxCollider.center.z);
-								float num28 = (mBoxCollider.size.x + boxCollider.size.x) * 0.5f;
-								float num29 = (mBoxCollider.size.y + boxCollider.size.y) * 0.5f;
-								float num30 = (mBoxCollider.size.z + boxCollider.size.z) * 0.5f;
+								BoxCollider otherCollider = enemyList[l].GetBoxCollider();
+								float diffX = base.transform.position.x + ownCollider.center.x - (otherObject.transform.position.x + otherCollider.center.x);
+								float diffY = base.transform.position.y + ownCollider.center.y - (otherObject.transform.position.y + otherCollider.center.y);
+								float diffZ = base.transform.position.z + ownCollider.center.z - (otherObject.transform.position.z + otherCollider.center.z);
+								float halfSizeX = (ownCollider.size.x + otherCollider.size.x) * 0.5f;
+								float halfSizeY = (ownCollider.size.y + otherCollider.size.y) * 0.5f;
+								float halfSizeZ = (ownCollider.size.z + otherCollider.size.z) * 0.5f;
 								// Overlap test between the two box colliders' world-space centres,
 								// using the sum of half-sizes on each axis. Only pairs where this
 								// enemy is behind, with a positive z difference, react.
-								if (num25 < num28 && num25 > 0f - num28 && num26 < num29 && num26 > 0f - num29 && num27 < num30 && num27 > 0f - num30 && num27 > 0f)
+								if (diffX < halfSizeX && diffX > 0f - halfSizeX && diffY < halfSizeY && diffY > 0f - halfSizeY && diffZ < halfSizeZ && diffZ > 0f - halfSizeZ && diffZ > 0f)
 								{
 									// Sidestep away from the overlapping enemy at 30% of move
 									// speed, plus a constant forward nudge. The sidestep is
 									// cancelled once the enemy is more than 5 units off the target
 									// in x in that direction.
-									float num31 = ((num25 > 0f) ? mStat_MoveSpeed : (0f - mStat_MoveSpeed)) * 0.3f;
-									float num32 = 1f;
-									if ((base.transform.position.x - mTarget.transform.position.x > 5f && num31 > 0f) || (base.transform.position.x - mTarget.transform.position.x < -5f && num31 < 0f))
+									float sideSpeed = ((diffX > 0f) ? mStat_MoveSpeed : (0f - mStat_MoveSpeed)) * 0.3f;
+									float forwardSpeed = 1f;
+									if ((base.transform.position.x - mTarget.transform.position.x > 5f && sideSpeed > 0f) || (base.transform.position.x - mTarget.transform.position.x < -5f && sideSpeed < 0f))
 									{
-										num31 = 0f;
+										sideSpeed = 0f;
 									}
-									mRigidBody.AddForce(num31 * mAnimationSpeed, 0f, num32 * mAnimationSpeed, ForceMode.VelocityChange);
+									mRigidBody.AddForce(sideSpeed * mAnimationSpeed, 0f, forwardSpeed * mAnimationSpeed, ForceMode.VelocityChange);
 									if (enemyList[l].GetLinkedTarget() != null)
 									{
 										mMoveForward = true;
@@ -852,46 +850,46 @@ public class Enemy : Character
 				}
 				if (mMotion == Character.MOTION.MOTION_TANK_DASH)
 				{
-					BoxCollider mBoxCollider2 = base.mBoxCollider;
-					int num33 = enemyList.Length;
-					for (int m = 0; m < num33; m++)
+					BoxCollider ownCollider = base.mBoxCollider;
+					int enemyCount = enemyList.Length;
+					for (int m = 0; m < enemyCount; m++)
 					{
 						if (!(enemyList[m].GetHp() > 0f))
 						{
 							continue;
 						}
-						GameObject gameObject2 = enemyList[m].gameObject;
-						if (gameObject2 != base.gameObject)
+						GameObject otherObject = enemyList[m].gameObject;
+						if (otherObject != base.gameObject)
 						{
-							BoxCollider boxCollider2 = enemyList[m].GetBoxCollider();
-							float num34 = base.transform.position.x + mBoxCollider2.center.x - (gameObject2.transform.position.x + boxCollider2.center.x);
-							float num35 = base.transform.position.y + mBoxCollider2.center.y - (gameObject2.transform.position.y + boxCollider2.center.y);
-							float num36 = base.transform.position.z + mBoxCollider2.center.z - (gameObject2.transform.position.z + boxCollider2.center.z);
-							float num37 = (mBoxCollider2.size.x + boxCollider2.size.x) * 0.5f;
-							float num38 = (mBoxCollider2.size.y + boxCollider2.size.y) * 0.5f;
-							float num39 = (mBoxCollider2.size.z + boxCollider2.size.z) * 0.5f;
-							if (num34 < num37 && num34 > 0f - num37 && num35 < num38 && num35 > 0f - num38 && num36 < num39 && num36 > 0f - num39)
+							BoxCollider otherCollider = enemyList[m].GetBoxCollider();
+							float diffX = base.transform.position.x + ownCollider.center.x - (otherObject.transform.position.x + otherCollider.center.x);
+							float diffY = base.transform.position.y + ownCollider.center.y - (otherObject.transform.position.y + otherCollider.center.y);
+							float diffZ = base.transform.position.z + ownCollider.center.z - (otherObject.transform.position.z + otherCollider.center.z);
+							float halfSizeX = (ownCollider.size.x + otherCollider.size.x) * 0.5f;
+							float halfSizeY = (ownCollider.size.y + otherCollider.size.y) * 0.5f;
+							float halfSizeZ = (ownCollider.size.z + otherCollider.size.z) * 0.5f;
+							if (diffX < halfSizeX && diffX > 0f - halfSizeX && diffY < halfSizeY && diffY > 0f - halfSizeY && diffZ < halfSizeZ && diffZ > 0f - halfSizeZ)
 							{
 								Enemy enemy = enemyList[m];
 								// While dashing, the boss shoves every overlapping live enemy.
 								// Backward push along z is zeroed, then 4 units of sideways push
 								// away from the boss and 1.5 upward are added.
-								Vector3 force3 = -base.transform.forward * 5f;
-								if (force3.z < 0f)
+								Vector3 pushForce = -base.transform.forward * 5f;
+								if (pushForce.z < 0f)
 								{
-									force3.z = 0f;
+									pushForce.z = 0f;
 								}
-								if (num34 > 0f)
+								if (diffX > 0f)
 								{
-									force3.x -= 4f;
+									pushForce.x -= 4f;
 								}
 								else
 								{
-									force3.x += 4f;
+									pushForce.x += 4f;
 								}
-								force3.y += 1.5f;
+								pushForce.y += 1.5f;
 								enemy.GetRigidBody().velocity = Vector3.zero;
-								enemy.GetRigidBody().AddForce(force3, ForceMode.VelocityChange);
+								enemy.GetRigidBody().AddForce(pushForce, ForceMode.VelocityChange);
 								enemy.SetMotion(Character.MOTION.MOTION_MOVE);
 							}
 						}
