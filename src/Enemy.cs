@@ -1169,19 +1169,19 @@ public class Enemy : Character
 
 	public float Damage(GameProcess.AttackInfo attackInfo)
 	{
-		float num = 0f;
+		float damage = 0f;
 		// Damage_ returns a negative value when the hit is rejected. That is passed on as -1 and
 		// nothing else runs.
-		if ((num = Damage_(attackInfo.mFinalPower)) >= 0f)
+		if ((damage = Damage_(attackInfo.mFinalPower)) >= 0f)
 		{
 			GameProcess instance = GameProcess.GetInstance();
-			instance.AddScore(new GameProcess.AttackInfo(num, attackInfo.mAttacker, attackInfo.mEnemy, attackInfo.mWeaponIdx, attackInfo.mCollisionPart, attackInfo.mCritical));
+			instance.AddScore(new GameProcess.AttackInfo(damage, attackInfo.mAttacker, attackInfo.mEnemy, attackInfo.mWeaponIdx, attackInfo.mCollisionPart, attackInfo.mCritical));
 			SetAddColor(Color.red, Color.black, 0, 10);
 			if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
 			{
 				instance.GetEnemyCountInfo().SetHp(mHp);
 			}
-			GameResultData.mAttack += num;
+			GameResultData.mAttack += damage;
 			if (mHp <= 0f)
 			{
 				switch (mEnemyIdx)
@@ -1197,18 +1197,18 @@ public class Enemy : Character
 				{
 					UnityEngine.Object.Destroy(mRock.gameObject);
 				}
-				Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-				if (componentsInChildren != null)
+				Transform[] transforms = GetComponentsInChildren<Transform>();
+				if (transforms != null)
 				{
 					// Bone colliders move to the EFFECT layer so hits no longer register on the
 					// corpse.
-					int num2 = LayerMask.NameToLayer("ENEMY_BONE");
-					int num3 = LayerMask.NameToLayer("EFFECT");
-					for (int i = 0; i < componentsInChildren.Length; i++)
+					int boneLayer = LayerMask.NameToLayer("ENEMY_BONE");
+					int effectLayer = LayerMask.NameToLayer("EFFECT");
+					for (int i = 0; i < transforms.Length; i++)
 					{
-						if (componentsInChildren[i].gameObject.layer == num2)
+						if (transforms[i].gameObject.layer == boneLayer)
 						{
-							componentsInChildren[i].gameObject.layer = num3;
+							transforms[i].gameObject.layer = effectLayer;
 						}
 					}
 				}
@@ -1332,7 +1332,7 @@ public class Enemy : Character
 					}
 				}
 			}
-			return num;
+			return damage;
 		}
 		return -1f;
 	}
@@ -1347,7 +1347,7 @@ public class Enemy : Character
 		if (mTarget.tag.Equals("Player"))
 		{
 			GameProcess instance = GameProcess.GetInstance();
-			Player component = mTarget.GetComponent<Player>();
+			Player player = mTarget.GetComponent<Player>();
 			if (mEnterBulletTime)
 			{
 				return;
@@ -1356,94 +1356,93 @@ public class Enemy : Character
 			{
 				return;
 			}
-			float num = mStat_Attack;
+			float power = mStat_Attack;
 			switch (mMotion)
 			{
 			case Character.MOTION.MOTION_TANK_DASH:
-				num *= 0.5f;
+				power *= 0.5f;
 				break;
 			case Character.MOTION.MOTION_TANK_STOMP:
-				num *= 0.5f;
+				power *= 0.5f;
 				break;
 			case Character.MOTION.MOTION_TANK_ATTACK_LEFT:
 			case Character.MOTION.MOTION_TANK_ATTACK_RIGHT:
-				num *= 0.3f;
+				power *= 0.3f;
 				break;
 			}
-			float num2 = component.Damage(num, true);
-			if (num2 >= 0f)
+			if (player.Damage(power, true) >= 0f)
 			{
 				PrefabManager.UI idx = PrefabManager.UI.EFFECT_NAIL;
 				float scale = UnityEngine.Random.Range(1.5f, 1.8f);
-				int frame = 0;
-				int frame2 = 0;
-				int frame3 = 0;
-				int num3 = 0;
+				int stunFrame = 0;
+				int poisonFrame = 0;
+				int blindFrame = 0;
+				int bleedingRepeat = 0;
 				switch (mMotion)
 				{
 				case Character.MOTION.MOTION_ATTACK_ACID:
 					idx = PrefabManager.UI.EFFECT_TEETH;
-					frame2 = 300;
+					poisonFrame = 300;
 					break;
 				case Character.MOTION.MOTION_ATTACK_BUMP:
-					if (component.transform.position.y < 0.1f && component.GetRigidBody().velocity.y < 0.1f)
+					if (player.transform.position.y < 0.1f && player.GetRigidBody().velocity.y < 0.1f)
 					{
-						component.GetRigidBody().AddForce(0f, 7f, 0f, ForceMode.Impulse);
+						player.GetRigidBody().AddForce(0f, 7f, 0f, ForceMode.Impulse);
 					}
-					frame = 20;
+					stunFrame = 20;
 					break;
 				case Character.MOTION.MOTION_ATTACK_BAT:
-					frame3 = 120;
+					blindFrame = 120;
 					break;
 				case Character.MOTION.MOTION_ATTACK_BOOM:
-					frame3 = 80;
+					blindFrame = 80;
 					break;
 				case Character.MOTION.MOTION_ATTACK_CHAINSAW:
-					num3 = 2;
+					bleedingRepeat = 2;
 					break;
 				case Character.MOTION.MOTION_TANK_LEAPATTACK:
-					frame = 60;
-					component.SetRecoilCamera(10f, 1.4f);
-					component.SetRecoil(40f);
-					component.SetRotateAngleX(0f);
+					stunFrame = 60;
+					player.SetRecoilCamera(10f, 1.4f);
+					player.SetRecoil(40f);
+					player.SetRotateAngleX(0f);
 					break;
 				case Character.MOTION.MOTION_TANK_DASH:
-					frame = 20;
-					component.SetRecoilCamera(-20f, 1.8f);
-					component.SetRecoil(-10f);
-					component.SetRotateAngleX(0f);
+					stunFrame = 20;
+					player.SetRecoilCamera(-20f, 1.8f);
+					player.SetRecoil(-10f);
+					player.SetRotateAngleX(0f);
 					break;
 				case Character.MOTION.MOTION_TANK_STOMP:
-					num3 = 3;
-					component.SetRecoilCamera(-10f, 2f);
-					component.SetRotateAngleX(0f);
+					bleedingRepeat = 3;
+					player.SetRecoilCamera(-10f, 2f);
+					player.SetRotateAngleX(0f);
 					break;
 				}
-				float num4 = Tools.Angle.GetAngle360(mTarget.transform.position.x, 0f - mTarget.transform.position.z, base.transform.position.x, 0f - base.transform.position.z);
-				float angleChange = Tools.Angle.GetAngleChange(component.GetRotateAngleY(), num4);
-				float rotateAngleX = component.GetRotateAngleX();
+				float enemyAngle = Tools.Angle.GetAngle360(mTarget.transform.position.x, 0f - mTarget.transform.position.z, base.transform.position.x, 0f - base.transform.position.z);
+				float angleChange = Tools.Angle.GetAngleChange(player.GetRotateAngleY(), enemyAngle);
+				float rotateAngleX = player.GetRotateAngleX();
 				float x = (float)Screen.width * 0.5f + UnityEngine.Random.Range(-0.1f, 0.1f) + (float)Screen.width * 0.005f * angleChange;
 				float y = (float)Screen.height * 0.5f + UnityEngine.Random.Range(-0.1f, 0.1f) + (float)Screen.height * 0.007f * rotateAngleX;
-				GameObject gameObject = instance.AddUI(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(idx), new Vector3(x, y, 0f), new Quaternion(0f, 0f, UnityEngine.Random.Range(0f, 1f), 1f)));
-				gameObject.transform.localScale = gameObject.transform.localScale * scale;
+				GameObject effect = instance.AddUI(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(idx), new Vector3(x, y, 0f), new Quaternion(0f, 0f, UnityEngine.Random.Range(0f, 1f), 1f)));
+				effect.transform.localScale = effect.transform.localScale * scale;
 				SoundManager.GetInstance().Play(SoundManager.SOUND.PLAYER_DAMAGE);
-				if (frame2 > 0)
+				if (poisonFrame > 0)
 				{
-					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_POISON, frame2, 0f, 0);
+					player.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_POISON, poisonFrame, 0f, 0);
 				}
-				if (frame3 > 0)
+				if (blindFrame > 0)
 				{
-					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLIND, frame3, 0f, 0);
+					player.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLIND, blindFrame, 0f, 0);
 				}
-				if (num3 > 0)
+				if (bleedingRepeat > 0)
 				{
-					// Bleeding does 10% of the hit's damage over num3 repeats.
-					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLEEDING, 50, num * 0.1f, num3);
+					// Bleeding does 10% of the hit's damage over bleedingRepeat repeats.
+					player.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_BLEEDING, 50, power * 0.1f, bleedingRepeat);
 				}
-				if (frame > 0)
+				if (stunFrame > 0)
 				{
-					component.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_STUN, frame, 0f, 0);
-					component.SetShake(frame * 2);
+					player.SetBuffDebuff(BuffDebuff.BUFF_DEBUFF.DEBUFF_STUN, stunFrame, 0f, 0);
+					player.SetShake(stunFrame * 2);
 				}
 			}
 		}
@@ -1467,16 +1466,15 @@ public class Enemy : Character
 		{
 			// Boomer death splits into 3 fast runners at the same level. They are added to the
 			// total count.
-			int num = 3;
-			for (int i = 0; i < num; i++)
+			int splitCount = 3;
+			for (int i = 0; i < splitCount; i++)
 			{
-				PrefabManager.ENEMY idx = PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER;
-				Enemy enemy = GameProcess.GetInstance().AddEnemy(idx, base.transform.position.x + UnityEngine.Random.Range(-3, 3), 0f, base.transform.position.z + 1f, mLevel);
+				Enemy enemy = GameProcess.GetInstance().AddEnemy(PrefabManager.ENEMY.ZOMBIE_FAST_RUNNER, base.transform.position.x + UnityEngine.Random.Range(-3, 3), 0f, base.transform.position.z + 1f, mLevel);
 				enemy.SetDissolve(1f, 0f, 0, UnityEngine.Random.Range(40, 60), Color.yellow, new Color(0.5f, 0.5f, 0f));
 				enemy.SetColor(Color.yellow, Color.white, 0, 50);
 				enemy.SetAddColor(Color.yellow, Color.black, 0, 50);
 			}
-			instance.GetEnemyCountInfo().AddEnemyTotalCount(num);
+			instance.GetEnemyCountInfo().AddEnemyTotalCount(splitCount);
 			UnityEngine.Object.Destroy(instance.AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.BOOMER_EXPLOSION), new Vector3(base.transform.position.x, 1.5f, base.transform.position.z + 2f), default(Quaternion))), 5f);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
