@@ -222,9 +222,9 @@ public class Enemy : Character
 		mHpBarRenderer = mHpBar.GetComponent<SpriteRenderer>();
 		mHpGaugeRenderer = mHpGauge.GetComponent<SpriteRenderer>();
 		mBuffAreaLayer = LayerMask.NameToLayer("BUFF_AREA");
-		GameObject gameObject = GameProcess.GetInstance().AddUI(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ARROW)));
-		gameObject.GetComponent<Arrow>().SetEnemy(this);
-		gameObject.transform.SetParent(GameProcess.GetInstance().GetMainUI().transform);
+		GameObject arrow = GameProcess.GetInstance().AddUI(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetUIPrefab(PrefabManager.UI.ARROW)));
+		arrow.GetComponent<Arrow>().SetEnemy(this);
+		arrow.transform.SetParent(GameProcess.GetInstance().GetMainUI().transform);
 	}
 
 	protected override void Update()
@@ -919,15 +919,15 @@ public class Enemy : Character
 			GameObject canvas = instance.GetCanvas();
 			if (canvas != null)
 			{
-				Arrow[] componentsInChildren = canvas.GetComponentsInChildren<Arrow>();
-				if (componentsInChildren != null)
+				Arrow[] arrows = canvas.GetComponentsInChildren<Arrow>();
+				if (arrows != null)
 				{
-					for (int i = 0; i < componentsInChildren.Length; i++)
+					for (int i = 0; i < arrows.Length; i++)
 					{
-						if (componentsInChildren[i].GetEnemy() == this)
+						if (arrows[i].GetEnemy() == this)
 						{
-							componentsInChildren[i].SetEnemy(null);
-							UnityEngine.Object.Destroy(componentsInChildren[i].gameObject);
+							arrows[i].SetEnemy(null);
+							UnityEngine.Object.Destroy(arrows[i].gameObject);
 							break;
 						}
 					}
@@ -1118,9 +1118,9 @@ public class Enemy : Character
 		{
 			mMotionTotalFrame = 73;
 			mCooldownF = mMotionTotalFrame + UnityEngine.Random.Range(5, 30);
-			GameObject gameObject = UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.ROCK_EFFECT), base.transform.position + base.transform.forward * 1.8f, default(Quaternion));
-			gameObject.transform.SetParent(base.transform);
-			UnityEngine.Object.Destroy(gameObject, 2f);
+			GameObject rockEffect = UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.ROCK_EFFECT), base.transform.position + base.transform.forward * 1.8f, default(Quaternion));
+			rockEffect.transform.SetParent(base.transform);
+			UnityEngine.Object.Destroy(rockEffect, 2f);
 			break;
 		}
 		case Character.MOTION.MOTION_TANK_LEAPATTACK:
@@ -1581,29 +1581,29 @@ public class Enemy : Character
 
 	public void ColorAlphaStep()
 	{
-		bool flag = false;
-		bool flag2 = false;
-		bool flag3 = false;
+		bool needRefresh = false;
+		bool alphaChanged = false;
+		bool colorChanged = false;
 		if (mAlphaFrame < mAlphaTotalFrame)
 		{
 			mAlphaFrame++;
 			// Frames may start negative to act as a delay; the Max keeps the value at start until
 			// frame 0. A total frame count of 0 never steps.
 			mAlpha = mAlphaStart + (mAlphaEnd - mAlphaStart) * (float)Mathf.Max(mAlphaFrame, 0) / (float)mAlphaTotalFrame;
-			flag2 = true;
+			alphaChanged = true;
 			if (mAlphaFrame == mAlphaTotalFrame)
 			{
-				flag = true;
+				needRefresh = true;
 			}
 		}
 		if (mColorFrame < mColorTotalFrame)
 		{
 			mColorFrame++;
 			mColor = mColorStart + (mColorEnd - mColorStart) * (float)Mathf.Max(mColorFrame, 0) / (float)mColorTotalFrame;
-			flag3 = true;
+			colorChanged = true;
 			if (mColorFrame == mColorTotalFrame)
 			{
-				flag = true;
+				needRefresh = true;
 			}
 		}
 		Color color = mColor;
@@ -1616,17 +1616,17 @@ public class Enemy : Character
 		if (blindColorMultiply != 1f)
 		{
 			color *= blindColorMultiply;
-			flag3 = true;
-			flag = true;
+			colorChanged = true;
+			needRefresh = true;
 		}
-		if (flag)
+		if (needRefresh)
 		{
 			RefreshShader();
 		}
 		// This forces the colour to be written every step, so the blind multiplier and colour
 		// changes always apply.
-		flag3 = true;
-		if (flag2 || flag3)
+		colorChanged = true;
+		if (alphaChanged || colorChanged)
 		{
 			color.a = mAlpha;
 			if (mSkinnedMeshRendererList != null)
@@ -1643,7 +1643,7 @@ public class Enemy : Character
 					mMeshRendererList[j].material.SetColor("_Color", color);
 				}
 			}
-			if (flag2)
+			if (alphaChanged)
 			{
 				if (mShadowRenderer != null)
 				{
@@ -1766,18 +1766,18 @@ public class Enemy : Character
 			}
 			else if (mAlphaFrame < mAlphaTotalFrame || mAlpha != 1f)
 			{
-				Shader shader2 = Shader.Find("Custom/TransparentLightmap");
+				Shader shader = Shader.Find("Custom/TransparentLightmap");
 				for (int j = 0; j < mSkinnedMeshRendererList.Length; j++)
 				{
-					mSkinnedMeshRendererList[j].material.shader = shader2;
+					mSkinnedMeshRendererList[j].material.shader = shader;
 				}
 			}
 			else
 			{
-				Shader shader3 = Shader.Find("Custom/Lightmap");
+				Shader shader = Shader.Find("Custom/Lightmap");
 				for (int k = 0; k < mSkinnedMeshRendererList.Length; k++)
 				{
-					mSkinnedMeshRendererList[k].material.shader = shader3;
+					mSkinnedMeshRendererList[k].material.shader = shader;
 				}
 			}
 		}
@@ -1785,18 +1785,18 @@ public class Enemy : Character
 		{
 			if (mDissolveFrame < mDissolveTotalFrame || mDissolve != 0f || mAlphaFrame < mAlphaTotalFrame || mAlpha != 1f)
 			{
-				Shader shader4 = Shader.Find("Custom/TransparentDissolve");
+				Shader shader = Shader.Find("Custom/TransparentDissolve");
 				for (int l = 0; l < mMeshRendererList.Length; l++)
 				{
-					mMeshRendererList[l].material.shader = shader4;
+					mMeshRendererList[l].material.shader = shader;
 				}
 			}
 			else
 			{
-				Shader shader5 = Shader.Find("Custom/Diffuse");
+				Shader shader = Shader.Find("Custom/Diffuse");
 				for (int m = 0; m < mMeshRendererList.Length; m++)
 				{
-					mMeshRendererList[m].material.shader = shader5;
+					mMeshRendererList[m].material.shader = shader;
 				}
 			}
 		}
@@ -1815,12 +1815,12 @@ public class Enemy : Character
 			if (mBarrier == null)
 			{
 				mBarrier = GameProcess.GetInstance().AddGameObject(UnityEngine.Object.Instantiate(PrefabManager.GetInstance().GetEffectPrefab(PrefabManager.EFFECT.BARRIER), Vector3.zero, default(Quaternion)));
-				float y = GetComponent<BoxCollider>().size.y;
+				float height = GetComponent<BoxCollider>().size.y;
 				mBarrier.transform.SetParent(base.transform);
-				mBarrier.transform.localPosition = new Vector3(0f, y * 0.5f, 0f);
+				mBarrier.transform.localPosition = new Vector3(0f, height * 0.5f, 0f);
 				mBarrier.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
 				ParticleSystem.MainModule main = mBarrier.GetComponent<ParticleSystem>().main;
-				main.startSizeMultiplier = y * 1f / 3f;
+				main.startSizeMultiplier = height * 1f / 3f;
 			}
 			else
 			{
