@@ -1481,10 +1481,10 @@ public class Enemy : Character
 		if (mEnemyIdx == PrefabManager.ENEMY.ZOMBIE_TANK)
 		{
 			instance.GetMainUI().Hide();
-			instance.AddPresentCard(2, -350f, 0f, UnityEngine.Random.Range(30, 50), 1f);
+			instance.AddPresentCard(AssetDefine.TYPE_DIAMOND, -350f, 0f, UnityEngine.Random.Range(30, 50), 1f);
 			// Card amount grows by 1000 per boss level on top of a random 10k–15k.
-			instance.AddPresentCard(3, 0f, 0f, UnityEngine.Random.Range(10, 15) * 1000 + mLevel * 1000, 1f);
-			instance.AddPresentCard(18, 350f, 0f, 1, 1f);
+			instance.AddPresentCard(AssetDefine.TYPE_COIN, 0f, 0f, UnityEngine.Random.Range(10, 15) * 1000 + mLevel * 1000, 1f);
+			instance.AddPresentCard(AssetDefine.TYPE_PREMIUM_TICKET, 350f, 0f, 1, 1f);
 			SoundManager.GetInstance().Play(SoundManager.SOUND.ITEM_GET);
 			instance.SetGameState(GameProcess.GAMESTATE.SUPPLY);
 		}
