@@ -6,17 +6,17 @@ public class BuyGachaPacket : PacketData
 {
 	public void send(int gacha_type, DataQueue buff)
 	{
-		int num = 0;
-		int num2 = 0;
+		int priceType = 0;
+		int price = 0;
 		if (gacha_type == 1 && GlobalData.getCardTicketCount() > 0)
 		{
-			num = 17;
-			num2 = 1;
+			priceType = AssetDefine.TYPE_TICKET;
+			price = 1;
 		}
 		else if (gacha_type == 2 && GlobalData.getCardPremiumTicketCount() > 0)
 		{
-			num = 18;
-			num2 = 1;
+			priceType = AssetDefine.TYPE_PREMIUM_TICKET;
+			price = 1;
 		}
 		else
 		{
@@ -29,33 +29,33 @@ public class BuyGachaPacket : PacketData
 			{
 				id = 1;
 			}
-			num = ChargeData.getGacha().getPriceType(id);
-			num2 = ChargeData.getGacha().getPrice(id);
+			priceType = ChargeData.getGacha().getPriceType(id);
+			price = ChargeData.getGacha().getPrice(id);
 		}
-		int num3 = GlobalData.calPrice(num, num2);
+		int payResult = GlobalData.calPrice(priceType, price);
 		buff.Clear();
-		if (num3 == 0)
+		if (payResult == 0)
 		{
 			// Type 2 is reported as short of diamonds and type 3 as short of coins; other types
 			// return with an empty buffer.
-			if (num == 2)
+			if (priceType == AssetDefine.TYPE_DIAMOND)
 			{
 				base.sendError(buff, 2001, MenuString.loadText(6, 0));
 			}
-			else if (num == 3)
+			else if (priceType == AssetDefine.TYPE_COIN)
 			{
 				base.sendError(buff, 2002, MenuString.loadText(6, 1));
 			}
 			return;
 		}
-		if (num3 != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
 		buff.Add(1);
 		buff.Add(gacha_type);
-		buff.Add(num);
-		GlobalData.getMissionHandler().addRecordCount(3, 1, true);
+		buff.Add(priceType);
+		GlobalData.getMissionHandler().addRecordCount(MissionDefine.ID_DAILY_BUY_GACHA, 1, true);
 		DataStoreHandler.save(null);
 	}
 }
