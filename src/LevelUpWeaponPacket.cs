@@ -8,27 +8,27 @@ public class LevelUpWeaponPacket : PacketData
 	{
 		WeaponDataUnit weaponDataByID = GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id);
 		int priceType = 0;
-		int num = 0;
-		if (weaponDataByID.getClassLevel() != 104)
+		int price = 0;
+		if (weaponDataByID.getClassLevel() != WeaponDefine.CLASS_MAX)
 		{
-			int weaponIndexByID = WeaponDefine.getWeaponIndexByID(weapon_id);
-			priceType = ChargeData.getWeaponLevelUp(weaponIndexByID).getPriceType(level);
-			num = ChargeData.getWeaponLevelUp(weaponIndexByID).getPrice(level);
+			int weaponIndex = WeaponDefine.getWeaponIndexByID(weapon_id);
+			priceType = ChargeData.getWeaponLevelUp(weaponIndex).getPriceType(level);
+			price = ChargeData.getWeaponLevelUp(weaponIndex).getPrice(level);
 		}
 		else if (GlobalData.getWeaponHandler().isClassUpCondition(weaponDataByID))
 		{
-			int weaponIndexByID2 = WeaponDefine.getWeaponIndexByID(weapon_id);
-			priceType = ChargeData.getWeaponClassUp(weaponIndexByID2).getPriceType(0);
-			num = ChargeData.getWeaponClassUp(weaponIndexByID2).getPrice(0);
+			int weaponIndex = WeaponDefine.getWeaponIndexByID(weapon_id);
+			priceType = ChargeData.getWeaponClassUp(weaponIndex).getPriceType(0);
+			price = ChargeData.getWeaponClassUp(weaponIndex).getPrice(0);
 		}
 		else
 		{
-			int weaponIndexByID3 = WeaponDefine.getWeaponIndexByID(weapon_id);
-			priceType = ChargeData.getWeaponClassUp(weaponIndexByID3).getPriceType(1);
-			num = ChargeData.getWeaponClassUp(weaponIndexByID3).getPrice(1);
+			int weaponIndex = WeaponDefine.getWeaponIndexByID(weapon_id);
+			priceType = ChargeData.getWeaponClassUp(weaponIndex).getPriceType(1);
+			price = ChargeData.getWeaponClassUp(weaponIndex).getPrice(1);
 		}
-		bool flag = weaponDataByID.checkUpgradeLevel();
-		if (!flag)
+		bool canUpgradeLevel = weaponDataByID.checkUpgradeLevel();
+		if (!canUpgradeLevel)
 		{
 			if (buff != null)
 			{
@@ -37,26 +37,26 @@ public class LevelUpWeaponPacket : PacketData
 			base.sendError(buff, MenuString.loadText(6, 8));
 			return;
 		}
-		int num2 = -1;
-		TutorialHandler instance = TutorialHandler.getInstance();
-		if (instance != null && !instance.isTutorialEnd())
+		int payResult = -1;
+		TutorialHandler tutorialHandler = TutorialHandler.getInstance();
+		if (tutorialHandler != null && !tutorialHandler.isTutorialEnd())
 		{
-			num2 = 1;
+			payResult = 1;
 		}
 		else
 		{
-			num2 = GlobalData.calPrice(priceType, num);
+			payResult = GlobalData.calPrice(priceType, price);
 		}
 		if (buff != null)
 		{
 			buff.Clear();
 		}
-		if (num2 == 0)
+		if (payResult == 0)
 		{
 			base.sendError(buff, 2002, MenuString.loadText(6, 1));
 			return;
 		}
-		if (num2 != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
@@ -66,7 +66,7 @@ public class LevelUpWeaponPacket : PacketData
 		}
 		// checkUpgradeLevel is evaluated before payment is taken, so a refused upgrade costs nothing.
 		// A granted upgrade sets when the timed level up ends.
-		if (flag)
+		if (canUpgradeLevel)
 		{
 			long levelUpEndTime = WeaponDefine.getLevelUpEndTime(weapon_id, weaponDataByID.getLevel());
 			weaponDataByID.setLevelUpEndTime(levelUpEndTime);
