@@ -7,24 +7,24 @@ public class BuyItemPacket : PacketData
 	{
 		int itemIndex = ItemDefine.getItemIndex(item_id);
 		int priceType = ChargeData.getItem().getPriceType(itemIndex);
-		int num = 0;
-		bool flag = ItemDefine.isLevelItem(item_id);
-		if (flag)
+		int price = 0;
+		bool isLevelItem = ItemDefine.isLevelItem(item_id);
+		if (isLevelItem)
 		{
-			num = ChargeData.getItem().multiplePrice(itemIndex, level);
+			price = ChargeData.getItem().multiplePrice(itemIndex, level);
 		}
 		else
 		{
-			num = ChargeData.getItem().getPrice(itemIndex);
+			price = ChargeData.getItem().getPrice(itemIndex);
 		}
-		int num2 = GlobalData.calPrice(priceType, num);
+		int payResult = GlobalData.calPrice(priceType, price);
 		buff.Clear();
-		if (num2 == 0)
+		if (payResult == 0)
 		{
 			base.sendError(buff, 2002, MenuString.loadText(6, 1));
 			return;
 		}
-		if (num2 != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
@@ -39,12 +39,12 @@ public class BuyItemPacket : PacketData
 				weaponUnlockHandler.release();
 				weaponUnlockHandler = null;
 			}
-			if (flag)
+			if (isLevelItem)
 			{
 				MissionSaveData missionHandler = GlobalData.getMissionHandler();
 				if (missionHandler != null)
 				{
-					missionHandler.addRecordCount(5, 1, true);
+					missionHandler.addRecordCount(MissionDefine.ID_DAILY_UPGRADE_ITEM, 1, true);
 				}
 			}
 			DataStoreHandler.save(null);
@@ -52,7 +52,7 @@ public class BuyItemPacket : PacketData
 			return;
 		}
 		// Level items and plain items show different error texts.
-		if (flag)
+		if (isLevelItem)
 		{
 			base.sendError(buff, MenuString.loadText(6, 8));
 			return;
