@@ -7,12 +7,12 @@ public class GameEndPacket : PacketData
 {
 	public void send(GameDefine.GAMETYPE game_type, int area_index, int stage_index, DataQueue buff)
 	{
-		bool flag = false;
+		bool success = false;
 		if (GameResultData.mResultCode == GameResultData.RESULTCODE.GAMECLEAR)
 		{
-			flag = true;
+			success = true;
 		}
-		Log.Print("success = " + flag.ToString());
+		Log.Print("success = " + success.ToString());
 		float mExp = GameResultData.mExp;
 		float mScore = GameResultData.mScore;
 		GameResultData.RANK mRank = GameResultData.mRank;
@@ -23,7 +23,7 @@ public class GameEndPacket : PacketData
 		bool mAdReward = GameResultData.mAdReward;
 		// The float score is cut to a whole number, for example 1234.9 becomes 1234, and that
 		// number is used for survival points and the leaderboard.
-		long num = (long)mScore;
+		long wholeScore = (long)mScore;
 		StageSaveData stageHandler = GlobalData.getStageHandler();
 		MissionSaveData missionHandler = GlobalData.getMissionHandler();
 		WeaponSaveData weaponHandler = GlobalData.getWeaponHandler();
@@ -52,7 +52,7 @@ public class GameEndPacket : PacketData
 				bossHandler.endBoss();
 				if (missionHandler != null)
 				{
-					missionHandler.addRecordCount(21, 1, true);
+					missionHandler.addRecordCount(MissionDefine.ID_REPEAT_KILL_BOSS, 1, true);
 				}
 			}
 			else
@@ -70,13 +70,13 @@ public class GameEndPacket : PacketData
 			int playCount = stageData.getPlayCount();
 			stageData.plusPlayCount(1);
 			stageHandler.setOpenedNextStage(false);
-			if (flag)
+			if (success)
 			{
 				// The rank from before this clear decides the rest: rank E with no ad reward gets
 				// the first clear reward, and a new S rank counts for the mission.
-				GameResultData.RANK rank = stageData.getRank();
+				GameResultData.RANK previousRank = stageData.getRank();
 				stageData.setHigherRank(mRank);
-				if (rank == GameResultData.RANK.RANK_E && !mAdReward)
+				if (previousRank == GameResultData.RANK.RANK_E && !mAdReward)
 				{
 					int rewardType = StageDefine.getRewardType(area_index, stage_index);
 					int rewardCount = StageDefine.getRewardCount(area_index, stage_index);
@@ -84,32 +84,32 @@ public class GameEndPacket : PacketData
 				}
 				stageHandler.finishStage(area_index, stage_index);
 				stageData.initLoseCount();
-				if (mRank == GameResultData.RANK.RANK_S && rank != GameResultData.RANK.RANK_S)
+				if (mRank == GameResultData.RANK.RANK_S && previousRank != GameResultData.RANK.RANK_S)
 				{
-					GlobalData.getMissionHandler().addRecordCount(7, 1, true);
+					GlobalData.getMissionHandler().addRecordCount(MissionDefine.ID_REPEAT_S_RANK, 1, true);
 				}
 			}
 			else
 			{
 				stageData.addLoseCount();
 			}
-			missionHandler.addRecordCount(1, 1, true);
-			missionHandler.addRecordCount(8, 1, true);
+			missionHandler.addRecordCount(MissionDefine.ID_DAILY_PLAY_STAGE, 1, true);
+			missionHandler.addRecordCount(MissionDefine.ID_REPEAT_PLAY_STAGE, 1, true);
 			if (playCount == 0)
 			{
-				missionHandler.addRecordCount(29, 1, true);
+				missionHandler.addRecordCount(MissionDefine.ID_REPEAT_PLAY_STAGE_10, 1, true);
 			}
 			if (mExp > 0f)
 			{
-				int level = LevelPoint.getLevel(GlobalData.getLevelPoint());
+				int previousLevel = LevelPoint.getLevel(GlobalData.getLevelPoint());
 				GlobalData.calLevelPoint((long)mExp);
 				// Experience points stop at the total needed for level 99.
-				int totalPoint = LevelPoint.getTotalPoint(99);
+				int totalPoint = LevelPoint.getTotalPoint(Defines.MAX_PLAYER_LEVEL);
 				if (GlobalData.getLevelPoint() > totalPoint)
 				{
 					GlobalData.setLevelPoint(totalPoint);
 				}
-				if (LevelPoint.getLevel(GlobalData.getLevelPoint()) > level)
+				if (LevelPoint.getLevel(GlobalData.getLevelPoint()) > previousLevel)
 				{
 					GlobalData.setLevelUp(true);
 				}
@@ -117,9 +117,9 @@ public class GameEndPacket : PacketData
 		}
 		else if (game_type == GameDefine.GAMETYPE.SURVIVAL)
 		{
-			GlobalData.getGamePlayData().setNowSurvivalPoint(num);
-			GlobalData.getGamePlayData().setMaxSurvivalPoint(num);
-			missionHandler.addRecordCount(2, 1, true);
+			GlobalData.getGamePlayData().setNowSurvivalPoint(wholeScore);
+			GlobalData.getGamePlayData().setMaxSurvivalPoint(wholeScore);
+			missionHandler.addRecordCount(MissionDefine.ID_DAILY_PLAY_SURVIVAL, 1, true);
 		}
 		// A coin bonus game resets the bonus play counter; every other game adds one to it.
 		if (game_type == GameDefine.GAMETYPE.COINBONUS)
@@ -145,9 +145,9 @@ public class GameEndPacket : PacketData
 		buff.Clear();
 		if (game_type == GameDefine.GAMETYPE.SURVIVAL)
 		{
-			SocialMgr.SendLeaderboardScore("LEADERBOARD_SURVIVAL_ID", num, null);
+			SocialMgr.SendLeaderboardScore("LEADERBOARD_SURVIVAL_ID", wholeScore, null);
 		}
-		else if (game_type == GameDefine.GAMETYPE.STAGE && flag)
+		else if (game_type == GameDefine.GAMETYPE.STAGE && success)
 		{
 			// The stage leaderboard gets one less than the last opened stage index.
 			int score = stageHandler.getLastOpenStageIndex() - 1;
