@@ -13,20 +13,20 @@ public class GetAttendanceRewardPacket : PacketData
 		int type = 0;
 		int count = 0;
 		CardDefine.CARD_ID cardID = (CardDefine.CARD_ID)0;
-		int num = 0;
-		int num2 = 0;
+		int classLevel = 0;
+		int level = 0;
 		for (int i = 0; i < cardCount; i++)
 		{
 			CardDataUnit cardDataByIndex = cardData.getCardDataByIndex(i);
-			if (cardDataByIndex.getState() == 1)
+			if (cardDataByIndex.getState() == CardDefine.STATE_ATTENDANCE_READY)
 			{
 				cardID = cardDataByIndex.getCardID();
-				num = cardDataByIndex.getClassLevel();
-				num2 = cardDataByIndex.getLevel();
+				classLevel = cardDataByIndex.getClassLevel();
+				level = cardDataByIndex.getLevel();
 				type = CardDefine.getRewardType(cardID);
-				count = CardDefine.getRewardCount(cardID, num, num2);
+				count = CardDefine.getRewardCount(cardID, classLevel, level);
 				mailData.add(type, count, 8, 172800000L);
-				cardDataByIndex.setState(0);
+				cardDataByIndex.setState(CardDefine.STATE_INIT);
 			}
 		}
 		DataStoreHandler.save(null);
