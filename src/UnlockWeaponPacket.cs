@@ -6,7 +6,7 @@ public class UnlockWeaponPacket : PacketData
 	/// </summary>
 	public void send(int type, PrefabManager.WEAPON weapon_id, DataQueue buff)
 	{
-		int num = 1;
+		int payResult = 1;
 		if (type == 2)
 		{
 			int weaponIndexByID = WeaponDefine.getWeaponIndexByID(weapon_id);
@@ -14,23 +14,23 @@ public class UnlockWeaponPacket : PacketData
 			int price = ChargeData.getWeaponUnlock().getPrice(weaponIndexByID);
 			if (GlobalData.getTutorialHandler().isTutorialEnd())
 			{
-				num = GlobalData.calPrice(priceType, price);
+				payResult = GlobalData.calPrice(priceType, price);
 			}
 			else
 			{
-				num = 1;
+				payResult = 1;
 			}
 		}
 		if (buff != null)
 		{
 			buff.Clear();
 		}
-		if (num == 0)
+		if (payResult == 0)
 		{
 			base.sendError(buff, 2001, MenuString.loadText(6, 0));
 			return;
 		}
-		if (num != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
@@ -41,7 +41,7 @@ public class UnlockWeaponPacket : PacketData
 		WeaponDataUnit weaponDataByID = GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id);
 		if (type == 1)
 		{
-			weaponDataByID.setState(2);
+			weaponDataByID.setState(WeaponDefine.STATE_UNLOCK);
 			if (buff != null)
 			{
 				buff.Add((int)weapon_id);
@@ -49,10 +49,10 @@ public class UnlockWeaponPacket : PacketData
 		}
 		else if (type == 2)
 		{
-			weaponDataByID.setState(3);
+			weaponDataByID.setState(WeaponDefine.STATE_HAVE);
 			GlobalData.getWeaponHandler().moveEquip(weaponDataByID.getID());
 			weaponDataByID.setEquip(true);
-			GlobalData.getMissionHandler().setRecordCount(26, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
+			GlobalData.getMissionHandler().setRecordCount(MissionDefine.ID_ACHIEVEMENT_WEAPON, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
 		}
 		WeaponUnlockHandler weaponUnlockHandler = new WeaponUnlockHandler();
 		if (weaponUnlockHandler != null)
