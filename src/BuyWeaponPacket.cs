@@ -8,25 +8,25 @@ public class BuyWeaponPacket : PacketData
 		int weaponIndexByID = WeaponDefine.getWeaponIndexByID(weapon_id);
 		int priceType = ChargeData.getWeaponLevelUp(weaponIndexByID).getPriceType(0);
 		int price = ChargeData.getWeaponLevelUp(weaponIndexByID).getPrice(0);
-		int num = -1;
+		int payResult = -1;
 		if (!GlobalData.getTutorialHandler().isTutorialEnd())
 		{
-			num = 1;
+			payResult = 1;
 		}
 		else
 		{
-			num = GlobalData.calPrice(priceType, price);
+			payResult = GlobalData.calPrice(priceType, price);
 		}
 		if (buff != null)
 		{
 			buff.Clear();
 		}
-		if (num == 0)
+		if (payResult == 0)
 		{
 			base.sendError(buff, 2002, MenuString.loadText(6, 1));
 			return;
 		}
-		if (num != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
@@ -37,10 +37,10 @@ public class BuyWeaponPacket : PacketData
 		WeaponDataUnit weaponDataByID = GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id);
 		// State 3 marks the weapon as owned. It is equipped at once and the owned weapon count
 		// mission is updated.
-		weaponDataByID.setState(3);
+		weaponDataByID.setState(WeaponDefine.STATE_HAVE);
 		GlobalData.getWeaponHandler().moveEquip(weaponDataByID.getID());
 		weaponDataByID.setEquip(true);
-		GlobalData.getMissionHandler().setRecordCount(26, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
+		GlobalData.getMissionHandler().setRecordCount(MissionDefine.ID_ACHIEVEMENT_WEAPON, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
 		DataStoreHandler.save(null);
 	}
 }
