@@ -5,20 +5,20 @@ public class RepairWeaponPacket : PacketData
 {
 	public void send(PrefabManager.WEAPON weapon_id, DataQueue buff)
 	{
-		int num = 1;
+		int payResult = 1;
 		WeaponDataUnit weaponDataByID = GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id);
 		float repairRate = WeaponDefine.getRepairRate(weapon_id);
 		int level = weaponDataByID.getLevel();
 		int repairPriceType = WeaponDefine.getRepairPriceType(weapon_id);
 		int repairPrice = WeaponDefine.getRepairPrice(weapon_id, repairRate, level);
-		num = GlobalData.calPrice(repairPriceType, repairPrice);
+		payResult = GlobalData.calPrice(repairPriceType, repairPrice);
 		buff.Clear();
-		if (num == 0)
+		if (payResult == 0)
 		{
 			base.sendError(buff, 2002, MenuString.loadText(6, 1));
 			return;
 		}
-		if (num != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
