@@ -6,19 +6,19 @@ public class TutorialRewardPacket : PacketData
 	public void send(PrefabManager.WEAPON weapon_id)
 	{
 		WeaponDataUnit weaponDataByID = GlobalData.getWeaponHandler().getWeaponDataByID(weapon_id);
-		weaponDataByID.setState(3);
+		weaponDataByID.setState(WeaponDefine.STATE_HAVE);
 		GlobalData.getWeaponHandler().moveEquip(weaponDataByID.getID());
 		weaponDataByID.setEquip(true);
 		if (weapon_id == PrefabManager.WEAPON.IZH_43)
 		{
-			int num = 1;
-			Log.Print("index = " + num);
-			for (int i = 0; i < num; i++)
+			int moveLeftCount = 1;
+			Log.Print("index = " + moveLeftCount);
+			for (int i = 0; i < moveLeftCount; i++)
 			{
 				GlobalData.getWeaponHandler().moveLeft(weaponDataByID.getIndex(), 0);
 			}
 		}
-		GlobalData.getMissionHandler().setRecordCount(26, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
+		GlobalData.getMissionHandler().setRecordCount(MissionDefine.ID_ACHIEVEMENT_WEAPON, GlobalData.getWeaponHandler().getHaveWeaponCount(), true);
 		DataStoreHandler.save(null);
 	}
 }
