@@ -5,19 +5,19 @@ public class ChargePacket : PacketData
 {
 	public void send(int charge_type, int charge_price, DataQueue buff)
 	{
-		int num = GlobalData.calPrice(charge_type, charge_price);
+		int payResult = GlobalData.calPrice(charge_type, charge_price);
 		buff.Clear();
-		if (num == 0)
+		if (payResult == 0)
 		{
 			int id = 0;
-			if (charge_type == 2)
+			if (charge_type == AssetDefine.TYPE_DIAMOND)
 			{
 				id = 2001;
 			}
 			base.sendError(buff, id, MenuString.loadText(6, 0));
 			return;
 		}
-		if (num != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
