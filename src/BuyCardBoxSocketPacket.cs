@@ -5,19 +5,19 @@ public class BuyCardBoxSocketPacket : PacketData
 {
 	public void send(int count, int price_type, int price, DataQueue mRecvBuff)
 	{
-		int num = GlobalData.calPrice(price_type, price);
+		int payResult = GlobalData.calPrice(price_type, price);
 		if (mRecvBuff != null)
 		{
 			mRecvBuff.Clear();
 		}
 		// A result of 0 is reported as a diamond shortage; any other result besides 1 returns with
 		// nothing written.
-		if (num == 0)
+		if (payResult == 0)
 		{
 			base.sendError(mRecvBuff, 2001, MenuString.loadText(6, 0));
 			return;
 		}
-		if (num != 1)
+		if (payResult != 1)
 		{
 			return;
 		}

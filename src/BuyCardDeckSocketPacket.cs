@@ -5,17 +5,17 @@ public class BuyCardDeckSocketPacket : PacketData
 {
 	public void send(int count, int price_type, int price, DataQueue mRecvBuff)
 	{
-		int num = GlobalData.calPrice(price_type, price);
+		int payResult = GlobalData.calPrice(price_type, price);
 		if (mRecvBuff != null)
 		{
 			mRecvBuff.Clear();
 		}
-		if (num == 0)
+		if (payResult == 0)
 		{
 			base.sendError(mRecvBuff, 2001, MenuString.loadText(6, 0));
 			return;
 		}
-		if (num != 1)
+		if (payResult != 1)
 		{
 			return;
 		}
