@@ -7,11 +7,11 @@ public class SaveLevelupBonusPacket : PacketData
 		GlobalData.getCardData();
 		LevelUpHandler levelUpHandler = new LevelUpHandler();
 		int rewardCoinCount = levelUpHandler.getRewardCoinCount(level);
-		GlobalData.savePresent(3, rewardCoinCount);
-		bool flag = levelUpHandler.isOpenCardBox(level);
+		GlobalData.savePresent(AssetDefine.TYPE_COIN, rewardCoinCount);
+		bool opensCardBox = levelUpHandler.isOpenCardBox(level);
 		buff.Clear();
 		buff.Add(1);
-		buff.Add(flag);
+		buff.Add(opensCardBox);
 		WeaponUnlockHandler weaponUnlockHandler = new WeaponUnlockHandler();
 		if (weaponUnlockHandler != null)
 		{
