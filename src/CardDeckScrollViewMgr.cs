@@ -48,7 +48,7 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 		base.transform.parent.GetComponent<CardDeckMgr>().getEquipCardID();
 		Debug.Log("MissionScrollViewMgr : LoadData() card_count = " + cardCount + ", deck_count = " + deckSlotCount);
 		tableData = new List<CardDeckCellData>();
-		int num = 0;
+		int cardCellCount = 0;
 		mCardSaveData.getBoxSlotCount();
 		// Skips deleted and equipped cards. The cells that remain are renumbered from 0, so
 		// indexes in the table follow the list rather than the save data.
@@ -57,13 +57,13 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 			CardDataUnit cardDataByIndex = mCardSaveData.getCardDataByIndex(i);
 			if (cardDataByIndex != null && !CardDefine.isDeleted(cardDataByIndex.getCardID()) && !mCardSaveData.isEquipCard(cardDataByIndex.getCardID()))
 			{
-				tableData.Add(new CardDeckCellData(num, cardDataByIndex.getCardID(), is_dark: false));
-				num++;
+				tableData.Add(new CardDeckCellData(cardCellCount, cardDataByIndex.getCardID(), is_dark: false));
+				cardCellCount++;
 			}
 		}
 		// Fills the rest of the storage with dark NONE cells. If there are more cards than slots,
 		// none are added.
-		for (int j = num; j < deckSlotCount; j++)
+		for (int j = cardCellCount; j < deckSlotCount; j++)
 		{
 			tableData.Add(new CardDeckCellData(j, CardDefine.CARD_ID.NONE, is_dark: true));
 		}
@@ -111,25 +111,24 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 	{
 		CardDeckCellData cardDeckCellData = tableData[deck_index];
 		Vector2 sizeDelta = base.gameObject.GetComponent<RectTransform>().sizeDelta;
-		float num = 348f;
-		float num2 = 363f;
-		float num3 = getCellLeftX(deck_index) + CellWidthAtIndex(deck_index);
-		float num4 = getCellTopY(deck_index);
-		float num5 = num3;
-		float num6 = num4;
+		float windowWidth = 348f;
+		float windowHeight = 363f;
+		float cellRightX = getCellLeftX(deck_index) + CellWidthAtIndex(deck_index);
+		float cellTopY = getCellTopY(deck_index);
+		float windowX = cellRightX;
+		float windowY = cellTopY;
 		// Flips the 348-wide window to the cell's left side when it would run past the right edge.
-		if (num5 + num > sizeDelta.x)
+		if (windowX + windowWidth > sizeDelta.x)
 		{
-			num5 = getCellLeftX(deck_index) - num;
+			windowX = getCellLeftX(deck_index) - windowWidth;
 		}
 		// Moves the 363-tall window up by however far it would extend below the visible area.
-		if (num4 - visibleRect.y - num2 < 0f - sizeDelta.y)
+		if (cellTopY - visibleRect.y - windowHeight < 0f - sizeDelta.y)
 		{
-			num6 += 0f - sizeDelta.y - (num4 - visibleRect.y - num2);
+			windowY += 0f - sizeDelta.y - (cellTopY - visibleRect.y - windowHeight);
 		}
-		Transform transform = MainHandlerMgr.GetTransformInChildren(base.gameObject, "Content");
-		mDeckWindow = UnityEngine.Object.Instantiate(DeckWindowPrefab, transform);
-		mDeckWindow.transform.localPosition = new Vector3(num5, num6, 0f);
+		mDeckWindow = UnityEngine.Object.Instantiate(DeckWindowPrefab, MainHandlerMgr.GetTransformInChildren(base.gameObject, "Content"));
+		mDeckWindow.transform.localPosition = new Vector3(windowX, windowY, 0f);
 		mDeckWindow.SetActive(value: true);
 		mDeckWindow.GetComponent<DeckWindowMgr>().setCardData(cardDeckCellData, this);
 	}
@@ -138,12 +137,12 @@ public class CardDeckScrollViewMgr : TableViewController<CardDeckCellData>, Deck
 	{
 		int count = tableData.Count;
 		Log.Print("count : " + count);
-		bool flag = false;
+		bool isDark = false;
 		for (int i = 0; i < count; i++)
 		{
 			// Darkens every cell except the one clicked, so only that one stays selectable.
-			flag = ((i != deck_index) ? true : false);
-			tableData[i].isDark = flag;
+			isDark = ((i != deck_index) ? true : false);
+			tableData[i].isDark = isDark;
 		}
 		UpdateContents();
 	}
