@@ -10,8 +10,7 @@ using UnityEngine.UI;
 public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 {
 	/// <summary>
-	/// Identifies the sell window in onYesClick and onNoClick, which compare against the literal 1
-	/// rather than this constant.
+	/// Identifies the sell window in onYesClick and onNoClick.
 	/// </summary>
 	private const int ID_SELL_CARD_WINDOW = 1;
 
@@ -92,22 +91,22 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 		iEquipCardID = card_id;
 		CardDataUnit cardDataByCardID = mCardSaveData.getCardDataByCardID(card_id);
 		// With no card, the label reads "0/5", the bar is empty and both buttons are disabled.
-		int num = 0;
-		int num2 = 5;
+		int level = 0;
+		int maxLevel = 5;
 		if (cardDataByCardID != null)
 		{
-			num = cardDataByCardID.getLevel();
-			num2 = CardDefine.getMaxLevel(cardDataByCardID.getClassLevel());
+			level = cardDataByCardID.getLevel();
+			maxLevel = CardDefine.getMaxLevel(cardDataByCardID.getClassLevel());
 		}
-		TextHelper.SetText(CardLevel, new Vector2(-130f, 175f), new Vector2(200f, 100f), $"卡片等级 {num}/{num2}", 80, "NanumGothic");
-		float num3 = 0f;
+		TextHelper.SetText(CardLevel, new Vector2(-130f, 175f), new Vector2(200f, 100f), $"卡片等级 {level}/{maxLevel}", 80, "NanumGothic");
+		float expFill = 0f;
 		if (cardDataByCardID != null)
 		{
 			// The fill is experience over the requirement for the class level, for example 30 /
 			// 120 = 0.25. This assumes the requirement is not zero.
-			num3 = (float)cardDataByCardID.getExp() / (float)CardLevelData.getExpByClassLevel(cardDataByCardID.getClassLevel());
+			expFill = (float)cardDataByCardID.getExp() / (float)CardLevelData.getExpByClassLevel(cardDataByCardID.getClassLevel());
 		}
-		CardExpBar.fillAmount = num3;
+		CardExpBar.fillAmount = expFill;
 		setCard(cardDataByCardID);
 		if (cardDataByCardID != null)
 		{
@@ -146,8 +145,8 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 			mCard.GetComponent<CardMgr>().UpdateContent(cardID, classLevel, level);
 			// Scales the card to fit the deck width, less 8 units of padding, given a card drawn
 			// 159 units wide. For example, a width of 326 gives (326 - 8) / 159 = 2.
-			float num = (CardDeck.GetComponent<RectTransform>().sizeDelta.x - 8f) / 159f;
-			mCard.transform.localScale = new Vector2(num, num);
+			float scale = (CardDeck.GetComponent<RectTransform>().sizeDelta.x - 8f) / 159f;
+			mCard.transform.localScale = new Vector2(scale, scale);
 			mCard.SetActive(value: true);
 		}
 	}
@@ -246,12 +245,11 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 		{
 			iSellCardID = card_id;
 			int classLevel = cardDataByCardID.getClassLevel();
-			string text = MenuString.loadText(6, 22).Replace("*00", CardDefine.getCardName(cardDataByCardID.getCardID())).Replace("*01", ChargeData.getCardRefund().getPrice(classLevel)
+			string message = MenuString.loadText(6, 22).Replace("*00", CardDefine.getCardName(cardDataByCardID.getCardID())).Replace("*01", ChargeData.getCardRefund().getPrice(classLevel)
 				.ToString());
-			GameObject gameObject = Resources.Load("Prefabs/Card/SellCardWindow") as GameObject;
-			mSellCardWindow = UnityEngine.Object.Instantiate(gameObject, mMainHandler.transform);
+			mSellCardWindow = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Card/SellCardWindow") as GameObject, mMainHandler.transform);
 			mSellCardWindow.SetActive(value: true);
-			mSellCardWindow.GetComponent<SellCardWindowMgr>().set(1, cardDataByCardID, text, this);
+			mSellCardWindow.GetComponent<SellCardWindowMgr>().set(ID_SELL_CARD_WINDOW, cardDataByCardID, message, this);
 		}
 	}
 
@@ -261,7 +259,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 	/// </summary>
 	public void onYesClick(int window_id)
 	{
-		if (window_id == 1)
+		if (window_id == ID_SELL_CARD_WINDOW)
 		{
 			DataQueue mDataQueue = new DataQueue(255);
 			new SellCardPacket().send(iSellCardID, mDataQueue);
@@ -280,7 +278,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 
 	public void onNoClick(int window_id)
 	{
-		if (window_id == 1)
+		if (window_id == ID_SELL_CARD_WINDOW)
 		{
 			UnityEngine.Object.Destroy(mSellCardWindow);
 		}
