@@ -52,10 +52,10 @@ public class OptionSaveData : SaveBehavior
 	{
 		if (queue == null)
 			return;
-		int num;
+		int version;
 		// The option block is read only when the stored header version is 1 or higher; setOffset
 		// then moves the queue past the block either way.
-		if ((num = this.mSaveHandler.loadHeader(queue)) >= 1)
+		if ((version = this.mSaveHandler.loadHeader(queue)) >= 1)
 		{
 			if (this.mOptionData != null)
 			{
@@ -71,10 +71,10 @@ public class OptionSaveData : SaveBehavior
 	/// </summary>
 	public int getSaveSize()
 	{
-		int num;
-		num = 1;
+		int version;
+		version = SAVE_VERSION;
 		this.mSaveHandler.setHeaderSize();
-		if (num >= 1)
+		if (version >= 1)
 		{
 			if (this.mOptionData != null)
 			{
@@ -88,12 +88,12 @@ public class OptionSaveData : SaveBehavior
 	{
 		if (queue != null)
 		{
-			int num;
-			num = 1;
+			int version;
+			version = SAVE_VERSION;
 			// The header carries the total size from getSaveSize, so that size has to match
 			// exactly what is written after it.
-			this.mSaveHandler.saveHeader(queue, this.getSaveSize(), num);
-			if (num >= 1)
+			this.mSaveHandler.saveHeader(queue, this.getSaveSize(), version);
+			if (version >= 1)
 			{
 				if (this.mOptionData != null)
 				{
