@@ -83,7 +83,7 @@ public class CharacterSaveData
 
             // Every character starts with class level 100 and level 1, and its list position i is
             // also its initial order value.
-            character = new CharacterDataUnit(i, character_id, CharacterDefine.getCharacterName(character_id), state, 100, 1, equip_flag);
+            character = new CharacterDataUnit(i, character_id, CharacterDefine.getCharacterName(character_id), state, CharacterDefine.CLASS_D, CharacterDefine.MIN_LEVEL, equip_flag);
             if (character != null)
             {
                 setCharacterData(character);
@@ -115,9 +115,9 @@ public class CharacterSaveData
 				set();
 
 				// 上書き.
-				int num = queue.GetInt();
+				int saved_count = queue.GetInt();
 
-				for (int i=0; i<num; i++)
+				for (int i=0; i<saved_count; i++)
 	            {
                		CharacterDataUnit lData = new CharacterDataUnit(queue);
 					CharacterDataUnit setData = getCharacterDataByID(lData.getID());
@@ -251,9 +251,9 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					
@@ -282,13 +282,13 @@ public class CharacterSaveData
 
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 
 				int prev_now_index = -1;
 				int prev_left_index = -1;
 
 
-				for (int i=0; i<num; i++)
+				for (int i=0; i<character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 
@@ -333,13 +333,13 @@ public class CharacterSaveData
 
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 
 				int prev_now_index = -1;
 				int next_now_index = -1;
 
 
-				for (int i=0; i<num; i++)
+				for (int i=0; i<character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 
@@ -412,8 +412,8 @@ public class CharacterSaveData
 
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
-				for (int i=0; i<num; i++)
+				int character_count = getCharacterCount();
+				for (int i=0; i<character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					if (lData != null)
@@ -439,8 +439,8 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
-				for (int i=0; i<num; i++)
+				int character_count = getCharacterCount();
+				for (int i=0; i<character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					// Unlike getCharacterDataOrder, this does not skip null entries, so a null
@@ -466,8 +466,8 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
-				for (int i=0; i<num; i++)
+				int character_count = getCharacterCount();
+				for (int i=0; i<character_count; i++)
 				{
 					if (mCharacterList[i].getID() == character_id)
 					{
@@ -487,9 +487,9 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					
@@ -511,9 +511,9 @@ public class CharacterSaveData
 	{
 		if (mCharacterList != null)
 		{
-			int num = getCharacterCount();
+			int character_count = getCharacterCount();
 			
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < character_count; i++)
 			{
 				CharacterDataUnit lData = mCharacterList[i];
 				
@@ -535,9 +535,9 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					
@@ -559,9 +559,9 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					
@@ -584,9 +584,9 @@ public class CharacterSaveData
 			int count = 0;
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					if (mCharacterList[i].isEquip())
 					{
@@ -604,9 +604,9 @@ public class CharacterSaveData
 			int Count = 0;
 			if (mCharacterList != null)
 			{
-				int Num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < Num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					if (mCharacterList[i].getState() == (int)CharacterDataUnit.STATE.HAVE)
 					{
@@ -627,9 +627,9 @@ public class CharacterSaveData
 			if (mCharacterList != null)
 			{
 				int count = 0;
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					
@@ -672,9 +672,9 @@ public class CharacterSaveData
 			if (mCharacterList != null)
 			{
 				int count = 0;
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit lData = mCharacterList[i];
 					
@@ -702,9 +702,9 @@ public class CharacterSaveData
 		{
 			if (mCharacterList != null)
 			{
-				int num = getCharacterCount();
+				int character_count = getCharacterCount();
 				
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < character_count; i++)
 				{
 					CharacterDataUnit d = mCharacterList[i];
 					
@@ -783,9 +783,9 @@ public class CharacterSaveData
 		public
 		bool hasUnlockCharacter()
 		{		
-			int num = getCharacterCount();
+			int character_count = getCharacterCount();
 			
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < character_count; i++)
 			{
 				if (isUnlockCharacter(i))
 				{
@@ -802,9 +802,9 @@ public class CharacterSaveData
 		public
 		CharacterDataUnit getUnlockCharacter()
 		{		
-			int num = getCharacterCount();
+			int character_count = getCharacterCount();
 			
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < character_count; i++)
 			{
 				CharacterDataUnit cdata = getCharacterData(i);
 
