@@ -280,8 +280,8 @@ public class CardSaveData : SaveBehavior
 		if( data != null ){
 			// A card can still be upgraded below class 4, or at class 4 while its level is under
 			// 40.
-			if( data.getClassLevel() < 4 ||
-			    (data.getClassLevel() == 4 && data.getLevel() < 40) ){
+			if( data.getClassLevel() < CardDefine.CLASS_S ||
+			    (data.getClassLevel() == CardDefine.CLASS_S && data.getLevel() < CardDefine.MAX_CLASS_S_LEVEL) ){
 				return data;
 			}
 		}
@@ -495,7 +495,7 @@ public class CardSaveData : SaveBehavior
 		for( int i = 0; i < count; i++ ){
 			CardDataUnit data = getCardDataByIndex(i);
 			// State 1 marks a card as active for the next sortie.
-			if (data.getState() == 1){
+			if (data.getState() == CardDefine.STATE_ATTENDANCE_READY){
 				return true;
 			}	
 		}
@@ -522,7 +522,7 @@ public class CardSaveData : SaveBehavior
 
 					if( CardDefine.isAttendanceCard(card_id) ){
 						if( CardDefine.isApply(card_id,(int)CardDefine.getProbability(card_id,card_lv,level) ) ){
-							data.setState(1);
+							data.setState(CardDefine.STATE_ATTENDANCE_READY);
 						}
 					}
 				}
@@ -543,7 +543,7 @@ public class CardSaveData : SaveBehavior
 			if( CardDefine.isAttendanceCard(card_id) &&
 			    CardDefine.isPossessionEffect(card_id) ){
 				if( CardDefine.isApply(card_id,(int)CardDefine.getProbability(card_id,card_lv,level) ) ){
-					data.setState(1);
+					data.setState(CardDefine.STATE_ATTENDANCE_READY);
 				}
 			}
 		}
@@ -597,146 +597,146 @@ public class CardSaveData : SaveBehavior
 		int max = getCardCount();
 		float reload = 0;
 		float power = 0;
-		float temp = 0;
+		float probability = 0;
 		card.init();
 
 		for( int i = 0; i < max; i++ ){
 			CardDataUnit data = getCardDataByIndex(i);
 
 			if( isUseCard(data) == true ){
-				temp = CardDefine.getProbability(data.getCardID(),data.getClassLevel(),data.getLevel());
+				probability = CardDefine.getProbability(data.getCardID(),data.getClassLevel(),data.getLevel());
 
 				switch( data.getCardID() ){
 				case CardDefine.CARD_ID.POINT:
-					card.set(GameStartDataCard.CARD.POINT, temp);
+					card.set(GameStartDataCard.CARD.POINT, probability);
 					break;
 				case CardDefine.CARD_ID.BULLETTIME:
-					card.set(GameStartDataCard.CARD.BULLETTIME, temp);
+					card.set(GameStartDataCard.CARD.BULLETTIME, probability);
 					break;
 					
 				case CardDefine.CARD_ID.COIN:					
-					card.set(GameStartDataCard.CARD.COIN, temp);
+					card.set(GameStartDataCard.CARD.COIN, probability);
 					break;
 				case CardDefine.CARD_ID.EXP:
-					card.set(GameStartDataCard.CARD.EXP, temp);
+					card.set(GameStartDataCard.CARD.EXP, probability);
 					break;
 
 					//HadGun.
 				case CardDefine.CARD_ID.HANDGUN_RELOAD:
 					// Reload cards are stored negated, since they shorten reload time.
-					card.set(GameStartDataCard.CARD.HANDGUN_RELOAD, -temp);
+					card.set(GameStartDataCard.CARD.HANDGUN_RELOAD, -probability);
 					break;
 				case CardDefine.CARD_ID.HANDGUN_POWER:
-					card.set(GameStartDataCard.CARD.HANDGUN_POWER, temp);
+					card.set(GameStartDataCard.CARD.HANDGUN_POWER, probability);
 					break;
 				case CardDefine.CARD_ID.HANDGUN_CRITICAL:
-					card.set(GameStartDataCard.CARD.HANDGUN_CRITICAL, temp);
+					card.set(GameStartDataCard.CARD.HANDGUN_CRITICAL, probability);
 					break;
 					
 					//MachineGun.
 				case CardDefine.CARD_ID.MACHINEGUN_RELOAD:
-					card.set(GameStartDataCard.CARD.MACHINEGUN_RELOAD, -temp);
+					card.set(GameStartDataCard.CARD.MACHINEGUN_RELOAD, -probability);
 					break;
 				case CardDefine.CARD_ID.MACHINEGUN_POWER:
-					card.set(GameStartDataCard.CARD.MACHINEGUN_POWER, temp);
+					card.set(GameStartDataCard.CARD.MACHINEGUN_POWER, probability);
 					break;
 				case CardDefine.CARD_ID.MACHINEGUN_CRITICAL:
-					card.set(GameStartDataCard.CARD.MACHINEGUN_CRITICAL, temp);
+					card.set(GameStartDataCard.CARD.MACHINEGUN_CRITICAL, probability);
 					break;
 
 					//ShotGun.
 				case CardDefine.CARD_ID.SHOTGUN_RELOAD:
-					card.set(GameStartDataCard.CARD.SHOTGUN_RELOAD, -temp);
+					card.set(GameStartDataCard.CARD.SHOTGUN_RELOAD, -probability);
 					break;
 				case CardDefine.CARD_ID.SHOTGUN_POWER:
-					card.set(GameStartDataCard.CARD.SHOTGUN_POWER, temp);
+					card.set(GameStartDataCard.CARD.SHOTGUN_POWER, probability);
 					break;
 				case CardDefine.CARD_ID.SHOTGUN_CRITICAL:
-					card.set(GameStartDataCard.CARD.SHOTGUN_CRITICAL, temp);
+					card.set(GameStartDataCard.CARD.SHOTGUN_CRITICAL, probability);
 					break;
 
 					//BazookaGun.
 				case CardDefine.CARD_ID.BAZOOKA_RELOAD:
-					card.set(GameStartDataCard.CARD.BAZOOKA_RELOAD, -temp);
+					card.set(GameStartDataCard.CARD.BAZOOKA_RELOAD, -probability);
 					break;
 				case CardDefine.CARD_ID.BAZOOKA_POWER:
-					card.set(GameStartDataCard.CARD.BAZOOKA_POWER, temp);
+					card.set(GameStartDataCard.CARD.BAZOOKA_POWER, probability);
 					break;
 				case CardDefine.CARD_ID.BAZOOKA_CRITICAL:
-					card.set(GameStartDataCard.CARD.BAZOOKA_CRITICAL, temp);
+					card.set(GameStartDataCard.CARD.BAZOOKA_CRITICAL, probability);
 					break;
 
 					//MinigunGun.
 				case CardDefine.CARD_ID.MINIGUN_RELOAD:
-					card.set(GameStartDataCard.CARD.MINIGUN_RELOAD, -temp);
+					card.set(GameStartDataCard.CARD.MINIGUN_RELOAD, -probability);
 					break;
 				case CardDefine.CARD_ID.MINIGUN_POWER:
-					card.set(GameStartDataCard.CARD.MINIGUN_POWER, temp);
+					card.set(GameStartDataCard.CARD.MINIGUN_POWER, probability);
 					break;
 				case CardDefine.CARD_ID.MINIGUN_CRITICAL:
-					card.set(GameStartDataCard.CARD.MINIGUN_CRITICAL, temp);
+					card.set(GameStartDataCard.CARD.MINIGUN_CRITICAL, probability);
 					break;
 					
 					
 					//SubmachinegunGun.
 				case CardDefine.CARD_ID.SUBMACHINEGUN_RELOAD:
-					card.set(GameStartDataCard.CARD.SUBMACHINEGUN_RELOAD, -temp);
+					card.set(GameStartDataCard.CARD.SUBMACHINEGUN_RELOAD, -probability);
 					break;
 				case CardDefine.CARD_ID.SUBMACHINEGUN_POWER:
-					card.set(GameStartDataCard.CARD.SUBMACHINEGUN_POWER, temp);
+					card.set(GameStartDataCard.CARD.SUBMACHINEGUN_POWER, probability);
 					break;
 				case CardDefine.CARD_ID.SUBMACHINEGUN_CRITICAL:
-					card.set(GameStartDataCard.CARD.SUBMACHINEGUN_CRITICAL, temp);
+					card.set(GameStartDataCard.CARD.SUBMACHINEGUN_CRITICAL, probability);
 					break;
 				case CardDefine.CARD_ID.ATTACK:
 					// ATTACK has no slot of its own; its value is added to all six weapon power
 					// slots after the loop.
-					power = temp;
+					power = probability;
 					break;
 				case CardDefine.CARD_ID.HEADSHOT_POINT:
-					card.set(GameStartDataCard.CARD.HEADSHOT_POINT, temp);
+					card.set(GameStartDataCard.CARD.HEADSHOT_POINT, probability);
 					break;
 				case CardDefine.CARD_ID.HEADSHOT_ATTACK:
-					card.set(GameStartDataCard.CARD.HEADSHOT_ATTACK, temp);
+					card.set(GameStartDataCard.CARD.HEADSHOT_ATTACK, probability);
 					break;
 				case CardDefine.CARD_ID.BOOM_DAMAGE:
-					card.set(GameStartDataCard.CARD.BOOM_DAMAGE, temp);
+					card.set(GameStartDataCard.CARD.BOOM_DAMAGE, probability);
 					break;
 				case CardDefine.CARD_ID.TANKZOMBIE_DAMAGE:
-					card.set(GameStartDataCard.CARD.TANKZOMBIE_DAMAGE, temp);
+					card.set(GameStartDataCard.CARD.TANKZOMBIE_DAMAGE, probability);
 					break;
 				case CardDefine.CARD_ID.BOSS_DAMAGE:
-					card.set(GameStartDataCard.CARD.BOSS_DAMAGE, temp);
+					card.set(GameStartDataCard.CARD.BOSS_DAMAGE, probability);
 					break;
 
 				case CardDefine.CARD_ID.BULLET_DROP:
-					card.set(GameStartDataCard.CARD.BULLET_DROP, temp);
+					card.set(GameStartDataCard.CARD.BULLET_DROP, probability);
 					break;
 				case CardDefine.CARD_ID.RELOAD:
 					// The general RELOAD card is negated like the per-weapon ones and then added
 					// to all six reload slots.
-					reload = -temp;
+					reload = -probability;
 					break;
 				case CardDefine.CARD_ID.FEMALEZOMBIE_POINT:
-					card.set(GameStartDataCard.CARD.FEMAIL_POINT, temp);
+					card.set(GameStartDataCard.CARD.FEMAIL_POINT, probability);
 					break;
 				case CardDefine.CARD_ID.MALEZOMBIE_POINT:
-					card.set(GameStartDataCard.CARD.MAIL_POINT, temp);
+					card.set(GameStartDataCard.CARD.MAIL_POINT, probability);
 					break;
 				case CardDefine.CARD_ID.TANKZOMBIE_POINT:
-					card.set(GameStartDataCard.CARD.TANK_POINT, temp);
+					card.set(GameStartDataCard.CARD.TANK_POINT, probability);
 					break;
 				case CardDefine.CARD_ID.ANIMALZOMBIE_POINT:
-					card.set(GameStartDataCard.CARD.ANIMAL_POINT, temp);
+					card.set(GameStartDataCard.CARD.ANIMAL_POINT, probability);
 					break;
 				case CardDefine.CARD_ID.MALEZOMBIE_DAMAGEUP:
-					card.set(GameStartDataCard.CARD.MAIL_DAMAGE, temp);
+					card.set(GameStartDataCard.CARD.MAIL_DAMAGE, probability);
 					break;
 				case CardDefine.CARD_ID.FEMALEZOMBIE_DAMAGEUP:
-					card.set(GameStartDataCard.CARD.FEMAIL_DAMAGE, temp);
+					card.set(GameStartDataCard.CARD.FEMAIL_DAMAGE, probability);
 					break;
 				case CardDefine.CARD_ID.ANIMALZOMBIE_DAMAGEUP:
-					card.set(GameStartDataCard.CARD.ANIMAL_DAMAGE, temp);
+					card.set(GameStartDataCard.CARD.ANIMAL_DAMAGE, probability);
 					break;
 				}
 			}
@@ -778,11 +778,11 @@ public class CardSaveData : SaveBehavior
 				CardDataUnit data = mCardList[i];
 				if( data != null ){
 					// CARD_ID minus 1 gives the flag index; NONE maps to -1 and is skipped.
-					int card_id = (int)(data.getCardID())-1;
-					if( card_id >= 0 && card_id < iOpenedCardIDsCount
-					    && bOpenedCardIDs[card_id] == false )
+					int flag_index = (int)(data.getCardID())-1;
+					if( flag_index >= 0 && flag_index < iOpenedCardIDsCount
+					    && bOpenedCardIDs[flag_index] == false )
 					{
-						bOpenedCardIDs[card_id] = true;
+						bOpenedCardIDs[flag_index] = true;
 					}
 				}
 			}
@@ -805,11 +805,11 @@ public class CardSaveData : SaveBehavior
 	// カードを獲得済みに設定.
 	public void setOpendCardCard( CardDefine.CARD_ID card_type )
 	{
-		int card_id	= (int)card_type - 1;
+		int flag_index	= (int)card_type - 1;
 
-		if(card_id >= 0 && card_id < iOpenedCardIDsCount
-		   && bOpenedCardIDs[card_id] == false ){
-			bOpenedCardIDs[card_id] = true;
+		if(flag_index >= 0 && flag_index < iOpenedCardIDsCount
+		   && bOpenedCardIDs[flag_index] == false ){
+			bOpenedCardIDs[flag_index] = true;
 		}
 		return;
 	}
@@ -817,10 +817,10 @@ public class CardSaveData : SaveBehavior
 	// カードを獲得済みかを取得.
 	public bool isOpenedCard( CardDefine.CARD_ID card_type )
 	{
-		int card_id	= (int)card_type - 1;
+		int flag_index	= (int)card_type - 1;
 
-		if( card_id >= 0 && card_id < iOpenedCardIDsCount ){
-			return bOpenedCardIDs[card_id];
+		if( flag_index >= 0 && flag_index < iOpenedCardIDsCount ){
+			return bOpenedCardIDs[flag_index];
 		}
 
 		return false;
