@@ -108,7 +108,7 @@ public class StageSaveData : SaveBehavior
                 StageDataUnit data = new StageDataUnit();
 
                 // 스테이지 데이터 초기화
-                data.init((i == 0 && j == 0) ? 0 : -1, 0, GameResultData.RANK.NOTHING, 0);
+                data.init((i == 0 && j == 0) ? StageDefine.OPENED : StageDefine.CLOSED, 0, GameResultData.RANK.NOTHING, 0);
 
                 // 스테이지 데이터 리스트에 추가
                 mStageList[i].Add(data);
@@ -143,7 +143,7 @@ public class StageSaveData : SaveBehavior
                 StageDataUnit data = new StageDataUnit();
 
                 // 스테이지 데이터 초기화
-                data.init(0, 0, GameResultData.RANK.RANK_A, 0);
+                data.init(StageDefine.OPENED, 0, GameResultData.RANK.RANK_A, 0);
 
                 // 스테이지 데이터 리스트에 추가
                 mStageList[i].Add(data);
@@ -152,7 +152,7 @@ public class StageSaveData : SaveBehavior
         if ( iAreaCount == 30 && getLastRankedStageIndex(9) == 19 )
         {
             addAreaProc();
-            getStageData(10, 0).init(0, 0, GameResultData.RANK.NOTHING, 0);
+            getStageData(10, 0).init(StageDefine.OPENED, 0, GameResultData.RANK.NOTHING, 0);
         }
     }
 
@@ -247,7 +247,7 @@ public class StageSaveData : SaveBehavior
                             StageDataUnit data = new StageDataUnit();
 
                             // 스테이지 데이터 처기화
-                            data.init(-1, 0, GameResultData.RANK.NOTHING, 0);
+                            data.init(StageDefine.CLOSED, 0, GameResultData.RANK.NOTHING, 0);
 
                             // 스테이지 정보 추가
                             mStageList[i].Add(data);
@@ -410,13 +410,13 @@ public class StageSaveData : SaveBehavior
 		if(next_data != null)
 		{
 			// 아직 오픈 되지 않았다면
-			if(next_data.getState() == -1)
+			if(next_data.getState() == StageDefine.CLOSED)
 			{
 				// 다음 스테이지 오픈 알림 출력 플래그 설정
 				this.bOpenedNextStage = true;
 
 				// 스테이지 초기화
-				next_data.init(0, 0, GameResultData.RANK.NOTHING, 0);
+				next_data.init(StageDefine.OPENED, 0, GameResultData.RANK.NOTHING, 0);
 			}
 		}
 	}
@@ -520,7 +520,7 @@ public class StageSaveData : SaveBehavior
                 }
                 else
                 {
-                    data.init(-1, 0, GameResultData.RANK.NOTHING, 0);
+                    data.init(StageDefine.CLOSED, 0, GameResultData.RANK.NOTHING, 0);
                 }
 
                 // 스테이지 데이터 리스트에 추가
@@ -617,7 +617,7 @@ public class StageSaveData : SaveBehavior
                 {
                     StageDataUnit data = mStageList[area_index][i];
                     //사용가능하고 잠금 해제된 챕터일 경우
-                    if (data != null && data.getState() == 0 )
+                    if (data != null && data.getState() == StageDefine.OPENED )
                     {
                         // maxCount - find_count is just i. For example, with 20 stages and index
                         // 17 the last open one, the result is 19 - 2 = 17.
@@ -650,7 +650,7 @@ public class StageSaveData : SaveBehavior
                     for (int j = mStageList[i].Count - 1; j >= 0; j--)
                     {
                         //잠금이 해제된 챕터인 경우
-                        if (mStageList[i][j].getState() == 0)
+                        if (mStageList[i][j].getState() == StageDefine.OPENED)
                         {
                             return i;
                         }
@@ -696,7 +696,7 @@ public class StageSaveData : SaveBehavior
                     for (int j = mStageList[i].Count - 1; j >= 0; j--)
                     {
                         //잠금이 해제된 챕터인 경우
-                        if (mStageList[i][j].getState() == 0)
+                        if (mStageList[i][j].getState() == StageDefine.OPENED)
                         {
                             return total_count;
                         }
@@ -731,7 +731,7 @@ public class StageSaveData : SaveBehavior
                         StageDataUnit data = mStageList[i][j];
 
                         //최소 랭크 이상이고 잠금 해제된 챕터일 경우
-                        if (data.getState() == 0 && (int)data.getRank() > (int)GameResultData.RANK.NOTHING)
+                        if (data.getState() == StageDefine.OPENED && (int)data.getRank() > (int)GameResultData.RANK.NOTHING)
                         {
                             return i;
                         }
@@ -764,7 +764,7 @@ public class StageSaveData : SaveBehavior
                 {
                     StageDataUnit data = mStageList[area_index][i];
                     //사용가능하고 잠금 해제된 챕터이며 최소 랭크 이상일 경우
-                    if (data != null && data.getState() == 0 && (int)data.getRank() > (int)GameResultData.RANK.NOTHING)
+                    if (data != null && data.getState() == StageDefine.OPENED && (int)data.getRank() > (int)GameResultData.RANK.NOTHING)
                     {
                         return maxCount - find_count;
                     }
