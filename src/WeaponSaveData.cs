@@ -288,7 +288,7 @@ public class WeaponDataUnit : SaveBehavior
   /// </summary>
   public bool upgradeClass()
   {
-    if (iClassLevel != null && iClassLevel.compare(104) == -1)
+    if (iClassLevel != null && iClassLevel.compare(WeaponDefine.CLASS_MAX) == -1)
     {
       iClassLevel.plus(1);
       return true;
@@ -302,7 +302,7 @@ public class WeaponDataUnit : SaveBehavior
   /// </summary>
   public bool checkUpgradeLevel()
   {
-    if (iLevel != null && iLevel.compare(9) == -1)
+    if (iLevel != null && iLevel.compare(WeaponDefine.MAX_LEVEL) == -1)
     {
       return true;
     }
@@ -311,7 +311,7 @@ public class WeaponDataUnit : SaveBehavior
   }
   public bool upgradeLevel()
   {
-    if (iLevel != null && iLevel.compare(9) == -1)
+    if (iLevel != null && iLevel.compare(WeaponDefine.MAX_LEVEL) == -1)
     {
       iLevel.plus(1);
       return true;
@@ -483,8 +483,8 @@ public class WeaponSaveData : SaveBehavior
     int state = (int)WEAPON_STATE.NONE;
     bool equip = false;
     float durability = 1.0f;
-    int level = 1;
-    int num = 0;
+    int level = WeaponDefine.MIN_LEVEL;
+    int order_index = 0;
     int addon_num = 0;
     
     for (int i = 0; i < weapon_num; i++)
@@ -496,22 +496,22 @@ public class WeaponSaveData : SaveBehavior
         equip = true;
         if (weapon_id == WEAPON.K_9)
         {
-          num = 0;
+          order_index = 0;
         }
         else if (weapon_id == WEAPON.COLT1911)
         {
-          num = 1;
+          order_index = 1;
         }
       }
       else
       {
         state  = (int)WEAPON_STATE.LOCK;
         equip  = false;
-        num = 2 + addon_num;
+        order_index = 2 + addon_num;
         addon_num++;
       }
 
-      pWeapon = new WeaponDataUnit(num, weapon_id, Weapon.GetWeaponName(weapon_id), state, 100, level, equip, durability, 0, 0);
+      pWeapon = new WeaponDataUnit(order_index, weapon_id, Weapon.GetWeaponName(weapon_id), state, WeaponDefine.CLASS_D, level, equip, durability, 0, 0);
       if (pWeapon != null)
       {
         setWeaponData(pWeapon);
@@ -889,7 +889,7 @@ public class WeaponSaveData : SaveBehavior
   }
   public int getEquipWeaponCount()
   {
-    int num = 0;
+    int equip_count = 0;
     if (mWeaponList != null)
     {
       int pCount = getWeaponCount();
@@ -897,16 +897,16 @@ public class WeaponSaveData : SaveBehavior
       {
         if (mWeaponList[i].isEquip() == true)
         {
-          num += 1;
+          equip_count += 1;
         }
       }
     }
 
-    return num;
+    return equip_count;
   }
   public int getHaveWeaponCount()
   {
-    int num = 0;
+    int have_count = 0;
     if (mWeaponList != null)
     {
       int pCount = getWeaponCount();
@@ -914,12 +914,12 @@ public class WeaponSaveData : SaveBehavior
       {
         if (mWeaponList[i].getState() == (int)WEAPON_STATE.OWNER)
         {
-          num += 1;
+          have_count += 1;
         }
       }
     }
 
-    return num;
+    return have_count;
   }
   /// <summary>
   /// Counts equipped weapons that can be used right now: not levelling up, not under repair, and
@@ -927,7 +927,7 @@ public class WeaponSaveData : SaveBehavior
   /// </summary>
   public int getBringWeaponCount()
   {
-    int num = 0;
+    int bring_count = 0;
     if (mWeaponList != null)
     {
       int pCount = getWeaponCount();
@@ -941,14 +941,14 @@ public class WeaponSaveData : SaveBehavior
             if (pData.isDoingLevelUp() == false && pData.isRepairing() == false
             && pData.getDurability() > 0)
             {
-              num += 1;
+              bring_count += 1;
             }
           }
         }
       }
     }
     
-    return num;
+    return bring_count;
   }
   /// <summary>
   /// Index counts only equipped weapons, taken in list order, not by order index.
@@ -1248,7 +1248,7 @@ public class WeaponSaveData : SaveBehavior
       {
         if (pData.getClassLevel() > weapon.getClassLevel()
           || (pData.getClassLevel() == weapon.getClassLevel()
-          && pData.getLevel() == 9))
+          && pData.getLevel() == WeaponDefine.MAX_LEVEL))
         {
           return true;
         }
