@@ -30,12 +30,12 @@ public class LevelPoint {
 	/// </summary>
 	public static int getLevelPoint( int level ) {
 		float point = 0f;
-		int num = level / 10;
-		for( int i=0; i<num; i++ ) {
+		int band = level / 10;
+		for( int i=0; i<band; i++ ) {
 			point += getPoint(i,9);
 		}
 
-		point += getPoint(num, level%10);
+		point += getPoint(band, level%10);
 
 		return (int)point;
 	}
