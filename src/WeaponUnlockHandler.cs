@@ -153,8 +153,8 @@ public class WeaponUnlockHandler
     long pCount = 0;
     long pTotalCount = 0;
 
-    int num = mWeaponHandler.getWeaponCount();
-    for (int i = 0; i < num; i++)
+    int pWeaponCount = mWeaponHandler.getWeaponCount();
+    for (int i = 0; i < pWeaponCount; i++)
     {
       WeaponDataUnit pWeapon = mWeaponHandler.getWeaponData(i);
       // KSG_15 and FAMAS_F1 are skipped here even though they have targets, so this method never
