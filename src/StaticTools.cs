@@ -240,10 +240,10 @@ public class StaticTools
 			if ((src[i] == '$'))
 			{
 				cnt++;
-				String ac11 = src.Substring(i, 7);
-				String ac22 = String.Format("<color=#{0}>", src.Substring(i + 1, 6));
+				String marker = src.Substring(i, 7);
+				String color_tag = String.Format("<color=#{0}>", src.Substring(i + 1, 6));
 
-				src = src.Replace(ac11, ac22);
+				src = src.Replace(marker, color_tag);
 			}
 		}
 		if (cnt > 0) {
