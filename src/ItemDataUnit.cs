@@ -136,9 +136,9 @@ public class ItemDataUnit
         iNowValue = get(item_id);
 
         // Items 1, 2 and 3 are treated as full once they reach 1000 or more.
-        if ((item_id == 1) && (iNowValue >= 1000) ||
-            (item_id == 2) && (iNowValue >= 1000) ||
-            (item_id == 3) && (iNowValue >= 1000))
+        if ((item_id == ItemDefine.HEALTHLEVEL) && (iNowValue >= ItemDefine.MAX_HEALTH_LEVEL) ||
+            (item_id == ItemDefine.POWERLEVEL) && (iNowValue >= ItemDefine.MAX_POWER_LEVEL) ||
+            (item_id == ItemDefine.POINTLEVEL) && (iNowValue >= 1000))
         {
             return true;
         }
