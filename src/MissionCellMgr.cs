@@ -108,8 +108,8 @@ public class MissionCellMgr : TableViewCell<MissionCellData>
         // pays 2 times and keeps 5 as progress.
         if (mMissionData.getMissionData().getType() == 2)
         {
-            multi = (int)(mMissionData.getMissionData().getRecordCount() / mMissionData.getMissionData().getGoalCount());
-            remain_count = (int)(mMissionData.getMissionData().getRecordCount() % mMissionData.getMissionData().getGoalCount());
+            multi = mMissionData.getMissionData().getRecordCount() / mMissionData.getMissionData().getGoalCount();
+            remain_count = mMissionData.getMissionData().getRecordCount() % mMissionData.getMissionData().getGoalCount();
         }
 
         int assetType = ASSET_ID;
@@ -134,7 +134,7 @@ public class MissionCellMgr : TableViewCell<MissionCellData>
 
         if (mMissionData.getHomeworkUnitListener() != null)
         {
-            mMissionData.getHomeworkUnitListener().onRewardRecvResult(mMissionData.getMissionData(), 1, (int)assetType, (int)assetCount);
+            mMissionData.getHomeworkUnitListener().onRewardRecvResult(mMissionData.getMissionData(), 1, assetType, assetCount);
         }
 
     }
