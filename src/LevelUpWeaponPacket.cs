@@ -27,8 +27,8 @@ public class LevelUpWeaponPacket : PacketData
 			priceType = ChargeData.getWeaponClassUp(weaponIndex).getPriceType(1);
 			price = ChargeData.getWeaponClassUp(weaponIndex).getPrice(1);
 		}
-		bool canUpgradeLevel = weaponDataByID.checkUpgradeLevel();
-		if (!canUpgradeLevel)
+		// checkUpgradeLevel is evaluated before payment is taken, so a refused upgrade costs nothing.
+		if (!weaponDataByID.checkUpgradeLevel())
 		{
 			if (buff != null)
 			{
@@ -64,16 +64,10 @@ public class LevelUpWeaponPacket : PacketData
 		{
 			buff.Add(1);
 		}
-		// checkUpgradeLevel is evaluated before payment is taken, so a refused upgrade costs nothing.
 		// A granted upgrade sets when the timed level up ends.
-		if (canUpgradeLevel)
-		{
-			long levelUpEndTime = WeaponDefine.getLevelUpEndTime(weapon_id, weaponDataByID.getLevel());
-			weaponDataByID.setLevelUpEndTime(levelUpEndTime);
-			DataStoreHandler.save(null);
-			DataStoreHandler.save(null);
-			return;
-		}
-		base.sendError(buff, MenuString.loadText(6, 8));
+		long levelUpEndTime = WeaponDefine.getLevelUpEndTime(weapon_id, weaponDataByID.getLevel());
+		weaponDataByID.setLevelUpEndTime(levelUpEndTime);
+		DataStoreHandler.save(null);
+		DataStoreHandler.save(null);
 	}
 }
