@@ -17,6 +17,12 @@ public class BuyItemPacket : PacketData
 		{
 			price = ChargeData.getItem().getPrice(itemIndex);
 		}
+		// An item that is already at its cap is refused before the payment is taken.
+		if (GlobalData.getItemData().isMaxValue(item_id))
+		{
+			base.sendError(buff, MenuString.loadText(6, isLevelItem ? 8 : 9));
+			return;
+		}
 		int payResult = GlobalData.calPrice(priceType, price);
 		buff.Clear();
 		if (payResult == 0)
@@ -28,8 +34,6 @@ public class BuyItemPacket : PacketData
 		{
 			return;
 		}
-		// The payment is already taken here, so if plusItemValue refuses the item the player still
-		// gets an error message.
 		if (GlobalData.getItemData().plusItemValue(item_id, 1))
 		{
 			WeaponUnlockHandler weaponUnlockHandler = new WeaponUnlockHandler();

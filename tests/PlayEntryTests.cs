@@ -37,6 +37,14 @@ public class PlayEntryTests
 		Assert.Equal(2999, GlobalData.getCoinCount());
 		Assert.Equal("", Game.Command("call YesNoWindowMgr onYesClick"));
 		Assert.NotNull(Game.Find<ShopWindowMgr>());
+
+		// a stamina level at its cap is refused before any coins are taken
+		items.calItemValue(ItemDefine.HEALTHLEVEL, ItemDefine.MAX_HEALTH_LEVEL - items.get(ItemDefine.HEALTHLEVEL));
+		GlobalData.plusCoinCount(1000000);
+		coins = GlobalData.getCoinCount();
+		Assert.Equal("", Game.Command("call ItemMgr onBuyButtonClick " + ItemDefine.HEALTHLEVEL));
+		Assert.Equal(ItemDefine.MAX_HEALTH_LEVEL, items.get(ItemDefine.HEALTHLEVEL));
+		Assert.Equal(coins, GlobalData.getCoinCount());
 	}
 
 	[Fact]
