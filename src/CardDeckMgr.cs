@@ -203,8 +203,8 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 	{
 		Debug.Log("setUnEquipCard()");
 		// Unequipping returns the card to storage, so it is blocked when storage is full. In that
-		// case the player is offered more storage instead.
-		if (!mCardSaveData.isPossible())
+		// case the player is offered more storage instead. A sold card returns nowhere.
+		if (mCardSaveData.getCardDataByCardID(iEquipCardID) != null && !mCardSaveData.isPossible())
 		{
 			makeCardFullWarnningWindow();
 			return;
@@ -265,8 +265,7 @@ public class CardDeckMgr : MonoBehaviour, YesNoWindowListener
 			new SellCardPacket().send(iSellCardID, mDataQueue);
 			UnityEngine.Object.Destroy(mSellCardWindow);
 			mMainHandler.updateTopMenu();
-			// Selling the equipped card also empties the slot. That path is still subject to the
-			// full-storage check in setUnEquipCard.
+			// Selling the equipped card also empties the slot.
 			if (iSellCardID == iEquipCardID)
 			{
 				onUnEquipButtonClick();

@@ -124,6 +124,17 @@ public class CardJobTests
 		Assert.Equal(0, GlobalData.getCardData().getCardCount());
 		Assert.Equal(CARD_ID.NONE, GlobalData.getCardData().getCardBoxID(0));
 		Assert.Equal(coins + 2 * refund, GlobalData.getCoinCount());
+
+		// the equipped card sold while the storage is full: the slot empties all the same
+		Own(CARD_ID.STAMINA);
+		GlobalData.getCardData().setCardBoxID(0, CARD_ID.STAMINA);
+		for (int id = 1; GlobalData.getCardData().isPossible(); id++) if ((CARD_ID)id != CARD_ID.STAMINA) Own((CARD_ID)id);
+		Game.Command("call CardPageMgr onCardSlotClick 0");
+		Game.Command("call CardDeckMgr onSelleButtonClick");
+		Game.Command("call SellCardWindowMgr onYesClick");
+		Engine.Frame();
+		Assert.Null(Game.Find<YesNoWindowMgr>());
+		Assert.Equal(CARD_ID.NONE, Game.Find<CardDeckMgr>().getEquipCardID());
 	}
 
 	// the second card slot, refused while the diamonds are short of its price, bought once they
