@@ -142,8 +142,14 @@ public class CharacterSaveData
 	public
 	int getSaveSize()
 	{
-		// The saved size covers only the header; no character entries are written by save().
+		// The header, then the entry count and each entry, as save() writes them.
 		mSaveHandler.setHeaderSize();
+		int character_count = getCharacterCount();
+		mSaveHandler.addSize(character_count);
+		for (int i = 0; i < character_count; i++)
+		{
+			mSaveHandler.add(getCharacterData(i).getSaveSize());
+		}
 		return mSaveHandler.getSaveSize();
 	}
 
@@ -158,6 +164,13 @@ public class CharacterSaveData
 			int version = SAVE_VERSION;
 			int save_size = this.getSaveSize();
 			mSaveHandler.saveHeader(queue, save_size, version);
+
+			int character_count = getCharacterCount();
+			queue.Add(character_count);
+			for (int i = 0; i < character_count; i++)
+			{
+				getCharacterData(i).save(queue);
+			}
 		}
 	}
 
