@@ -1033,15 +1033,14 @@ public class WeaponSaveData : SaveBehavior
     return false;
   }
   /// <summary>
-  /// The type starts as PISTOL, not NONE, so the first branch never runs. The result is PISTOL when
-  /// every equipped weapon is a pistol or none are equipped, and NONE as soon as any equipped
-  /// weapon has another type.
+  /// The type starts as NONE and takes the first equipped weapon's type. The result is that shared
+  /// type, NONE when none are equipped, and NONE as soon as an equipped weapon has another type.
   /// </summary>
   public WeaponData.WEAPON_TYPE getGamePlayWeaponType()
   {
     int pCount = getEquipWeaponCount();
 
-    WeaponData.WEAPON_TYPE pType = WeaponData.WEAPON_TYPE.PISTOL;
+    WeaponData.WEAPON_TYPE pType = WeaponData.WEAPON_TYPE.NONE;
     for (int i = 0; i < pCount; i++)
     {
       WeaponDataUnit pData = getEquipWeaponData(i);
