@@ -113,11 +113,11 @@ public class SaveDataHandler
 	}
 
 	/// <summary>
-	/// A null array still writes len, so a reader gets that count back but no elements after it.
+	/// A null array writes a count of 0, so it loads back as an empty array.
 	/// </summary>
 	public void save(DataQueue queue, int[] data, int len)
 	{
-		queue.Add(len);
+		queue.Add(data != null ? len : 0);
 		if (data != null)
 		{
 			for (int i=0; i<len; ++i)
